@@ -1,0 +1,2 @@
+public partial class Admin_YX_NewsList {
+}

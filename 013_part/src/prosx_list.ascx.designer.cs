@@ -1,0 +1,5 @@
+using DrabeTra;
+
+public partial class Admin_prosx_list
+{
+}
