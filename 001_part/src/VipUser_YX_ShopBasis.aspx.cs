@@ -14,8 +14,8 @@ public partial class VipUser_YX_ShopBasis : System.Web.UI.Page
     string Action = HttpContext.Current.Request["action"];
     public string notice = "";
     public string shoptitle = "";
-    public string uuname = RALTAFEN.ProductPages.ProductCMS.Decrypt(HttpContext.Current.Request.Cookies[RALTAFEN.ProductPages.ProductCMS.GetCookieName()]["CH_username"]);
-    public string uuid = HttpContext.Current.Request.Cookies[RALTAFEN.ProductPages.ProductCMS.GetCookieName()]["CH_userid"];
+    public string uuname = CHP.ProductPages.ProductCMS.Decrypt(HttpContext.Current.Request.Cookies[CHP.ProductPages.ProductCMS.GetCookieName()]["CH_username"]);
+    public string uuid = HttpContext.Current.Request.Cookies[CHP.ProductPages.ProductCMS.GetCookieName()]["CH_userid"];
     protected void Page_Load(object sender, EventArgs e)
     {
         if (!IsPostBack)
@@ -37,7 +37,7 @@ public partial class VipUser_YX_ShopBasis : System.Web.UI.Page
                     break;
                 case "4":
                     DrabeTra.YX_sql d1 = new DrabeTra.YX_sql();
-                    int shopusetemplate = d1.YX_Execint("select YX_SHOPTemplate from YX_Shop where YX_ShopUserId=" + Convert.ToInt32(HttpContext.Current.Request.Cookies[RALTAFEN.ProductPages.ProductCMS.GetCookieName()]["CH_userid"]) + "");
+                    int shopusetemplate = d1.YX_Execint("select YX_SHOPTemplate from YX_Shop where YX_ShopUserId=" + Convert.ToInt32(HttpContext.Current.Request.Cookies[CHP.ProductPages.ProductCMS.GetCookieName()]["CH_userid"]) + "");
                   
                     Panel4.Visible = true;
                     bind();
@@ -97,7 +97,7 @@ public partial class VipUser_YX_ShopBasis : System.Web.UI.Page
        
 
         string pinpai = "";
-        int userid = Convert.ToInt32(HttpContext.Current.Request.Cookies[RALTAFEN.ProductPages.ProductCMS.GetCookieName()]["CH_userid"]);
+        int userid = Convert.ToInt32(HttpContext.Current.Request.Cookies[CHP.ProductPages.ProductCMS.GetCookieName()]["CH_userid"]);
         sql = "select YX_ShopID,YX_ShopName,YX_ADdisplay,YX_ShopClass,YX_ShopProject,YX_ShopContent,YX_SHOPLogo,YX_NoTice,YX_ADTitle,YX_ADTel,YX_ADText,YX_BanerContent,YX_shoppinpai from YX_Shop where YX_SHOPUserID=" + userid;
         SqlDataReader dr = d.Re_dr(sql);
 
@@ -133,7 +133,7 @@ public partial class VipUser_YX_ShopBasis : System.Web.UI.Page
             
             if (dr["YX_ADTitle"].ToString() == "")
             {
-                zpwz.Value = RALTAFEN.ProductPages.ProductCMS.Decrypt(HttpContext.Current.Request.Cookies[RALTAFEN.ProductPages.ProductCMS.GetCookieName()]["CH_username"]) + "的店铺";
+                zpwz.Value = CHP.ProductPages.ProductCMS.Decrypt(HttpContext.Current.Request.Cookies[CHP.ProductPages.ProductCMS.GetCookieName()]["CH_username"]) + "的店铺";
             }
             dr.Close(); dr.Dispose();
 
@@ -156,7 +156,7 @@ public partial class VipUser_YX_ShopBasis : System.Web.UI.Page
             pinpaibind(0);
 
 
-            TextBox1.Text = RALTAFEN.ProductPages.ProductCMS.Decrypt(HttpContext.Current.Request.Cookies[RALTAFEN.ProductPages.ProductCMS.GetCookieName()]["CH_username"]) + "的店铺";
+            TextBox1.Text = CHP.ProductPages.ProductCMS.Decrypt(HttpContext.Current.Request.Cookies[CHP.ProductPages.ProductCMS.GetCookieName()]["CH_username"]) + "的店铺";
             ListItem li = new ListItem("请选择分类", "0");
             li.Selected = true;
             DropDownList1.Items.Add(li);
@@ -169,7 +169,7 @@ public partial class VipUser_YX_ShopBasis : System.Web.UI.Page
     protected void Button1_Click(object sender, EventArgs e)
     {
         
-        int userid = Convert.ToInt32(HttpContext.Current.Request.Cookies[RALTAFEN.ProductPages.ProductCMS.GetCookieName()]["CH_userid"]);
+        int userid = Convert.ToInt32(HttpContext.Current.Request.Cookies[CHP.ProductPages.ProductCMS.GetCookieName()]["CH_userid"]);
         DrabeTra.YX_sql d = new DrabeTra.YX_sql();
 
         string shopname = TextBox1.Text;
@@ -268,7 +268,7 @@ public partial class VipUser_YX_ShopBasis : System.Web.UI.Page
     protected void Button2_Click(object sender, EventArgs e)
     {
         DrabeTra.YX_sql d = new DrabeTra.YX_sql();
-        int userid = Convert.ToInt32(HttpContext.Current.Request.Cookies[RALTAFEN.ProductPages.ProductCMS.GetCookieName()]["CH_userid"]);
+        int userid = Convert.ToInt32(HttpContext.Current.Request.Cookies[CHP.ProductPages.ProductCMS.GetCookieName()]["CH_userid"]);
         string sql = "update YX_Shop set YX_Notice=@YX_Notice where YX_ShopUserId=" + userid;
         SqlCommand cmd = new SqlCommand(sql, d.con);
         cmd.Parameters.Add(new SqlParameter("@YX_Notice", SqlDbType.VarChar, 3000));
@@ -295,7 +295,7 @@ public partial class VipUser_YX_ShopBasis : System.Web.UI.Page
     {
         DrabeTra.YX_sql d = new DrabeTra.YX_sql();
         d.Open();
-        int userid = Convert.ToInt32(HttpContext.Current.Request.Cookies[RALTAFEN.ProductPages.ProductCMS.GetCookieName()]["CH_userid"]);
+        int userid = Convert.ToInt32(HttpContext.Current.Request.Cookies[CHP.ProductPages.ProductCMS.GetCookieName()]["CH_userid"]);
         string sql = "update YX_Shop set YX_Addisplay=@YX_Addisplay,YX_ADType=@YX_ADType,YX_ADTitle=@YX_ADTitle,YX_ADTel=@YX_ADTel,YX_BanerContent=@YX_BanerContent,YX_ADText=@YX_ADText where YX_ShopUserId=" + userid;
         SqlCommand cmd = new SqlCommand(sql, d.con);
         cmd.Parameters.Add(new SqlParameter("@YX_ADdisplay", SqlDbType.Int));
@@ -384,12 +384,12 @@ public partial class VipUser_YX_ShopBasis : System.Web.UI.Page
     }
     private void bindclass()
     {
-        string criteria = " YX_Userid=" + Convert.ToInt32(HttpContext.Current.Request.Cookies[RALTAFEN.ProductPages.ProductCMS.GetCookieName()]["CH_userid"]) + "";
+        string criteria = " YX_Userid=" + Convert.ToInt32(HttpContext.Current.Request.Cookies[CHP.ProductPages.ProductCMS.GetCookieName()]["CH_userid"]) + "";
         Pager.Paging(DataList1, WebPager1, "YX_ShopClass", "YX_SHOPClassid", 1, "YX_SHOPClassid", criteria, 10, WebPager1.CurrentPageIndex, "");
     }
     private void bindclass2()
     {
-        string criteria = " YX_Userid=" + Convert.ToInt32(HttpContext.Current.Request.Cookies[RALTAFEN.ProductPages.ProductCMS.GetCookieName()]["CH_userid"]) + "";
+        string criteria = " YX_Userid=" + Convert.ToInt32(HttpContext.Current.Request.Cookies[CHP.ProductPages.ProductCMS.GetCookieName()]["CH_userid"]) + "";
         Pager.Paging(DataList2, WebPager2, "YX_link", "YX_userid", 1, "YX_id", criteria, 10, WebPager2.CurrentPageIndex, "");
     }
     private void EditProClass()
@@ -403,7 +403,7 @@ public partial class VipUser_YX_ShopBasis : System.Web.UI.Page
         TextBox txb = (TextBox)e.Item.FindControl("shoporder");
         DrabeTra.DrabeTra_fc.Check_num(txb.Text);
         d.Open();
-        string strsql = "Update YX_ShopClass set YX_Shopname=@YX_Shopname,YX_Shoporder=@YX_Shoporder where YX_SHOPClassID=" + id + " and YX_Userid=" + Convert.ToInt32(HttpContext.Current.Request.Cookies[RALTAFEN.ProductPages.ProductCMS.GetCookieName()]["CH_userid"]);
+        string strsql = "Update YX_ShopClass set YX_Shopname=@YX_Shopname,YX_Shoporder=@YX_Shoporder where YX_SHOPClassID=" + id + " and YX_Userid=" + Convert.ToInt32(HttpContext.Current.Request.Cookies[CHP.ProductPages.ProductCMS.GetCookieName()]["CH_userid"]);
         SqlCommand cmd = new SqlCommand(strsql, d.con);
         cmd.Parameters.Add(new SqlParameter("@YX_Shopname", SqlDbType.VarChar, 50));
         cmd.Parameters.Add(new SqlParameter("@YX_Shoporder", SqlDbType.Int));
@@ -422,7 +422,7 @@ public partial class VipUser_YX_ShopBasis : System.Web.UI.Page
         DropDownList shopclass = new DropDownList();//商品内店铺分类
         shopclass = (DropDownList)e.Item.FindControl("DropDownList4");
         d.Open();
-        string strsql = "Update YX_Product set YX_ShopClassid=@YX_ShopClassid where YX_ID=" + id + " and YX_UserID=" + Convert.ToInt32(HttpContext.Current.Request.Cookies[RALTAFEN.ProductPages.ProductCMS.GetCookieName()]["CH_userid"]);
+        string strsql = "Update YX_Product set YX_ShopClassid=@YX_ShopClassid where YX_ID=" + id + " and YX_UserID=" + Convert.ToInt32(HttpContext.Current.Request.Cookies[CHP.ProductPages.ProductCMS.GetCookieName()]["CH_userid"]);
         SqlCommand cmd = new SqlCommand(strsql, d.con);
         cmd.Parameters.Add(new SqlParameter("@YX_ShopClassid", SqlDbType.Int));
         cmd.Parameters[0].Value = (object)Convert.ToInt32(shopclass.SelectedValue);
@@ -436,7 +436,7 @@ public partial class VipUser_YX_ShopBasis : System.Web.UI.Page
     {
         DrabeTra.YX_sql d = new DrabeTra.YX_sql();
         int id = (int)DataList1.DataKeys[e.Item.ItemIndex];
-        string strsql = "delete from YX_ShopClass where YX_SHOPClassID=" + id + " and YX_Userid=" + Convert.ToInt32(HttpContext.Current.Request.Cookies[RALTAFEN.ProductPages.ProductCMS.GetCookieName()]["CH_userid"]);
+        string strsql = "delete from YX_ShopClass where YX_SHOPClassID=" + id + " and YX_Userid=" + Convert.ToInt32(HttpContext.Current.Request.Cookies[CHP.ProductPages.ProductCMS.GetCookieName()]["CH_userid"]);
         d.Executesql(strsql);
         d.Close(); d.Dispose();
         DrabeTra_fc.Show_Msg("执行成功","YX_ShopBasis.aspx?Action=6");
@@ -445,7 +445,7 @@ public partial class VipUser_YX_ShopBasis : System.Web.UI.Page
     {
         DrabeTra.YX_sql d = new DrabeTra.YX_sql();
         int id = (int)DataList2.DataKeys[e.Item.ItemIndex];
-        string strsql = "delete from YX_Link where YX_ID=" + id + " and YX_Userid=" + Convert.ToInt32(HttpContext.Current.Request.Cookies[RALTAFEN.ProductPages.ProductCMS.GetCookieName()]["CH_userid"]);
+        string strsql = "delete from YX_Link where YX_ID=" + id + " and YX_Userid=" + Convert.ToInt32(HttpContext.Current.Request.Cookies[CHP.ProductPages.ProductCMS.GetCookieName()]["CH_userid"]);
         d.Executesql(strsql);
         d.Close(); d.Dispose();
         DrabeTra_fc.Show_Msg("执行成功","YX_ShopBasis.aspx?Action=5");
@@ -616,7 +616,7 @@ public partial class VipUser_YX_ShopBasis : System.Web.UI.Page
             }
         }
         if (ids.Length == 0) ids.Append("0");
-        string delSql = "Delete From YX_Link where YX_id in (" + ids.ToString() + ") and YX_Userid=" + Convert.ToInt32(HttpContext.Current.Request.Cookies[RALTAFEN.ProductPages.ProductCMS.GetCookieName()]["CH_userid"]);
+        string delSql = "Delete From YX_Link where YX_id in (" + ids.ToString() + ") and YX_Userid=" + Convert.ToInt32(HttpContext.Current.Request.Cookies[CHP.ProductPages.ProductCMS.GetCookieName()]["CH_userid"]);
         DrabeTra.YX_sql d = new DrabeTra.YX_sql();
         d.Executesql(delSql);
         DrabeTra_fc.Show_Msg("操作成功","YX_ShopBasis.aspx?Action=5");
@@ -684,7 +684,7 @@ public partial class VipUser_YX_ShopBasis : System.Web.UI.Page
 
     public void bindclass7()
     {
-        int userid = Convert.ToInt32(HttpContext.Current.Request.Cookies[RALTAFEN.ProductPages.ProductCMS.GetCookieName()]["CH_userid"]);
+        int userid = Convert.ToInt32(HttpContext.Current.Request.Cookies[CHP.ProductPages.ProductCMS.GetCookieName()]["CH_userid"]);
         
         string criteria = " YX_UserID=" + userid + " and YX_ShopClassId<>0 ";
         Pager.Paging(DataList3, WebPager3, "YX_Product", "YX_id", 1, "YX_id", criteria, 10, WebPager3.CurrentPageIndex, "");
@@ -692,7 +692,7 @@ public partial class VipUser_YX_ShopBasis : System.Web.UI.Page
 
     public void bindclass8()
     {
-        int userid = Convert.ToInt32(HttpContext.Current.Request.Cookies[RALTAFEN.ProductPages.ProductCMS.GetCookieName()]["CH_userid"]);
+        int userid = Convert.ToInt32(HttpContext.Current.Request.Cookies[CHP.ProductPages.ProductCMS.GetCookieName()]["CH_userid"]);
 
         string criteria = " YX_UserID=" + userid + " and YX_ShopClassId=0 ";
         Pager.Paging(DataList4, WebPager3, "YX_Product", "YX_id", 1, "YX_id", criteria, 10, WebPager3.CurrentPageIndex, "");
@@ -720,7 +720,7 @@ public partial class VipUser_YX_ShopBasis : System.Web.UI.Page
             int id = (int)DataBinder.Eval(e.Item.DataItem, "YX_ShopClassId"); //这是当前商品的分类id
             DrabeTra.YX_sql d = new DrabeTra.YX_sql();
             string sql = "";
-            sql = "select * from YX_ShopClass where YX_Userid=" + Convert.ToInt32(HttpContext.Current.Request.Cookies[RALTAFEN.ProductPages.ProductCMS.GetCookieName()]["CH_userid"]);
+            sql = "select * from YX_ShopClass where YX_Userid=" + Convert.ToInt32(HttpContext.Current.Request.Cookies[CHP.ProductPages.ProductCMS.GetCookieName()]["CH_userid"]);
             SqlDataAdapter da = new SqlDataAdapter(sql, d.con);
             DataSet ds = new DataSet();
             da.Fill(ds, "shopclass");
@@ -754,7 +754,7 @@ public partial class VipUser_YX_ShopBasis : System.Web.UI.Page
     }
     protected void Button8_Click(object sender, EventArgs e)
     {
-        string sql = "Update YX_Shop set YX_ShopTemplate=" + Convert.ToInt32(DropDownList2.SelectedValue) + " where YX_ShopUserId=" + Convert.ToInt32(HttpContext.Current.Request.Cookies[RALTAFEN.ProductPages.ProductCMS.GetCookieName()]["CH_userid"]) + "";
+        string sql = "Update YX_Shop set YX_ShopTemplate=" + Convert.ToInt32(DropDownList2.SelectedValue) + " where YX_ShopUserId=" + Convert.ToInt32(HttpContext.Current.Request.Cookies[CHP.ProductPages.ProductCMS.GetCookieName()]["CH_userid"]) + "";
         DrabeTra.YX_sql d = new DrabeTra.YX_sql();
         try
         {

@@ -6,7 +6,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using System.Data.SqlClient;
-using RALTAFEN.ProductPages;
+using CHP.ProductPages;
 
 using DrabeTra;
 using System.Web.SessionState;

@@ -133,7 +133,7 @@ public partial class VipUser_YX_Entrust : System.Web.UI.Page
     }
     public string SetUrl()
     {
-        ChangHope_DB u = new ChangHope_DB();
+        SolsaLio_DB u = new SolsaLio_DB();
         string url = u.System_Title();
         return url;
     }
@@ -156,7 +156,7 @@ public partial class VipUser_YX_Entrust : System.Web.UI.Page
         try
         {
             sql = "select * from yx_rui where yx_userid=" + userid + "";
-            ChangHope_DB u = new ChangHope_DB();
+            SolsaLio_DB u = new SolsaLio_DB();
             DataSet ds = u.Db_ds(sql, "order");
             dg1.DataSource = datalistbind(ds);
             dg1.DataBind();
@@ -201,7 +201,7 @@ public partial class VipUser_YX_Entrust : System.Web.UI.Page
     protected void sic(object sender, EventArgs e)
     {
         sql = "select * from yx_rui where yx_userid=" + userid + "";
-        ChangHope_DB u = new ChangHope_DB();
+        SolsaLio_DB u = new SolsaLio_DB();
         DataSet ds = u.Db_ds(sql, "orders");
         PagedDataSource p = new PagedDataSource();
         p.DataSource = ds.Tables[0].DefaultView;

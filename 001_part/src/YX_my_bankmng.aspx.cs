@@ -107,7 +107,7 @@ public partial class VipUser_my_bankmng : System.Web.UI.Page
     }
     public string SetUrl()
     {
-        ChangHope_DB u = new ChangHope_DB();
+        SolsaLio_DB u = new SolsaLio_DB();
         string url = u.System_Title();
         return url;
     }

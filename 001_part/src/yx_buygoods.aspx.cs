@@ -19,7 +19,7 @@ public class VipUser_yx_buygoods : System.Web.UI.Page
      DrabeTra.YX_sql Exc_sql = new DrabeTra.YX_sql();
     private CHP.Pages.ArticleCMS Cms_Article = new CHP.Pages.ArticleCMS();
     private DrabeTra.DrabeTra_CMS Cms = new DrabeTra.DrabeTra_CMS();
-    private DrabeTra.ChangHope_Product pro = new DrabeTra.ChangHope_Product();
+    private DrabeTra.SolsaLio_Product pro = new DrabeTra.SolsaLio_Product();
     private Stopwatch stw = new Stopwatch();
     public string id;
     public string proname1;
@@ -534,7 +534,7 @@ public class VipUser_yx_buygoods : System.Web.UI.Page
 
                 photourl = up._NewFileName;
             }
-            DrabeTra.ChangHope_Product pro = new ChangHope_Product();
+            DrabeTra.SolsaLio_Product pro = new SolsaLio_Product();
             pro.Open();
             pro.YXUserid = userid;
             pro.YXClass = classid;
@@ -872,7 +872,7 @@ public class VipUser_yx_buygoods : System.Web.UI.Page
 
     public string SetUrl()
     {
-        ChangHope_DB chdb = new ChangHope_DB();
+        SolsaLio_DB chdb = new SolsaLio_DB();
         string TempStr = chdb.System_Title();
         return TempStr;
     }

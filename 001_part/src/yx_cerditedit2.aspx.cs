@@ -465,7 +465,7 @@ using DrabeTra;
         #region  SetUrl
         public string SetUrl()
         {
-            ChangHope_DB db = new ChangHope_DB();
+            SolsaLio_DB db = new SolsaLio_DB();
             string url = db.System_Title();
             return url;
         }

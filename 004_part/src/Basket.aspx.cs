@@ -151,7 +151,7 @@ public partial class Basket : System.Web.UI.Page
                     Response.End();
                 }
 				
-				DrabeTra.ChangHope_Product drabetra_product = new DrabeTra.ChangHope_Product();
+				DrabeTra.SolsaLio_Product drabetra_product = new DrabeTra.SolsaLio_Product();
 				int StrJA=drabetra_product.Getprosj(yx_dr["YX_AddTime"].ToString(),Convert.ToInt32(yx_dr["YX_proyxq"]));
 				
 				if(StrJA<0)

@@ -29,14 +29,14 @@ public class BasketNext : System.Web.UI.Page
     int dz = 0;//常用地址
     protected void Page_Load(object sender, System.EventArgs e)
     {
-        if (Request.Cookies[RALTAFEN.ProductPages.ProductCMS.GetCookieName()] == null)
+        if (Request.Cookies[CHP.ProductPages.ProductCMS.GetCookieName()] == null)
         {
             DrabeTra.DrabeTra_fc.Show_Msg("请先登录", "../index.html");
             Response.End();
         }
         else
         {
-            userid = Convert.ToInt32(Request.Cookies[RALTAFEN.ProductPages.ProductCMS.GetCookieName()].Values["CH_userid"]);
+            userid = Convert.ToInt32(Request.Cookies[CHP.ProductPages.ProductCMS.GetCookieName()].Values["CH_userid"]);
         }
         if (!IsPostBack)
         {

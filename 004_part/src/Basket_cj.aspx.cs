@@ -6,8 +6,8 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Data.SqlClient;
 using System.Text;
-using RALTAFEN.Pages;
-using RALTAFEN;
+using CHP.Pages;
+using CHP;
 
 public partial class Basket_cj : System.Web.UI.Page
 {
@@ -17,14 +17,14 @@ public partial class Basket_cj : System.Web.UI.Page
     double dz = 10;
     protected void Page_Load(object sender, EventArgs e)
     {
-        if (Request.Cookies[RALTAFEN.ProductPages.ProductCMS.GetCookieName()] == null)
+        if (Request.Cookies[CHP.ProductPages.ProductCMS.GetCookieName()] == null)
         {
             DrabeTra.DrabeTra_fc.Show_Msg("请先登录", "Yx_VipLogin.aspx");
             Response.End();
         }
         else
         {
-            userid = Convert.ToInt32(Request.Cookies[RALTAFEN.ProductPages.ProductCMS.GetCookieName()].Values["CH_userid"]);
+            userid = Convert.ToInt32(Request.Cookies[CHP.ProductPages.ProductCMS.GetCookieName()].Values["CH_userid"]);
         }
         string MyPageTemplate="";
         string buyname = "";
@@ -78,7 +78,7 @@ public partial class Basket_cj : System.Web.UI.Page
                     global::DrabeTra.DrabeTra_fc.Show_Msg("你不能购卖自已的商品");
                     Response.End();
                 }
-                global::DrabeTra.ChangHope_Product SSx = new global::DrabeTra.ChangHope_Product();
+                global::DrabeTra.SolsaLio_Product SSx = new global::DrabeTra.SolsaLio_Product();
                 int iszd = SSx.Getprosj(dr["YX_AddTime"].ToString(), Convert.ToInt32(dr["YX_proyxq"]));
                 if (iszd < 0)
                 {
@@ -121,7 +121,7 @@ public partial class Basket_cj : System.Web.UI.Page
 
             StringBuilder sb = new StringBuilder();
             DrabeTra.DrabeTra_CMS DrabeTra = new DrabeTra.DrabeTra_CMS();
-            RALTAFEN.Pages.ArticleCMS acms = new ArticleCMS();
+            CHP.Pages.ArticleCMS acms = new ArticleCMS();
             MyPageTemplate = DrabeTra.GetAllTag("Basket_cj");
             MyPageTemplate = acms.GetUserTag(MyPageTemplate);
             MyPageTemplate = acms.ReplaceHtmlTag(MyPageTemplate);

@@ -458,7 +458,7 @@ public class creditrate : System.Web.UI.Page
 
     public string SetUrl()
     {
-        ChangHope_DB ch=new ChangHope_DB ();
+        SolsaLio_DB ch=new SolsaLio_DB ();
         string sitename=ch.System_Title();
         return sitename;
     }

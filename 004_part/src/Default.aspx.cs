@@ -10,7 +10,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 
-using ASPNET.StarterKit.Communities;
 using System.Web.Configuration;
 using System.Data.SqlClient;
 using Discuz.Forum;

@@ -9,8 +9,6 @@ using System.Web.UI.WebControls.WebParts;
 using System.Text.RegularExpressions;
 using System.Text;
 using DrabeTra;
-using XYNdiscuz;
-using CHDataProvider;
 using CHP;
 using CHP.ProductPages;
 

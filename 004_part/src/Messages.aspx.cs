@@ -7,7 +7,7 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using System.Text;
 using DrabeTra;
-using RALTAFEN.Pages;
+using CHP.Pages;
 
 public partial class Messages : System.Web.UI.Page
 {

@@ -8,7 +8,7 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using DrabeTra;
 using System.Text;
-using RALTAFEN.SitePages;
+using CHP.Pages;
 
 public partial class News : System.Web.UI.Page
 {

@@ -8,8 +8,8 @@ using System.Web.UI.HtmlControls;
 using System.Text;
 using System.Data.SqlClient;
 using DrabeTra;
-using RALTAFEN;
-using RALTAFEN.Pages;
+using CHP;
+using CHP.Pages;
 
 
 public partial class OkOrderSave : System.Web.UI.Page
@@ -45,7 +45,7 @@ public partial class OkOrderSave : System.Web.UI.Page
         #region
         string temp = "";
         DrabeTra.DrabeTra_CMS cms = new DrabeTra.DrabeTra_CMS();
-        RALTAFEN.Pages.ArticleCMS acms = new RALTAFEN.Pages.ArticleCMS();
+        CHP.Pages.ArticleCMS acms = new CHP.Pages.ArticleCMS();
         StringBuilder builder = new StringBuilder();
 
         temp = cms.GetAllTag("OkOrderSave");

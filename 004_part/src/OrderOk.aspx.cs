@@ -69,7 +69,7 @@ public partial class OrderOk : System.Web.UI.Page
             string s1 = "";
             string s3 = "";
             DrabeTra_CMS raltafen = new DrabeTra_CMS();
-            RALTAFEN.Pages.ArticleCMS article = new RALTAFEN.Pages.ArticleCMS();
+            CHP.Pages.ArticleCMS article = new CHP.Pages.ArticleCMS();
             StringBuilder strBuiler = new StringBuilder();
             s1 = raltafen.GetAllTag("OrderOk");
             s1 = article.GetUserTag(s1);

@@ -12,7 +12,7 @@ public partial class ProClass2 : System.Web.UI.Page
         string temp = "";
         StringBuilder builder = new StringBuilder();
         DrabeTra.DrabeTra_CMS cms = new DrabeTra.DrabeTra_CMS();
-        RALTAFEN.Pages.ArticleCMS acms = new RALTAFEN.Pages.ArticleCMS();
+        CHP.Pages.ArticleCMS acms = new CHP.Pages.ArticleCMS();
 
         #region 结果
         temp = cms.GetAllTag("ProClass2");

@@ -6,8 +6,8 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Data.SqlClient;
 using System.Text;
-using RALTAFEN.Pages;
-using RALTAFEN;
+using CHP.Pages;
+using CHP;
 
 public partial class SearchKey : System.Web.UI.Page
 {

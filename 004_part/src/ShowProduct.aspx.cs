@@ -79,10 +79,10 @@ public partial class ShowProduct : System.Web.UI.Page, System.Web.SessionState.I
             //获取当前用户ID和用户名
             int userids=0;
             string userNames = "";
-            if (Request.Cookies[RALTAFEN.ProductPages.ProductCMS.GetCookieName()] != null)
+            if (Request.Cookies[CHP.ProductPages.ProductCMS.GetCookieName()] != null)
             {
-                userids = Convert.ToInt32(Request.Cookies[RALTAFEN.ProductPages.ProductCMS.GetCookieName()].Values["CH_userid"]);
-                userNames = RALTAFEN.ProductPages.ProductCMS.Decrypt(Request.Cookies[RALTAFEN.ProductPages.ProductCMS.GetCookieName()].Values["CH_username"]);
+                userids = Convert.ToInt32(Request.Cookies[CHP.ProductPages.ProductCMS.GetCookieName()].Values["CH_userid"]);
+                userNames = CHP.ProductPages.ProductCMS.Decrypt(Request.Cookies[CHP.ProductPages.ProductCMS.GetCookieName()].Values["CH_username"]);
             }
             exsql.Open();
 

@@ -30,14 +30,14 @@ public partial class Basket_cjNext : System.Web.UI.Page
     private double price=0;
     protected void Page_Load(object sender, EventArgs e)
     {
-        if (Request.Cookies[RALTAFEN.ProductPages.ProductCMS.GetCookieName()] == null)
+        if (Request.Cookies[CHP.ProductPages.ProductCMS.GetCookieName()] == null)
         {
             DrabeTra.DrabeTra_fc.Show_Msg("请先登录", "../index.html");
             Response.End();
         }
         else 
         {
-            userid = Convert.ToInt32(Request.Cookies[RALTAFEN.ProductPages.ProductCMS.GetCookieName()].Values["CH_userid"]);
+            userid = Convert.ToInt32(Request.Cookies[CHP.ProductPages.ProductCMS.GetCookieName()].Values["CH_userid"]);
         }
         if (!IsPostBack)
         {

@@ -79,10 +79,10 @@ public class YX_Handle : System.Web.UI.Page
         {
             int user_ID = 0;
             string user_Name = "";
-            if (Request.Cookies[RALTAFEN.ProductPages.ProductCMS.GetCookieName()] != null)
+            if (Request.Cookies[CHP.ProductPages.ProductCMS.GetCookieName()] != null)
             {
-                user_ID = Convert.ToInt32(Request.Cookies[RALTAFEN.ProductPages.ProductCMS.GetCookieName()].Values["CH_userid"]);
-                user_Name = RALTAFEN.ProductPages.ProductCMS.Decrypt(Request.Cookies[RALTAFEN.ProductPages.ProductCMS.GetCookieName()].Values["CH_username"]);
+                user_ID = Convert.ToInt32(Request.Cookies[CHP.ProductPages.ProductCMS.GetCookieName()].Values["CH_userid"]);
+                user_Name = CHP.ProductPages.ProductCMS.Decrypt(Request.Cookies[CHP.ProductPages.ProductCMS.GetCookieName()].Values["CH_username"]);
             }
 
             int tt = exsql.YX_Execint("select top 1 yx_openstart from YX_Product");

@@ -9,8 +9,8 @@ using System.Web.UI.HtmlControls;
 using System.Text;
 using System.Data.SqlClient;
 using DrabeTra;
-using RALTAFEN;
-using RALTAFEN.Pages;
+using CHP;
+using CHP.Pages;
 
 public partial class YX_ProVotere : System.Web.UI.Page
 {
@@ -22,9 +22,9 @@ public partial class YX_ProVotere : System.Web.UI.Page
         int voteid = 0;
         int YX_userid = 0;
          StringBuilder bulider = new StringBuilder();
-        if (Request.Cookies[RALTAFEN.ProductPages.ProductCMS.GetCookieName()] != null)
+        if (Request.Cookies[CHP.ProductPages.ProductCMS.GetCookieName()] != null)
         {
-            YX_userid = Convert.ToInt32(Request.Cookies[RALTAFEN.ProductPages.ProductCMS.GetCookieName()].Values["CH_userid"]);
+            YX_userid = Convert.ToInt32(Request.Cookies[CHP.ProductPages.ProductCMS.GetCookieName()].Values["CH_userid"]);
         }
         else
         {

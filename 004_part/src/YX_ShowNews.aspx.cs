@@ -7,7 +7,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 
 using System.Data.SqlClient;
-using ASPNET.StarterKit.Communities;
 using System.Web.Configuration;
 
 public partial class YX_ShowNews : System.Web.UI.Page

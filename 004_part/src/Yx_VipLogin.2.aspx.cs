@@ -11,7 +11,7 @@ using Discuz.Entity;
 using System.Text;
 using System.Data.SqlClient;
 using DrabeTra;
-using RALTAFEN.Pages;
+using CHP.Pages;
 
 public partial class Yx_VipLogin : System.Web.UI.Page
 {

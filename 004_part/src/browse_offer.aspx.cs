@@ -6,12 +6,10 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
-using ASPNET.StarterKit.Communities;
 using System.Web.Configuration;
 using DrabeTra;
 using System.Data.SqlClient;
 
-using Discuz.Forum.Caching.DiskUtility;
  
 using Discuz.Common;
 using Discuz.Forum;

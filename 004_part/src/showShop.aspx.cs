@@ -11,7 +11,7 @@ using System.Web.UI.WebControls.WebParts;
 public partial class showShop : System.Web.UI.Page
 {
     DrabeTra.YX_sql Exsql = new DrabeTra.YX_sql();
-    DrabeTra.ChangHope_DB db = new DrabeTra.ChangHope_DB();
+    DrabeTra.SolsaLio_DB db = new DrabeTra.SolsaLio_DB();
     int guastart=0,guafalg=0,shopdj=0;
     public  int userid = 0;
     protected void Page_Load(object sender, EventArgs e)
@@ -95,12 +95,12 @@ public partial class showShop : System.Web.UI.Page
             if (!IsPostBack)
             {
                 Exsql.Open();
-                if (!DrabeTra.ChangHope_DB.RetBoolUser(uin))
+                if (!DrabeTra.SolsaLio_DB.RetBoolUser(uin))
                 {                    
                     Server.Transfer("Erro.aspx");
                     Response.End();
                 }
-               if (!DrabeTra.ChangHope_DB.RetBoolUserShop(uin))
+               if (!DrabeTra.SolsaLio_DB.RetBoolUserShop(uin))
                   {
                     Server.Transfer("Erro.aspx");
                     Response.End();
@@ -139,7 +139,7 @@ public partial class showShop : System.Web.UI.Page
                 TStr.Append(Html);// 读取所有静态标签
                 TStr.Replace("{$Hope_AD$}", Hope_AD());//广告开始
                 TStr.Replace("{$Hope_ShopId$}", shopid.ToString());//店铺编号
-                TStr.Replace("{$Hope_Tname$}",DrabeTra.ChangHope_ExcUser.User_column("YX_Userinfo", uin, "YX_Nickname", "YX_User").ToString());//用户名
+                TStr.Replace("{$Hope_Tname$}",DrabeTra.SolsaLio_ExcUser.User_column("YX_Userinfo", uin, "YX_Nickname", "YX_User").ToString());//用户名
                 TStr.Replace("{$Hope_Notice$}", Hope_ShopInfo("YX_Notice"));//店铺公告
                 TStr.Replace("{$Hope_ShopLogo$}", Hope_ShopInfo("YX_SHOPLogo"));//店铺Logo
                 TStr.Replace("{$Hope_ShopUser$}", Server.UrlEncode(Request["uin"]));//店主

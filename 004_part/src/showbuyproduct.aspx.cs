@@ -10,7 +10,7 @@ using System.Web.UI.HtmlControls;
 using System.Text;
 using System.Timers;
 using DrabeTra;
-using RALTAFEN.ProductPages;
+using CHP.ProductPages;
 
 
 public partial class showbuyproduct : System.Web.UI.Page

@@ -6,7 +6,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 
-public partial class Admin_YX_Product_YX_Upfile : System.Web.UI.Page
+public partial class Admin_Link_YX_Upfile : System.Web.UI.Page
 {
     protected void Page_Load(object sender, EventArgs e)
     {

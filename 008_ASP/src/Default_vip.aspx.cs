@@ -63,7 +63,7 @@ public partial class VipUser_Default_vip : System.Web.UI.Page
     /////////////////////////标题开始
     public string SetUrl()
     {
-        ChangHope_DB bll = new ChangHope_DB();
+        SolsaLio_DB bll = new SolsaLio_DB();
         string tit = bll.System_Title();
         return tit;
     }

@@ -32,9 +32,9 @@ public partial class VipUser_law_list : System.Web.UI.Page
         pet.Visible = false;
         tsneir.Visible = false;
         shit.Visible = false;
-        if (Request.Cookies[RALTAFEN.ProductPages.ProductCMS.GetCookieName()] != null)
+        if (Request.Cookies[CHP.ProductPages.ProductCMS.GetCookieName()] != null)
         {
-            id = Convert.ToInt32(Request.Cookies[RALTAFEN.ProductPages.ProductCMS.GetCookieName()]["CH_userid"]);
+            id = Convert.ToInt32(Request.Cookies[CHP.ProductPages.ProductCMS.GetCookieName()]["CH_userid"]);
         }
         else
         {

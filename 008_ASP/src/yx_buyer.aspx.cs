@@ -191,7 +191,7 @@ public partial class VipUser_yx_buyer : System.Web.UI.Page
     }
     public string SetUrl()
     {
-        ChangHope_DB ch = new ChangHope_DB();
+        SolsaLio_DB ch = new SolsaLio_DB();
         string litel;
         litel = ch.System_Title();
 

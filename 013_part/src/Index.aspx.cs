@@ -8,8 +8,8 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using System.Data.SqlClient;
 using DrabeTra;
-using RALTAFEN;
-using RALTAFEN.ProductPages;
+using CHP;
+using CHP.ProductPages;
 
 
 public partial class Admin_index : System.Web.UI.Page

@@ -37,7 +37,7 @@ public partial class Admin_YX_Setstat : System.Web.UI.Page
         {
             strSql = "update YX_Manage set YX_Stat=0 where YX_ID=" + Convert.ToInt16(YX_MID) + "";
         }
-        ChangHope_DB Change = new ChangHope_DB();
+        SolsaLio_DB Change = new SolsaLio_DB();
         try
         {
             Change.YX_ExecSql(strSql);

@@ -10,7 +10,7 @@ using DrabeTra;
 
 public partial class Admin_YX_CheckLogin : System.Web.UI.UserControl
 {
-    ChangHope_DB db = new ChangHope_DB();
+    SolsaLio_DB db = new SolsaLio_DB();
     int Column = 1;
 
     public int _Column

@@ -228,7 +228,7 @@ public partial class Admin_YX_Shop_YX_AdminClass : System.Web.UI.Page
         sql = "update YX_shopclass set YX_shopname='" + u.Replace("'", "''") + "' where YX_shopclassid=" + Convert.ToInt32(HiddenField1.Value) + "";
         Exc_sql.YX_ExecSql(sql);
         Exc_sql.Close();
-        SolsaLio.DrabeTra_fc.Show_Msg("修改成功", "YX_AdminClass.aspx");
+        DrabeTra.DrabeTra_fc.Show_Msg("修改成功", "YX_AdminClass.aspx");
 
     }
     protected void Button2_Click(object sender, EventArgs e)

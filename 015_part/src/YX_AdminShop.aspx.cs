@@ -6,7 +6,7 @@ using System.Web.UI.WebControls;
 using System.Collections;
 using System.Text.RegularExpressions;
 using System.Data.SqlClient;
-using RALTAFEN.ProductPages;
+using CHP.ProductPages;
 public partial class Admin_YX_Shop_YX_AdminShop : System.Web.UI.Page
 {
     DrabeTra.YX_sql Exc_sql = new DrabeTra.YX_sql();

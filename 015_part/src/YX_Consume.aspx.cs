@@ -465,7 +465,7 @@ public class Admin_YX_shop_YX_Consume : System.Web.UI.Page
     protected void sic(object sender, EventArgs e)
     {
         sql = "select yx_id,yx_classname,yx_money from YX_ProductClass where yx_parentid=0 order by yx_id asc";
-        ChangHope_DB getsql = new ChangHope_DB();
+        SolsaLio_DB getsql = new SolsaLio_DB();
         DataSet ds = getsql.Db_ds(sql, "tab2");
 
         PagedDataSource SIC = new PagedDataSource();
@@ -525,7 +525,7 @@ public class Admin_YX_shop_YX_Consume : System.Web.UI.Page
         }
 
 
-        ChangHope_DB getsql = new ChangHope_DB();
+        SolsaLio_DB getsql = new SolsaLio_DB();
         DataSet ds = getsql.Db_ds(sql, "tab");
         PagedDataSource SIC = new PagedDataSource();
         SIC.DataSource = ds.Tables["tab"].DefaultView;

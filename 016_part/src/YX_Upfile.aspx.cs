@@ -1,6 +1,6 @@
 using System;
 
-    public partial class Admin_YX_Product_YX_Upfile : System.Web.UI.Page
+    public partial class Admin_Ad_YX_Upfile : System.Web.UI.Page
     {
         protected void Page_Load(object sender, EventArgs e)
         {

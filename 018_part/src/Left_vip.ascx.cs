@@ -14,9 +14,9 @@ public class VipUser_Left_vip : System.Web.UI.UserControl
 	protected void Page_Load(object sender, EventArgs e)
 	{
 		DrabeTra.DrabeTra_CMS Cms = new DrabeTra.DrabeTra_CMS();
-		int user_id=Convert.ToInt32(Request.Cookies[RALTAFEN.ProductPages.ProductCMS.GetCookieName()]["CH_userid"]);
+		int user_id=Convert.ToInt32(Request.Cookies[CHP.ProductPages.ProductCMS.GetCookieName()]["CH_userid"]);
 		if(DrabeTra.YX_Save.shopkd(user_id,1)==0){
-			HyperLink1.NavigateUrl="../showshop.aspx?uin="+ Server.UrlPathEncode(RALTAFEN.ProductPages.ProductCMS.Decrypt(Request.Cookies[RALTAFEN.ProductPages.ProductCMS.GetCookieName()].Values["CH_username"]));
+			HyperLink1.NavigateUrl="../showshop.aspx?uin="+ Server.UrlPathEncode(CHP.ProductPages.ProductCMS.Decrypt(Request.Cookies[CHP.ProductPages.ProductCMS.GetCookieName()].Values["CH_username"]));
 		}else{
 			mg.Visible=false;
 			HyperLink1.Text="你还没有开通店铺";

@@ -15,7 +15,7 @@ public partial class VipUser_Managevip_index : System.Web.UI.Page
     {
         if (!this.Page.IsPostBack)
         {
-            if (Request.Cookies[RALTAFEN.ProductPages.ProductCMS.GetCookieName()] == null)
+            if (Request.Cookies[CHP.ProductPages.ProductCMS.GetCookieName()] == null)
             { 
                   Response.Write("<script>alert('请重新登陆！');location.href='../Default.aspx';</script>");
                 Response.End();

@@ -8,9 +8,9 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using DrabeTra;
 using System.Data.SqlClient;
-using RALTAFEN.ProductPages;
-using RALTAFEN.Pages;
-using RALTAFEN;
+using CHP.ProductPages;
+using CHP.Pages;
+using CHP;
 
 public partial class Vipuser_Pay_state_info : System.Web.UI.Page
 {

@@ -20,9 +20,9 @@ public partial class VipUser_Top_vip : System.Web.UI.UserControl
     {
         get
         {
-            if (Request.Cookies[RALTAFEN.ProductPages.ProductCMS.GetCookieName()] != null)
+            if (Request.Cookies[CHP.ProductPages.ProductCMS.GetCookieName()] != null)
             {
-                userid = Convert.ToInt32(Request.Cookies[RALTAFEN.ProductPages.ProductCMS.GetCookieName()].Values["CH_userid"]);
+                userid = Convert.ToInt32(Request.Cookies[CHP.ProductPages.ProductCMS.GetCookieName()].Values["CH_userid"]);
             }
             return userid;
         }
@@ -35,9 +35,9 @@ public partial class VipUser_Top_vip : System.Web.UI.UserControl
     {
         get
         {
-            if (Request.Cookies[RALTAFEN.ProductPages.ProductCMS.GetCookieName()] != null)
+            if (Request.Cookies[CHP.ProductPages.ProductCMS.GetCookieName()] != null)
             {
-                name = RALTAFEN.ProductPages.ProductCMS.Decrypt(Request.Cookies[RALTAFEN.ProductPages.ProductCMS.GetCookieName()].Values["CH_username"]);
+                name = CHP.ProductPages.ProductCMS.Decrypt(Request.Cookies[CHP.ProductPages.ProductCMS.GetCookieName()].Values["CH_username"]);
             }
             return name;
         }
@@ -45,7 +45,7 @@ public partial class VipUser_Top_vip : System.Web.UI.UserControl
     protected void Page_Load(object sender, EventArgs e)
     {
 
-        if (Request.Cookies[RALTAFEN.ProductPages.ProductCMS.GetCookieName()] == null)
+        if (Request.Cookies[CHP.ProductPages.ProductCMS.GetCookieName()] == null)
         {
             DrabeTra_fc.Show_Msg("请先登录", "../Yx_VipLogin.aspx");
             Response.End();

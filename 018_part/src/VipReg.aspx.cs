@@ -22,7 +22,7 @@ public class VipUser_VipReg : System.Web.UI.Page
         //检测权限代码
          
 
-        if (Request.Cookies[RALTAFEN.ProductPages.ProductCMS.GetCookieName()] != null)
+        if (Request.Cookies[CHP.ProductPages.ProductCMS.GetCookieName()] != null)
         {
             DrabeTra.DrabeTra_fc.Show_Msg("你已经登录了");
             Response.End();

@@ -6,7 +6,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using DrabeTra;
-using CHP.SystemConfig.Init;
 using System.Data.SqlClient;
 using System.Text;
 

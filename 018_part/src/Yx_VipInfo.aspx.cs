@@ -9,7 +9,6 @@ using System.Web.UI.HtmlControls;
 using System.Data.SqlClient;
 using System.Text;
 using DrabeTra;
-using CHP.SystemConfig.Init;
 using CHP.ProductPages;
 
 public partial class VipUser_Yx_VipInfo :   System.Web.UI.Page

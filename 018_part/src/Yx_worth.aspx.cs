@@ -8,7 +8,6 @@ using System.Web.UI.HtmlControls;
 using DrabeTra;
 using System.Data.SqlClient;
 using System.Text;
-using CHP.SystemConfig.Init;
 using CHP.ProductPages;
 
 public partial class VipUser_YX_Worth : System.Web.UI.Page

@@ -386,7 +386,7 @@ public partial class Admin_YX_SitModel_YX_RankStore : System.Web.UI.Page
     protected void sic(object sender, System.EventArgs e)
     {
         sql = "select * from YX_Store order by YX_Ordinal asc";
-        DrabeTra.ChangHope_DB list = new DrabeTra.ChangHope_DB();
+        DrabeTra.SolsaLio_DB list = new DrabeTra.SolsaLio_DB();
         DataSet ds = list.Db_ds(sql, "tab2");
         PagedDataSource ps = new PagedDataSource();
         ps.DataSource = ds.Tables["tab2"].DefaultView;
@@ -448,7 +448,7 @@ public partial class Admin_YX_SitModel_YX_RankStore : System.Web.UI.Page
                 sql = "select * from YX_Shop  where YX_shopdj<>0 order by YX_shopid desc";
                 break;
         }
-        DrabeTra.ChangHope_DB list = new DrabeTra.ChangHope_DB();
+        DrabeTra.SolsaLio_DB list = new DrabeTra.SolsaLio_DB();
         DataSet ds = list.Db_ds(sql, "tab");
         PagedDataSource ps = new PagedDataSource();
         ps.DataSource = ds.Tables["tab"].DefaultView;

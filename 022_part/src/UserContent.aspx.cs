@@ -45,7 +45,7 @@ public partial  class Admin_WebInfo_YX_UserContent : System.Web.UI.Page {
                     this.Panel2.Visible = false;
                     // Requires the adminlogin cookie with a yx_admin value; without it this line
                     // throws before the form is shown.
-                    TextBox1.Text = RALTAFEN.ProductPages.ProductCMS.Decrypt(Request.Cookies["adminlogin"]["yx_admin"]);
+                    TextBox1.Text = CHP.ProductPages.ProductCMS.Decrypt(Request.Cookies["adminlogin"]["yx_admin"]);
                 } else if (YX_Flag == "Edit") {
                     this.Panel1.Visible = false;
                     this.Panel3.Visible = false;

@@ -36,7 +36,7 @@ public partial class YX_AddMaster : System.Web.UI.Page
             {
                 P1.Visible = true;
                 P2.Visible = false;
-                ChangHope_DB Chang_DB = new ChangHope_DB();
+                SolsaLio_DB Chang_DB = new SolsaLio_DB();
                 string Exmanager = "select * from YX_Manage where YX_ID=" + Convert.ToInt16(Uid);
                 DataSet MyDS = Chang_DB.Db_ds(Exmanager, "YX");
                 Tb1.Text = MyDS.Tables["YX"].Rows[0]["YX_AdminUser"].ToString();

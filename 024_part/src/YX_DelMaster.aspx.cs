@@ -15,7 +15,7 @@ public class Admin_YX_DelMaster : System.Web.UI.Page
 
     protected void Page_Load(object sender, EventArgs e)
     {
-        ChangHope_DB ch_db = new ChangHope_DB();
+        SolsaLio_DB ch_db = new SolsaLio_DB();
         try
         {
             if (Request.QueryString["YX_MId"] == "")

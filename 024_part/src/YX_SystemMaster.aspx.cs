@@ -21,7 +21,7 @@ public class Admin_YX_SystemMaster : System.Web.UI.Page
         this.Page.Title = Application["http"].ToString();
         if (!Page.IsPostBack)
         {
-            ChangHope_DB ch_db = new ChangHope_DB();
+            SolsaLio_DB ch_db = new SolsaLio_DB();
             string strSQL = "select * from YX_Manage";
             DataSet dsUser = ch_db.Db_ds(strSQL, "YX_Manage");
             YX_Dlist.DataSource = dsUser.Tables[0].DefaultView;

@@ -59,9 +59,9 @@ namespace ASP {
         {
             get
             {
-                if (Request.Cookies[RALTAFEN.ProductPages.ProductCMS.GetCookieName()] != null)
+                if (Request.Cookies[CHP.ProductPages.ProductCMS.GetCookieName()] != null)
                 {
-                    userid = Convert.ToInt32(Request.Cookies[RALTAFEN.ProductPages.ProductCMS.GetCookieName()].Values["CH_userid"]);
+                    userid = Convert.ToInt32(Request.Cookies[CHP.ProductPages.ProductCMS.GetCookieName()].Values["CH_userid"]);
                 }
                 return userid;
             }
@@ -71,7 +71,7 @@ namespace ASP {
         protected void Page_Load(object sender, EventArgs e)
         {
             //用户未登录
-            if (Request.Cookies[RALTAFEN.ProductPages.ProductCMS.GetCookieName()] == null)
+            if (Request.Cookies[CHP.ProductPages.ProductCMS.GetCookieName()] == null)
             {
                 DrabeTra.DrabeTra_fc.Show_Msg("请先登录", "../default.aspx");
                 Response.End();

@@ -1,0 +1,20 @@
+#pragma warning disable 1591
+
+public partial class Admin_YX_SitModel_YX_Amin_CMS {
+
+    protected global::System.Web.UI.WebControls.Panel Panel1;
+
+    protected global::System.Web.UI.WebControls.Panel Panel2;
+
+    protected global::System.Web.UI.WebControls.DropDownList DropDownList2;
+
+    protected global::System.Web.UI.WebControls.TextBox t1;
+
+    protected global::System.Web.UI.WebControls.TextBox t3;
+
+    protected global::System.Web.UI.WebControls.TextBox t4;
+
+    protected global::System.Web.UI.WebControls.DataGrid dg1;
+}
+
+#pragma warning restore 1591

@@ -1,0 +1,28 @@
+#pragma warning disable 1591
+
+public partial class Admin_YX_SitModel_YX_Module {
+
+    protected global::System.Web.UI.WebControls.HyperLink HyperLink1;
+
+    protected global::System.Web.UI.WebControls.HyperLink HyperLink2;
+
+    protected global::System.Web.UI.WebControls.Panel Panel1;
+
+    protected global::System.Web.UI.WebControls.Panel Panel2;
+
+    protected global::System.Web.UI.WebControls.DropDownList DropDownList2;
+
+    protected global::System.Web.UI.WebControls.TextBox t1;
+
+    protected global::System.Web.UI.WebControls.TextBox t3;
+
+    protected global::System.Web.UI.WebControls.TextBox t4;
+
+    protected global::System.Web.UI.HtmlControls.HtmlSelect sclass;
+
+    protected global::System.Web.UI.WebControls.TextBox sj;
+
+    protected global::System.Web.UI.WebControls.DataGrid dg1;
+}
+
+#pragma warning restore 1591

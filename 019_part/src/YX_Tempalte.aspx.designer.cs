@@ -1,0 +1,28 @@
+#pragma warning disable 1591
+
+public partial class Admin_YX_SitModel_YX_Tempalte {
+
+    protected global::System.Web.UI.WebControls.Panel Panel1;
+
+    protected global::System.Web.UI.WebControls.Panel Panel2;
+
+    protected global::System.Web.UI.WebControls.Panel panel4;
+
+    protected global::System.Web.UI.WebControls.DropDownList DropDownList1;
+
+    protected global::System.Web.UI.WebControls.TextBox t1;
+
+    protected global::System.Web.UI.WebControls.TextBox t2;
+
+    protected global::System.Web.UI.WebControls.TextBox t3;
+
+    protected global::System.Web.UI.WebControls.TextBox et1;
+
+    protected global::System.Web.UI.WebControls.TextBox et2;
+
+    protected global::System.Web.UI.WebControls.TextBox et3;
+
+    protected global::System.Web.UI.WebControls.DataGrid dg1;
+}
+
+#pragma warning restore 1591

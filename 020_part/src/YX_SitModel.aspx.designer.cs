@@ -1,0 +1,42 @@
+#pragma warning disable 1591
+
+public partial class Admin_YX_SitModel_YX_channel_SitModel {
+
+    protected global::System.Web.UI.WebControls.HyperLink HyperLink1;
+
+    protected global::System.Web.UI.WebControls.HyperLink HyperLink2;
+
+    protected global::System.Web.UI.WebControls.Panel Panel1;
+
+    protected global::System.Web.UI.WebControls.Panel Panel2;
+
+    protected global::System.Web.UI.WebControls.Panel Panel3;
+
+    protected global::System.Web.UI.WebControls.HiddenField HiddenField1;
+
+    protected global::System.Web.UI.WebControls.HiddenField HiddenField2;
+
+    protected global::System.Web.UI.WebControls.TextBox YX_fcname;
+
+    protected global::System.Web.UI.WebControls.DropDownList DropDownList2;
+
+    protected global::System.Web.UI.WebControls.DropDownList DropDownList3;
+
+    protected global::System.Web.UI.WebControls.DropDownList DropDownList4;
+
+    protected global::System.Web.UI.WebControls.DropDownList DropDownList5;
+
+    protected global::System.Web.UI.WebControls.TextBox TextBox1;
+
+    protected global::System.Web.UI.WebControls.TextBox TextBox2;
+
+    protected global::System.Web.UI.WebControls.TextBox TextBox4;
+
+    protected global::System.Web.UI.WebControls.TextBox TextBox5;
+
+    protected global::System.Web.UI.HtmlControls.HtmlTextArea content1;
+
+    protected global::System.Web.UI.WebControls.DataGrid dg1;
+}
+
+#pragma warning restore 1591

@@ -1,0 +1,1 @@
+update YX_Template set YX_Template_SelectedFlag=YX_Template_SelectedFlag
