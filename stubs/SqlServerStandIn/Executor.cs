@@ -172,7 +172,7 @@ class Session
         Pg?.Dispose();
         Pg = c; Db = db; numericCols = null; primaryKeys = null;
         using (var cmd = new NpgsqlCommand("select to_regclass('_tds_procs') is null", Pg))
-            if ((bool)cmd.ExecuteScalar() && db != "postgres") Exec(PgSetup.Sql);
+            if ((bool)cmd.ExecuteScalar() && db != "postgres") { Exec(PgSetup.Sql); Pg.ReloadTypes(); }
         OnUse?.Invoke(db);
     }
 
@@ -773,6 +773,7 @@ class Session
         string err = p.StandardError.ReadToEnd();
         p.WaitForExit();
         if (p.ExitCode != 0) throw new SqlErr(3013, (backup ? "BACKUP" : "RESTORE") + " DATABASE is terminating abnormally. " + err.Trim());
+        if (!backup) Pg.ReloadTypes();
         numericCols = null; primaryKeys = null;
     }
 }
@@ -784,6 +785,7 @@ static class PgSetup
     static string Build()
     {
         var sb = new StringBuilder(@"
+CREATE EXTENSION IF NOT EXISTS citext;
 UPDATE pg_cast SET castcontext='a' WHERE castsource='int4'::regtype AND casttarget='bool'::regtype;
 UPDATE pg_cast SET castcontext='a' WHERE castsource='bool'::regtype AND casttarget='int4'::regtype;
 CREATE TABLE IF NOT EXISTS _tds_procs(id int GENERATED ALWAYS AS IDENTITY (START WITH 1000000000), name text PRIMARY KEY, params text, body text);

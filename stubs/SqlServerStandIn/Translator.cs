@@ -214,9 +214,10 @@ static class Translator
             case "smalldatetime": return "timestamp(0)";
             case "date": return "date";
             case "time": return "time";
-            case "char": case "nchar": return a0 == null ? (forCast ? "text" : "char(1)") : max ? "text" : "char(" + a0 + ")";
-            case "varchar": case "nvarchar": case "sysname": return a0 == null || max ? "text" : "varchar(" + a0 + ")";
-            case "text": case "ntext": case "xml": case "sql_variant": return "text";
+            // Stored text compares as SQL Server's default collation does: ignoring case (citext).
+            case "char": case "nchar": case "varchar": case "nvarchar": case "sysname": case "text": case "ntext":
+                return forCast ? (a0 == null || max || name.EndsWith("text") ? "text" : "varchar(" + a0 + ")") : "citext";
+            case "xml": case "sql_variant": return "text";
             case "image": case "varbinary": case "binary": case "timestamp": case "rowversion": return "bytea";
             case "uniqueidentifier": return "uuid";
             default: return name;
