@@ -42,6 +42,7 @@ public partial class Admin_YX_CheckLogin : System.Web.UI.UserControl
 
             }
         }
+        catch (System.Threading.ThreadAbortException) { throw; }
         catch (Exception)
         {
             Response.Redirect("~/Admin/index.aspx");

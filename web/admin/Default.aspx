@@ -1,0 +1,44 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="Admin_Default" %>
+<html>
+<head id="Head1" runat="server">
+<title></title>
+<script type="text/javascript">
+function over(td) { }
+function out(td) { }
+function collapse(id) { var e = document.getElementById(id); if (e) e.style.display = e.style.display == 'none' ? '' : 'none'; }
+</script>
+</head>
+<body>
+<form id="form1" runat="server">
+<table width="139" cellpadding="0" cellspacing="0">
+<tr><td onclick="collapse('g_10')"><b>系统管理</b></td></tr>
+<tr><td id="g_10"><div>
+<p><a href="YX_readme.aspx" target="mainFrame">后台首页</a></p>
+<p><a href="YX_SystemMaster.aspx" target="mainFrame">管理员管理</a></p>
+<p><a href="YX_Login_info.aspx" target="mainFrame">登录日志</a></p>
+<p><a href="WebInfo/Announce.aspx" target="mainFrame">网站公告</a></p>
+<p><a href="WebInfo/YX_WebHelp.aspx" target="mainFrame">帮助信息</a></p>
+<p><a href="WebInfo/YX_BackDatabase.aspx" target="mainFrame">数据库备份</a></p>
+<p><a href="YX_SitModel/YX_Tempalte.aspx" target="mainFrame">模板方案</a></p>
+<p><a href="YX_labe/yx_labeview.aspx" target="mainFrame">标签管理</a></p>
+</div></td></tr>
+<tr><td onclick="collapse('g_11')"><b>商城管理</b></td></tr>
+<tr><td id="g_11"><div>
+<p><a href="YX_Product/add.aspx" target="mainFrame">商品分类</a></p>
+<p><a href="Yx_Pinglun.aspx" target="mainFrame">商品评论</a></p>
+<p><a href="YX_Shop/YX_AdminShop.aspx" target="mainFrame">店铺管理</a></p>
+<p><a href="YX_Shop/YX_AdminClass.aspx" target="mainFrame">店铺类别</a></p>
+<p><a href="YX_Shop/YX_Consume.aspx" target="mainFrame">消费记录</a></p>
+<p><a href="Ad/YX_AdminAd.aspx" target="mainFrame">广告管理</a></p>
+<p><a href="Link/YX_Link.aspx" target="mainFrame">友情链接</a></p>
+<p><a href="Link/Inves.aspx" target="mainFrame">投票调查</a></p>
+<p><a href="Messages/Yx_ManageMessages.aspx" target="mainFrame">站内短信</a></p>
+<p><a href="Messages/Yx_SendVip.aspx" target="mainFrame">发送短信</a></p>
+<p><a href="QQ/Yx_QQ.aspx" target="mainFrame">在线客服</a></p>
+<p><a href="Matches/YX_OnlineHK.aspx" target="mainFrame">汇款信息</a></p>
+</div></td></tr>
+<%= MenList %>
+</table>
+</form>
+</body>
+</html>
