@@ -183,7 +183,7 @@ public partial class Admin_QQ_Yx_QQ : System.Web.UI.Page
 
     protected void Button1_Click(object sender, EventArgs e)
     {
-        if (ClearInputString(TextBox1.Text.ToString(), TextBox1.Text.Length) == null || ClearInputString(TextBox2.Text.ToString(), TextBox2.Text.Length) == null || ClearInputString(TextBox3.Text.ToString(), TextBox3.Text.Length) == null || ClearInputString(TextBox4.Text.ToString(), TextBox4.Text.Length) == null)
+        if (ClearInputString(TextBox1.Text.ToString(), TextBox1.Text.Length) == "" || ClearInputString(TextBox2.Text.ToString(), TextBox2.Text.Length) == "" || ClearInputString(TextBox3.Text.ToString(), TextBox3.Text.Length) == "" || ClearInputString(TextBox4.Text.ToString(), TextBox4.Text.Length) == "")
         {
             Response.Write("<script>alert('请填写完整所有数据！');history.back(-1);</script>");
             Response.End();

@@ -194,7 +194,7 @@ namespace DrabeTra
 			return html.Replace(tag, GetStaticTag(code));
 		}
 
-		/// <summary>系统静态标签：{$Hope_Title$} 网站名称，{$Hope_SitUrl$} 网站地址</summary>
+		/// <summary>系统静态标签：{$Hope_Title$} 网站名称，{$Hope_SitUrl$} 网站地址，{$Hope_Service$} 在线客服</summary>
 		public string GetStaticTag(string html)
 		{
 			if (string.IsNullOrEmpty(html))
@@ -209,7 +209,30 @@ namespace DrabeTra
 			{
 				html = html.Replace("{$Hope_SitUrl$}", Hope_SitUrl);
 			}
+			if (html.IndexOf("{$Hope_Service$}", StringComparison.Ordinal) >= 0)
+			{
+				html = html.Replace("{$Hope_Service$}", Hope_Service());
+			}
 			return html;
+		}
+
+		/// <summary>在线客服 {$Hope_Service$}：后台 admin/QQ/ 管理的客服 QQ（Yx_QQ）、MSN（YX_MSN）、贸易通（YX_MYT）帐号</summary>
+		private string Hope_Service()
+		{
+			StringBuilder sb = new StringBuilder("<ul>");
+			foreach (DataRow r in GetTable("select Yx_QQ,Yx_Title from Yx_QQ order by Yx_ID", 0, 0).Rows)
+			{
+				sb.Append("<li>" + r[1] + " <a target=_blank href='http://wpa.qq.com/msgrd?v=3&uin=" + r[0] + "&site=qq&menu=yes'>QQ:" + r[0] + "</a></li>");
+			}
+			foreach (DataRow r in GetTable("select YX_MSNID,YX_Name from YX_MSN order by YX_ID", 0, 0).Rows)
+			{
+				sb.Append("<li>" + HttpUtility.HtmlEncode(r[1].ToString()) + " MSN:" + HttpUtility.HtmlEncode(r[0].ToString()) + "</li>");
+			}
+			foreach (DataRow r in GetTable("select YX_MYTID,YX_MYTName from YX_MYT order by YX_ID", 0, 0).Rows)
+			{
+				sb.Append("<li>" + HttpUtility.HtmlEncode(r[1].ToString()) + " 贸易通:" + HttpUtility.HtmlEncode(r[0].ToString()) + "</li>");
+			}
+			return sb.Append("</ul>").ToString();
 		}
 
 		/// <summary>动态标签 {#Hope_名称*参数1,参数2,...#}：商品类标签由本类替换，其余留给 ArticleCMS</summary>

@@ -78,7 +78,7 @@ public partial class Admin_Messages_Yx_ManageMessagesH : System.Web.UI.Page
     }
     private void UpdateHf(string id)
     {
-        if (ClearInputString(TextBox2.Text.ToString(), TextBox2.Text.Length) != null)
+        if (ClearInputString(TextBox2.Text.ToString(), TextBox2.Text.Length) != "")
         {
             try
             {

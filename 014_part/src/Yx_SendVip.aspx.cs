@@ -81,7 +81,7 @@ public partial class Admin_Messages_Yx_SendVip : System.Web.UI.Page
         // SelectedIndex is -1 when no member is selected or the list is empty.
         if (username.SelectedIndex !=-1)
         {
-            if ((ClearInputString(title1.Text.ToString(), title1.Text.Length) != null) && (ClearInputString(content1.Text.ToString(), content1.Text.Length) != null))
+            if ((ClearInputString(title1.Text.ToString(), title1.Text.Length) != "") && (ClearInputString(content1.Text.ToString(), content1.Text.Length) != ""))
             {
                 try
                 {

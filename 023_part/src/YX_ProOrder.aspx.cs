@@ -178,9 +178,8 @@ public partial class Admin_Statistics_YX_ProOrder : System.Web.UI.Page
 			string sql="select DISTINCT YX_ProName from YX_OrderForm";
 			SqlCommand mycomm=new SqlCommand(sql,Exc_sql.con);
 			
-			// The reader stays open while the loop runs other commands on the same connection.
-			// That needs the connection to allow multiple active result sets.
-			SqlDataReader read=mycomm.ExecuteReader();
+			// The names are read in full first, so the loop can run other commands on the same connection.
+			DataTable names=new DataTable(); new SqlDataAdapter(mycomm).Fill(names); DataTableReader read=names.CreateDataReader();
 			
 			DataSet ds=new DataSet();
 			DataTable tab=new DataTable("tab1");

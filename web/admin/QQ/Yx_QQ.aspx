@@ -1,0 +1,26 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="Admin_QQ_Yx_QQ" %>
+<%@ Register Src="~/admin/YX_CheckLogin.ascx" TagName="YX_CheckLogin" TagPrefix="uc1" %>
+<html>
+<head><meta http-equiv="Content-Type" content="text/html; charset=utf-8" /><title>在线服务QQ</title></head>
+<body>
+<uc1:YX_CheckLogin ID="YX_CheckLogin1" runat="server" />
+<form id="form1" runat="server">
+<asp:GridView ID="GridView1" runat="server" AutoGenerateColumns="False">
+<Columns>
+<asp:BoundField DataField="Yx_QQ" HeaderText="QQ" />
+<asp:BoundField DataField="Yx_Title" HeaderText="名称" />
+<asp:BoundField DataField="Yx_Tel" HeaderText="电话" />
+<asp:BoundField DataField="Yx_Email" HeaderText="Email" />
+<asp:HyperLinkField DataNavigateUrlFields="Yx_ID" DataNavigateUrlFormatString="Yx_QQ.aspx?id={0}" Text="删除" HeaderText="操作" />
+</Columns>
+</asp:GridView>
+<table>
+<tr><td>QQ号码：</td><td><asp:TextBox ID="TextBox1" runat="server" /></td></tr>
+<tr><td>名称：</td><td><asp:TextBox ID="TextBox2" runat="server" /></td></tr>
+<tr><td>电话：</td><td><asp:TextBox ID="TextBox3" runat="server" /></td></tr>
+<tr><td>Email：</td><td><asp:TextBox ID="TextBox4" runat="server" /></td></tr>
+<tr><td colspan="2"><asp:Button ID="Button1" runat="server" Text="添加" OnClick="Button1_Click" /></td></tr>
+</table>
+</form>
+</body>
+</html>
