@@ -13,7 +13,7 @@ namespace CHP.ProductPages
 		private const string CookieName = "CHP_UserLogin";
 		//DES 密钥与向量（本站常量）
 		private static readonly byte[] DesKey = Encoding.ASCII.GetBytes("YXShop08");
-		private static readonly byte[] DesIV = Encoding.ASCII.GetBytes("ChangHop");
+		private static readonly byte[] DesIV = Encoding.ASCII.GetBytes("YXMall08");
 
 		public static string GetCookieName()
 		{
