@@ -28,7 +28,7 @@ public partial class _Default : System.Web.UI.Page
             HttpCookie cookie = new HttpCookie(CHP.ProductPages.ProductCMS.GetCookieName());
             cookie.Values.Clear();
             cookie.Expires = DateTime.Now.AddYears(-1);
-            System.Web.HttpContext.Current.Response.AppendCookie(cookie);
+            System.Web.HttpContext.Current.Response.AppendCookie(cookie); Session.Abandon();
             int bbsopen = chinit.bbsopen;
             if (bbsopen == 1)
             {

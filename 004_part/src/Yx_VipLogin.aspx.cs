@@ -70,6 +70,7 @@ public partial class login : System.Web.UI.Page
                     cookie.Values.Add("CH_userrank", CHP.ProductPages.ProductCMS.Encrypt(dr_select[2].ToString()));
                     cookie.HttpOnly = false;
                     Response.AppendCookie(cookie);
+                    Session["username"] = dr_select[1].ToString(); Session["userid"] = dr_select[0].ToString();
 
                     int bbsopen = cmsprodhome.bbsopen;
                     if (bbsopen == 1) //bbs已经开启
@@ -99,7 +100,7 @@ public partial class login : System.Web.UI.Page
                 }
                 dr_select.Close();
                 dr_select.Dispose();
-                if (Request.Cookies[CHP.ProductPages.ProductCMS.GetCookieName()] != null)
+                if (Response.Cookies[CHP.ProductPages.ProductCMS.GetCookieName()] != null)
                 {
                     if (Request.Cookies["url"] != null)
                     {

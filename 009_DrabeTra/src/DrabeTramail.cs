@@ -41,6 +41,13 @@ namespace DrabeTraEmail
 				msg.SubjectEncoding = Encoding.UTF8;
 				msg.BodyEncoding = Encoding.UTF8;
 				SmtpClient client = new SmtpClient();
+				//Mono 的 SmtpClient 不读配置里的投递方式，按 web.config 的 smtp 设置补上
+				SmtpSection config = ConfigurationManager.GetSection("system.net/mailSettings/smtp") as SmtpSection;
+				if (config != null && config.DeliveryMethod == SmtpDeliveryMethod.SpecifiedPickupDirectory)
+				{
+					client.DeliveryMethod = config.DeliveryMethod;
+					client.PickupDirectoryLocation = config.SpecifiedPickupDirectory.PickupDirectoryLocation;
+				}
 				if (client.DeliveryMethod == SmtpDeliveryMethod.Network && !string.IsNullOrEmpty(smtpServer))
 				{
 					client.Host = smtpServer;

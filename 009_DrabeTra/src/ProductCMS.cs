@@ -68,13 +68,14 @@ namespace CHP.ProductPages
 			}
 		}
 
-		/// <summary>会员退出：让登录 Cookie 过期</summary>
+		/// <summary>会员退出：让登录 Cookie 过期，并结束会话（登录时记下的 Session["username"]/["userid"]）</summary>
 		public static void LoginOut()
 		{
 			HttpCookie cookie = new HttpCookie(CookieName);
 			cookie.Values.Clear();
 			cookie.Expires = DateTime.Now.AddYears(-1);
 			HttpContext.Current.Response.AppendCookie(cookie);
+			HttpContext.Current.Session.Abandon();
 		}
 	}
 }
