@@ -189,7 +189,7 @@ public partial class ShowProduct : System.Web.UI.Page, System.Web.SessionState.I
 
 
 
-            Cooki.Value = Request.Cookies["showpro"].Value;//记录你所看过的商品
+            Cooki.Value = (Request.Cookies["showpro"] ?? Cooki).Value;//记录你所看过的商品
 
             Response.Cookies.Add(Cooki);
             HttpCookie cook = Response.Cookies["showpro"];
@@ -974,7 +974,7 @@ public partial class ShowProduct : System.Web.UI.Page, System.Web.SessionState.I
 
     public string defaultskin()
     {
-        object obj = exsql.YX_GetObj("select yx_skincontent from yx_proskin where default=1");
+        object obj = exsql.YX_GetObj("select yx_skincontent from yx_proskin where yx_default=1");
         string skinstr = "";
 
         if (obj != null)

@@ -227,6 +227,12 @@ namespace DrabeTra
 						tempIDList[3], Convert.ToInt32(tempIDList[4]), tempIDList[5], tempIDList[6]);
 				case "Hope_ShowPro":
 					return Hope_ShowPro(Convert.ToInt16(tempIDList[0]), Convert.ToInt16(tempIDList[1]), Convert.ToInt16(tempIDList[2]));
+				case "Hope_Correlation":
+					return Hope_Correlation(Convert.ToInt32(tempIDList[0]), Convert.ToInt32(tempIDList[1]));
+				case "Hope_HistoryPro":
+					return Hope_HistoryPro(Convert.ToInt32(tempIDList[0]), Convert.ToInt32(tempIDList[1]));
+				case "Hope_ProComp":
+					return Hope_ProComp(Convert.ToInt32(tempIDList[0]));
 				default:
 					return null;
 			}
@@ -325,6 +331,119 @@ namespace DrabeTra
 				V_n.Append("<td><font color=red>无相关产品！</font></td>");
 			}
 			V_n.Append("</tr></table>");
+			return V_n.ToString();
+		}
+
+		/// <summary>相关商品：与当前商品（地址参数 YX_MID）同分类的 row 个有效商品，名称截取 Tnum 字；没有当前商品时为最新的商品</summary>
+		public string Hope_Correlation(int row, int Tnum)
+		{
+			int id;
+			int.TryParse(HttpContext.Current.Request["YX_MID"], out id);
+			object cls = GetValue("select YX_Class from YX_Product where YX_ID=@id", P("@id", id));
+			string sql = "select YX_ID,YX_ProductName,YX_ProPrice from YX_Product where YX_Veri=1 and YX_zt=0 and yx_addtime+yx_proyxq>getdate() and YX_ID<>@id";
+			System.Collections.Generic.List<SqlParameter> pars = new System.Collections.Generic.List<SqlParameter>();
+			pars.Add(P("@id", id));
+			if (cls != null)
+			{
+				sql += " and YX_Class=@class";
+				pars.Add(P("@class", cls));
+			}
+			sql += " order by yx_addtime desc,yx_id desc";
+			return ProList(GetTable(sql, 0, row > 0 ? row : 10, pars.ToArray()).Rows, Tnum);
+		}
+
+		/// <summary>浏览历史：Cookie showpro（ShowProduct 记下的商品编号，逗号分隔）中最近看过的 row 个商品</summary>
+		public string Hope_HistoryPro(int row, int Tnum)
+		{
+			HttpCookie cookie = HttpContext.Current.Request.Cookies["showpro"];
+			System.Collections.Generic.List<DataRow> rows = new System.Collections.Generic.List<DataRow>();
+			if (cookie != null && cookie.Value != null)
+			{
+				string[] ids = cookie.Value.Split(',');
+				for (int i = ids.Length - 1; i >= 0 && rows.Count < (row > 0 ? row : 10); i--)
+				{
+					int id;
+					if (!int.TryParse(ids[i], out id) || id <= 0 || rows.Exists(r => Convert.ToInt32(r["YX_ID"]) == id))
+					{
+						continue;
+					}
+					DataTable t = GetTable("select YX_ID,YX_ProductName,YX_ProPrice from YX_Product where YX_ID=@id", 0, 1, P("@id", id));
+					if (t.Rows.Count > 0)
+					{
+						rows.Add(t.Rows[0]);
+					}
+				}
+			}
+			return ProList(rows, Tnum);
+		}
+
+		/// <summary>商品对比：表单 yx_id 中选中的商品（名称截取 Tnum 字）逐列比较价格、库存、运费、所在地、浏览次数和卖家</summary>
+		public string Hope_ProComp(int Tnum)
+		{
+			StringBuilder V_n = new StringBuilder();
+			V_n.Append("<table width='100%' border='1' cellspacing='0' cellpadding='3'>");
+			V_n.Append("<tr><th>商品</th><th>价格</th><th>库存</th><th>运费</th><th>所在地</th><th>浏览次数</th><th>卖家</th></tr>");
+			foreach (string s in (HttpContext.Current.Request.Form["yx_id"] ?? "").Split(','))
+			{
+				int id;
+				if (!int.TryParse(s, out id))
+				{
+					continue;
+				}
+				DataTable t = GetTable("select p.YX_ID,p.YX_ProductName,p.YX_Spic,p.YX_ProPrice,p.YX_KcNum,p.YX_Yhdyf,p.YX_Py,p.YX_Kd,p.YX_EMS,p.YX_Sf,p.YX_Cs,p.YX_ViewNum,u.YX_User from YX_Product as p left join YX_UserInfo as u on p.YX_UserID=u.YX_UserID where p.YX_ID=@id", 0, 1, P("@id", id));
+				if (t.Rows.Count == 0)
+				{
+					continue;
+				}
+				DataRow drow = t.Rows[0];
+				string name = drow["YX_ProductName"].ToString();
+				string url = ProUrl(drow["YX_ID"].ToString());
+				V_n.Append("<tr><td><a href='" + url + "'><img height=80 width=80 border=0 src='" + HttpUtility.HtmlAttributeEncode(drow["YX_Spic"].ToString()) + "'></a><br><a href='" + url + "'>" + HttpUtility.HtmlEncode(newstr(name, Tnum)) + "</a></td>");
+				V_n.Append("<td><span class='font14'>" + drow["YX_ProPrice"].ToString() + "</span>元</td>");
+				V_n.Append("<td>" + drow["YX_KcNum"].ToString() + "</td>");
+				if (Convert.ToInt32(drow["YX_Yhdyf"]) == 1)
+				{
+					V_n.Append("<td>免运费</td>");
+				}
+				else
+				{
+					V_n.Append("<td>平邮" + drow["YX_Py"].ToString() + "元<br>快递" + drow["YX_Kd"].ToString() + "元<br>EMS" + drow["YX_EMS"].ToString() + "元</td>");
+				}
+				V_n.Append("<td>" + HttpUtility.HtmlEncode(province(Convert.ToInt32(drow["YX_Sf"])) + province(Convert.ToInt32(drow["YX_Cs"]))) + "</td>");
+				V_n.Append("<td>" + drow["YX_ViewNum"].ToString() + "</td>");
+				V_n.Append("<td>" + HttpUtility.HtmlEncode(drow["YX_User"].ToString()) + "</td></tr>");
+			}
+			V_n.Append("</table>");
+			return V_n.ToString();
+		}
+
+		/// <summary>商品页地址：静态模式（yx_openstart=1）为生成的 shops/ShowProduct_编号.html</summary>
+		private string ProUrl(string id)
+		{
+			object os = GetValue("select top 1 yx_openstart from YX_Product");
+			if (os != null && Convert.ToInt32(os) == 1)
+			{
+				return "{$Hope_SitUrl$}shops/ShowProduct_" + id + ".html";
+			}
+			return "{$Hope_SitUrl$}ShowProduct.aspx?YX_MID=" + id;
+		}
+
+		/// <summary>商品名称（链接）和价格的列表</summary>
+		private string ProList(System.Collections.IEnumerable rows, int Tnum)
+		{
+			StringBuilder V_n = new StringBuilder();
+			V_n.Append("<ul>");
+			int i = 0;
+			foreach (DataRow drow in rows)
+			{
+				V_n.Append("<li><a href='" + ProUrl(drow["YX_ID"].ToString()) + "'>" + HttpUtility.HtmlEncode(newstr(drow["YX_ProductName"].ToString(), Tnum)) + "</a> <span class='font14'>" + drow["YX_ProPrice"].ToString() + "</span>元</li>");
+				i++;
+			}
+			if (i == 0)
+			{
+				V_n.Append("<li><font color=red>无相关产品！</font></li>");
+			}
+			V_n.Append("</ul>");
 			return V_n.ToString();
 		}
 		#endregion
@@ -449,14 +568,14 @@ namespace DrabeTra
 			return "<img src='" + Hope_SitUrl + map + "' alt='" + HttpUtility.HtmlAttributeEncode(grade) + "' border=0 align=absMiddle>";
 		}
 
-		/// <summary>QQ 在线咨询链接</summary>
+		/// <summary>QQ 在线咨询链接（属性用双引号：YX_Handle 把它放进 document.write('...') 的单引号字符串）</summary>
 		public string dis_userQQ(int qq)
 		{
 			if (qq <= 0)
 			{
 				return "";
 			}
-			return "<a target=_blank href='http://wpa.qq.com/msgrd?v=3&uin=" + qq + "&site=qq&menu=yes'>QQ:" + qq + "</a>";
+			return "<a target=_blank href=\"http://wpa.qq.com/msgrd?v=3&uin=" + qq + "&site=qq&menu=yes\">QQ:" + qq + "</a>";
 		}
 
 		/// <summary>地区名称（YX_Area）</summary>
