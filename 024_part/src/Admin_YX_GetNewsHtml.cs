@@ -53,7 +53,7 @@ public class Admin_YX_GetNewsHtml : System.Web.UI.Page
     {
         if (c == 0)
         {
-            string Html = Request.PhysicalApplicationPath + "Admin\\progressbar.htm";
+            string Html = Request.PhysicalApplicationPath + "admin/progressbar.htm";
             StreamReader sr = new StreamReader(Html, System.Text.Encoding.Default);
             String c91 = sr.ReadToEnd();
             Response.Write(c91);

@@ -205,7 +205,7 @@ public partial class Admin_YX_Login_info : System.Web.UI.Page
                 }
             }
             YX_sql ExSql = new YX_sql();
-            ExSql.Open();
+            Exsql.Open();
             // The id list is built only from parsed integers, so the IN clause holds digits and
             // commas alone.
             String sql = "Delete from YX_LoginInfo where YX_ID in (" + ids + ")";

@@ -151,7 +151,7 @@ public partial class Admin_ManageImage : System.Web.UI.Page
     private string CutPicUrl(string PicUrl, string infoname)
     {
         string picurl = "";
-        int iPos = PicUrl.LastIndexOf("\\") + 1;
+        int iPos = PicUrl.LastIndexOf(System.IO.Path.DirectorySeparatorChar) + 1;
         picurl = infoname + "/" + PicUrl.Substring(iPos);
         return picurl;
     }

@@ -16,7 +16,7 @@ public partial class YX_AddMaster : System.Web.UI.Page
     {
         this.Page.Title = Application["http"].ToString();
         string Uid = Request.QueryString["YX_MID"];
-        if(DrabeTra_fc.Exec_check()==false)
+        if(DrabeTra_fc.Exec_check())
         {
             Response.Redirect("index.aspx");
         }

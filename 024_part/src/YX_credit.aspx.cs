@@ -74,11 +74,12 @@ public partial class Admin_YX_credit : System.Web.UI.Page
 		        	Upload.FileLength=500;
 		        	Upload.UploadPic(photo);
 		        	imgaeurl =Upload._NewFileName;
-		        	File.Delete(Server.MapPath("~")+Image2.ImageUrl.ToString().Replace("../",""));//文件名里面不要有反斜杠
+		        	string oldpic = Server.MapPath("~/")+Image2.ImageUrl.ToString().Replace("../","");//文件名里面不要有反斜杠
+		        	if (File.Exists(oldpic)) File.Delete(oldpic);
 		        }
 		        else
 		        {
-		        	imgaeurl = Image2.ImageUrl.ToString().Replace("../images/grade\\","");
+		        	imgaeurl = Image2.ImageUrl.ToString().Replace("../","");
 		        }
 		    Exstr = "update YX_credit set yx_grade = @yx_grade, yx_point=@yx_point,yx_map=@yx_map where yx_id=@yx_id ";
 	            SqlCommand Excom = new SqlCommand(Exstr, Exsql.con);
@@ -159,8 +160,8 @@ public partial class Admin_YX_credit : System.Web.UI.Page
         {
             string exstr = null;
             int StrID = Convert.ToInt32(e.Item.Cells[0].Text.ToString());
-            string delpic = Server.MapPath("~") + Expack.YX_GetObj("select yx_map from YX_credit where yx_id='" + StrID + "'").ToString();
-            File.Delete(delpic);
+            string delpic = Server.MapPath("~/") + Expack.YX_GetObj("select yx_map from YX_credit where yx_id='" + StrID + "'").ToString();
+            if (File.Exists(delpic)) File.Delete(delpic);
             exstr = "delete  from YX_credit where yx_id='" + StrID + "'";
             Expack.YX_ExecSql(exstr);
             Expack.Close();
