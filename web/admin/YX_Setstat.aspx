@@ -1,5 +1,5 @@
 <%@ Page Language="C#" AutoEventWireup="true" Inherits="Admin_YX_Setstat" %>
-<%@ Register Src="YX_CheckLogin.ascx" TagName="YX_CheckLogin" TagPrefix="uc1" %>
-<form id="form1" runat="server">
-<uc1:YX_CheckLogin ID="chk1" runat="server" />
-</form>
+<html>
+<head runat="server"><title></title></head>
+<body><form id="form1" runat="server"></form></body>
+</html>
