@@ -35,7 +35,7 @@ public class StorefrontBrowseTests
     {
         var des = DES.Create();
         des.Key = Encoding.ASCII.GetBytes("YXShop08");
-        des.IV = Encoding.ASCII.GetBytes("ChangHop");
+        des.IV = Encoding.ASCII.GetBytes("YXMall08");
         var data = Encoding.UTF8.GetBytes(name);
         var enc = des.CreateEncryptor().TransformFinalBlock(data, 0, data.Length);
         var b = new Browser();
