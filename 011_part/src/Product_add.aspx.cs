@@ -57,9 +57,7 @@ public partial class Admin_YX_Product_add : System.Web.UI.Page
                     Panel3.Visible = false;
                     if (Request["keyword"] != null)
                     {
-                        // The search value is the yx_id query value parsed as a number, not the
-                        // keyword text.
-                        keyword = id.ToString();
+                        keyword = Request["keyword"].Replace("'", "''");
                     }
                     if (Request["searchtype"] != null)
                     {

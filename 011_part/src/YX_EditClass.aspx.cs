@@ -11,7 +11,7 @@ using System.Data.SqlClient;
 //修改栏目
 public partial class Admin_YX_Product_YX_EditClaas : System.Web.UI.Page
 {
-    private string url = System.Web.HttpContext.Current.Request.UrlReferrer.ToString();
+    private string url = Convert.ToString(System.Web.HttpContext.Current.Request.UrlReferrer);
     private int YX_ParentID = 0;
     public void Page_Load(object sender, EventArgs e)
     {

@@ -26,7 +26,7 @@ public partial class Admin_YX_Product_YX_UDClass : System.Web.UI.Page
         {
             SolsaLio_List MyList = new SolsaLio_List();
             string Sqlstr = "select * from YX_ProductClass where YX_ID=" + Convert.ToInt16(YX_mid) + "";
-            string yx_url = JsString(Request.UrlReferrer.ToString());
+            string yx_url = JsString(Request.UrlReferrer == null ? "add.aspx" : Request.UrlReferrer.ToString());
             SolsaLio_DB myDb = new SolsaLio_DB();
             DataSet myds = myDb.Db_ds(Sqlstr, "temp1");
 

@@ -145,13 +145,12 @@ public partial class Admin_YX_Shop_YX_AdminClass : System.Web.UI.Page
         return pgds;
     }
     /// <summary>
-    /// Handles the page drop-down. It reads rows from YX_ShopTemplate ordered by YX_id and takes
-    /// the page from the selected item.
+    /// Handles the page drop-down. It takes the page from the selected item.
     /// </summary>
     protected void sic(object sender, System.EventArgs e)
     {
         string sql = "";
-        sql = "select * from YX_ShopTemplate order by YX_id desc";
+        sql = "select * from YX_shopclass order by YX_Shopclassid desc";
         SolsaLio_DB CHP_DB = new SolsaLio_DB();
         DataSet ds = CHP_DB.Db_ds(sql, "YX_ShopTemplate");
         PagedDataSource pgds = new PagedDataSource();

@@ -418,9 +418,8 @@ public partial class Admin_YX_Shop_YX_AdminShop : System.Web.UI.Page
     public string GetShopGrade(int grade)
     {
         Hashtable h = Hashtable.Synchronized(new Hashtable());
-        // The grade names are loaded once and kept under "shopgrade" until the cache drops them,
-        // so new YX_Store rows show only after that.
-        if (Cache.Get("shopgrade") == null)
+        // The grade names are kept under "shopgrade" and read again when a grade is not among them.
+        if (Cache.Get("shopgrade") == null || !((Hashtable)Cache.Get("shopgrade")).ContainsKey(grade))
         {
             string sql_grade = "Select YX_ID,YX_Name from YX_Store";
             SqlDataReader sql_readresults = Exc_sql.Re_dr(sql_grade);
@@ -428,6 +427,7 @@ public partial class Admin_YX_Shop_YX_AdminShop : System.Web.UI.Page
             {
                 h.Add(sql_readresults["YX_ID"], sql_readresults["YX_Name"]);
             }
+            sql_readresults.Close();
             Cache.Insert("shopgrade", h);
         }
         h = (Hashtable)Cache.Get("shopgrade");

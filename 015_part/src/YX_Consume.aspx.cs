@@ -630,6 +630,7 @@ public class Admin_YX_shop_YX_Consume : System.Web.UI.Page
                 for (int i = 0; i < bSplit.Length; i++)
                 {
                     sql = "select yx_guastart,yx_shopuserid,yx_shopclass from YX_Shop where YX_ShopID=" + Convert.ToInt64(bSplit[i]) + "";
+                    guastart = "";
                     SqlDataReader dr = Exc_sql.Re_dr(sql);
                     if (dr.Read())
                     {

@@ -567,7 +567,7 @@ public partial class Admin_Ad_YX_AdminAd : System.Web.UI.Page
         // The image address comes from the hidden field T1, not from a text box.
         sqy.Parameters["@YX_AdAddr"].Value = T1.Value;
         sqy.Parameters.Add(new SqlParameter("@YX_AdBz", SqlDbType.VarChar, 200));
-        sqy.Parameters["@YX_AdBz"].Value = TextBox12.Text;
+        sqy.Parameters["@YX_AdBz"].Value = TextBox11.Text;
         sqy.Parameters.Add(new SqlParameter("@YX_Addtime", SqlDbType.VarChar, 50));
         sqy.Parameters["@YX_Addtime"].Value = System.DateTime.Now;
         sqy.ExecuteNonQuery();

@@ -70,6 +70,8 @@ public partial class Admin_Ad_YX_AdminAd {
 
     protected global::System.Web.UI.WebControls.TextBox TextBox10;
 
+    protected global::System.Web.UI.WebControls.TextBox TextBox11;
+
     protected global::System.Web.UI.WebControls.TextBox TextBox12;
 
     protected global::System.Web.UI.WebControls.TextBox TextBox13;

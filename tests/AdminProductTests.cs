@@ -1,0 +1,114 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using Xunit;
+
+// Back office, admin/YX_Product: the product class tree (add.aspx, YX_EditClass, YX_UDClass) and a
+// product's stock (Edit_Num).
+[Collection("site")]
+public class AdminProductTests
+{
+    static readonly string Tag = (DateTime.Now.Ticks % 1000000).ToString();
+
+    static int Class(string name) => Convert.ToInt32(Sql.Scalar("select yx_id from yx_productclass where yx_classname=@p0", name));
+    static object Col(string col, int id) => Sql.Scalar("select " + col + " from yx_productclass where yx_id=@p0", id);
+
+    static int AddClass(Browser b, string name, int parent)
+    {
+        b.Get("admin/YX_Product/add.aspx?action=add");
+        b.Post(new Dictionary<string, string> { ["ClassName"] = name, ["classroot"] = parent.ToString() }, "Button1");
+        Assert.Contains("操作成功", b.Html);
+        return Class(name);
+    }
+
+    [Fact]
+    public void AdminBuildsATwoLevelClassTreeAndDeletesALeaf()
+    {
+        var b = AdminLogin.As();
+        var root = AddClass(b, "树根" + Tag, 0);
+        var leaf = AddClass(b, "树叶" + Tag, root);
+        Assert.Equal("0," + root, Col("yx_parentpath", leaf));
+        Assert.Equal(1, Convert.ToInt32(Col("yx_child", root)));
+        b.Get("admin/YX_Product/add.aspx?searchtype=2&keyword=" + Uri.EscapeDataString("树叶" + Tag));
+        Assert.Contains("树叶" + Tag, b.Html);
+        Assert.DoesNotContain("树根" + Tag, b.Html);
+
+        b.Get("admin/YX_Product/add.aspx?action=del&yx_id=" + leaf);
+        Assert.Contains("删除成功", b.Html);
+        Assert.Equal(0L, Sql.Scalar("select count(*) from yx_productclass where yx_id=@p0", leaf));
+        Assert.Equal(0, Convert.ToInt32(Col("yx_child", root)));
+    }
+
+    [Fact]
+    public void AnEmptyNameAndDeletingAClassWithChildrenAreRefused()
+    {
+        var b = AdminLogin.As();
+        b.Get("admin/YX_Product/add.aspx?action=add");
+        b.Post(new Dictionary<string, string> { ["ClassName"] = "", ["classroot"] = "0" }, "Button1");
+        Assert.Contains("名称不能为空", b.Html);
+        Assert.Equal(0L, Sql.Scalar("select count(*) from yx_productclass where yx_classname=''"));
+
+        var root = AddClass(b, "有子分类" + Tag, 0);
+        AddClass(b, "子分类" + Tag, root);
+        b.Get("admin/YX_Product/add.aspx?action=del&yx_id=" + root);
+        Assert.Contains("请先删除子栏目", b.Html);
+        Assert.Equal(1L, Sql.Scalar("select count(*) from yx_productclass where yx_id=@p0", root));
+    }
+
+    [Fact]
+    public void AdminMovesAClassUnderAnotherParent()
+    {
+        var b = AdminLogin.As();
+        var from = AddClass(b, "移出" + Tag, 0);
+        var to = AddClass(b, "移入" + Tag, 0);
+        var moved = AddClass(b, "被移" + Tag, from);
+        b.Get("admin/YX_Product/add.aspx?action=move&yx_id=" + moved);
+        b.Post(new Dictionary<string, string> { ["classroot2"] = to.ToString() }, "Button2");
+        Assert.Contains("移动成功", b.Html);
+        Assert.Equal(to, Convert.ToInt32(Col("yx_parentid", moved)));
+        Assert.Equal("0," + to, Col("yx_parentpath", moved));
+        Assert.Equal(Col("yx_rootid", to), Col("yx_rootid", moved));
+        Assert.Equal(0, Convert.ToInt32(Col("yx_child", from)));
+        Assert.Equal(1, Convert.ToInt32(Col("yx_child", to)));
+    }
+
+    [Fact]
+    public void AdminEditsAClassAndMovesItDownAmongItsSiblings()
+    {
+        var b = AdminLogin.As();
+        var root = AddClass(b, "排序根" + Tag, 0);
+        var first = AddClass(b, "排序一" + Tag, root);
+        var second = AddClass(b, "排序二" + Tag, root);
+
+        b.Get("admin/YX_Product/YX_EditClass.aspx?YX_MID=" + first);
+        Assert.Contains("排序一" + Tag, b.Html);
+        b.Post(new Dictionary<string, string> { ["ClassName"] = "改名一" + Tag, ["Keys_Words"] = "关键字", ["content1"] = "说明文字" }, "Button1");
+        Assert.Equal("改名一" + Tag, Col("yx_classname", first));
+        Assert.Equal("关键字", Col("yx_keysword", first));
+        Assert.Equal("说明文字", Col("yx_classtxt", first));
+
+        b.Get("admin/YX_Product/YX_UDClass.aspx?Dic=Down&YX_MID=" + first);
+        Assert.Contains("操作成功", b.Html);
+        Assert.True(Convert.ToInt32(Col("yx_orderid", first)) > Convert.ToInt32(Col("yx_orderid", second)));
+        Assert.Equal(second, Convert.ToInt32(Col("yx_previd", first)));
+        Assert.Equal(first, Convert.ToInt32(Col("yx_nextid", second)));
+    }
+
+    [Fact]
+    public void AdminChangesAProductsStockAndDeletesTheProductWithItsPicture()
+    {
+        var pic = "YX_UpFile/Small/库存测试" + Tag + ".gif";
+        File.WriteAllBytes(Path.Combine(SiteFixture.Root, "web", pic), new byte[] { 71, 73, 70 });
+        var id = Convert.ToInt32(Sql.Scalar("insert into yx_product (yx_productname, yx_kcnum, yx_spic) values (@p0, 5, @p1) returning yx_id", "库存商品" + Tag, pic));
+        var b = AdminLogin.As();
+        b.Get("admin/YX_Product/Edit_Num.aspx?YX_FS=Admin_KC&YX_MID=" + id);
+        Assert.Contains("value=\"5\"", b.Html);
+        b.Post(new Dictionary<string, string> { ["Edit_Num"] = "42" }, "Button3");
+        Assert.Contains("操作成功", b.Html);
+        Assert.Equal(42, Sql.Scalar("select yx_kcnum from yx_product where yx_id=@p0", id));
+
+        b.Get("admin/YX_Product/Edit_Num.aspx?YX_FS=Del&YX_MID=" + id);
+        Assert.Equal(0L, Sql.Scalar("select count(*) from yx_product where yx_id=@p0", id));
+        Assert.False(File.Exists(Path.Combine(SiteFixture.Root, "web", pic)));
+    }
+}
