@@ -51,4 +51,19 @@ public class AdminAdTests
         Assert.Equal("新备注", Sql.Scalar("select yx_adbz from yx_ad where yx_id=@p0", id));
         Sql.Exec("delete from yx_ad where yx_id=@p0", id); // no script file for it from a later YX_CreateJS
     }
+
+    [Fact]
+    public void ACoupletAdsScriptShowsEachOfItsPictures()
+    {
+        var b = AdminLogin.As();
+        b.Get("admin/Ad/YX_AdminAd.aspx?YX_FS=dob");
+        b.Post(new Dictionary<string, string> { ["TextBox25"] = "对联" + Tag, ["TextBox26"] = "YX_UpFile/Big/left.jpg|YX_UpFile/Big/right.jpg|", ["TextBox27"] = "http://example.com/" }, "Button10");
+        b.Get("admin/Ad/YX_CreateJS.aspx");
+        var js = Web("Include/Ad/对联" + Tag + ".JS");
+        var text = File.ReadAllText(js);
+        Assert.Contains("<img src=../YX_UpFile/Big/left.jpg ", text);
+        Assert.Contains("<img src=../YX_UpFile/Big/right.jpg ", text);
+        Sql.Exec("delete from yx_ad where yx_adname=@p0", "对联" + Tag);
+        File.Delete(js);
+    }
 }

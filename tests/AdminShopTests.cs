@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Text.RegularExpressions;
 using Xunit;
 
 // Back office, admin/YX_Shop and admin/YX_user: shops (approve, close, grade), shop payments
@@ -62,11 +63,12 @@ public class AdminShopTests
     }
 
     [Fact]
-    public void BulkApprovalChargesEachTickedShopOnceEvenWhenAnotherTickedShopIsGone()
+    public void TheListShowsEveryPendingShopAndBulkApprovalChargesEachTickedShopOnce()
     {
         var cls = Convert.ToInt32(Sql.Scalar("insert into yx_productclass (yx_id, yx_classname, yx_parentid, yx_parentpath, yx_money) select coalesce(max(yx_id), 0) + 1, @p0, 0, '0', 30 from yx_productclass returning yx_id", "批量类" + Tag));
         var owner = Member("批量店主" + Tag, 100);
         var shop = Shop("批量店" + Tag, gua: 2, user: owner, cls: cls);
+        Shop("无类店" + Tag, gua: 2); // listed first, its class (0) missing
         var b = AdminLogin.As();
         b.Get("admin/YX_Shop/YX_Consume.aspx?falg=shop");
         Assert.Contains("批量店" + Tag, b.Html);
@@ -96,7 +98,7 @@ public class AdminShopTests
     }
 
     [Fact]
-    public void AdminAddsAShopTemplateWithAPictureAndMakesItTheDefault()
+    public void AdminAddsAShopTemplateWithAPictureChangesThePictureAndMakesItTheDefault()
     {
         var b = AdminLogin.As();
         b.Get("admin/YX_Shop/YX_AdminTemp.aspx?YX_FS=Add");
@@ -108,6 +110,14 @@ public class AdminShopTests
         Assert.StartsWith("YX_Image/ShopTemplate/", pic);
         Assert.True(File.Exists(Path.Combine(SiteFixture.Root, "web", pic)));
 
+        b.Get("admin/YX_Shop/YX_Upfile.aspx"); // the edit form's upload frame fills imgUrl
+        b.Post(new Dictionary<string, string>(), "Button1", files: new Dictionary<string, (string, byte[])> { ["FileUpload1"] = ("new.gif", AdminUploadTests.Gif) });
+        var newPic = Regex.Match(b.Html, "imgUrl\\.value='([^']+)'").Groups[1].Value;
+        b.Get("admin/YX_Shop/YX_AdminTemp.aspx?YX_FS=Edit&YX_MID=" + id);
+        b.Post(new Dictionary<string, string> { ["imgUrl"] = newPic }, "botton");
+        Assert.Contains("修改成功", b.Html);
+        Assert.Equal(newPic, Sql.Scalar("select yx_shoptemppic from yx_shoptemplate where yx_id=@p0", id));
+
         b.Get("admin/YX_Shop/YX_AdminTemp.aspx");
         b.Post(new Dictionary<string, string> { ["YX_CH"] = id.ToString() }, "Button1");
         Assert.Equal(1L, Sql.Scalar("select count(*) from yx_shoptemplate where yx_default=1"));
@@ -116,6 +126,7 @@ public class AdminShopTests
         b.Get("admin/YX_Shop/YX_AdminTemp.aspx?YX_FS=Del&YX_MID=" + id);
         Assert.Equal(0L, Sql.Scalar("select count(*) from yx_shoptemplate where yx_id=@p0", id));
         File.Delete(Path.Combine(SiteFixture.Root, "web", pic));
+        File.Delete(Path.Combine(SiteFixture.Root, "web", newPic));
     }
 
     [Fact]

@@ -57,7 +57,7 @@ public partial class Admin_YX_Shop_YX_AdminTemp : System.Web.UI.Page
                 TextBox1.Text = dr[1].ToString();
                 TextBox2.Text = dr[4].ToString();
                 TextBox3.Text = dr[2].ToString();
-                imgUrl.Text = dr[3].ToString();
+                if (!IsPostBack) imgUrl.Text = dr[3].ToString();
                 // A non-empty hidden id is what makes botton_Click update instead of insert.
                 HiddenField1.Value = dr[0].ToString();
             }

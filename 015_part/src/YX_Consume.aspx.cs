@@ -199,7 +199,7 @@ public class Admin_YX_shop_YX_Consume : System.Web.UI.Page
     {
         Exc_sql.Open();
         sql = "select yx_classname from YX_ProductClass where yx_id=" + classid + "";
-        str = Exc_sql.YX_GetObj(sql).ToString();
+        str = Convert.ToString(Exc_sql.YX_GetObj(sql));
         Exc_sql.Close();
         return str;
     }
@@ -208,7 +208,7 @@ public class Admin_YX_shop_YX_Consume : System.Web.UI.Page
     {
         Exc_sql.Open();
         sql = "select yx_money from YX_ProductClass where yx_id=" + classid + "";
-        str = Exc_sql.YX_GetObj(sql).ToString();
+        str = Convert.ToString(Exc_sql.YX_GetObj(sql));
         Exc_sql.Close();
         return str;
     }

@@ -167,8 +167,8 @@ public partial class Admin_Ad_YX_CreateJS : System.Web.UI.Page
         {
             if (picurl != null)
             {
-                string last = picurl.Substring(picurl.Length - 1, 1);
-                if (last == "|")
+                string last = picurl;
+                if (last.EndsWith("|"))
                 {
                     last = picurl.Substring(0, picurl.Length - 1);
                 }
