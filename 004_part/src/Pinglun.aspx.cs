@@ -58,7 +58,7 @@ public partial class Pinglun : System.Web.UI.Page
         {
             // Without a product id there is nothing to show, so the visitor is sent to the product
             // list.
-            Response.Redirect("Productlist_1.aspx");
+            Response.Redirect("Productlist.aspx");
         }
     }
     protected void Button1_Click(object sender, EventArgs e)

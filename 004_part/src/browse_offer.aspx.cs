@@ -52,7 +52,7 @@ public partial class browse_offer : System.Web.UI.Page
     public string Hope_ClassURL()
     {
         string ids = "";
-        if ((HttpContext.Current.Request["ClassId"] != null) && (HttpContext.Current.Request["ClassId"]) != " ")
+        if ((HttpContext.Current.Request["ClassId"] != null) && (HttpContext.Current.Request["ClassId"]) != "")
         {
             int cityid = Convert.ToInt32(HttpContext.Current.Request["ClassId"]);
             Exsql.Open(); string title_sqlStr = "select YX_ClassName from YX_ProductClass where YX_ID=" + cityid;

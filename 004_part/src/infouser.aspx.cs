@@ -158,15 +158,16 @@ public partial class infouser : System.Web.UI.Page
     /// </summary>
     public string Opinion(string uname)
     {
-        int ab = js(1, "", 360, 30);
-        int ba = js(0, "", 360, 30);
+        userid = DrabeTra_fc.Checknumber(SolsaLio_ExcUser.User_column("yx_userinfo", uname, "yx_userid", "yx_user").ToString());
+        int ab = js(2, "", 360, 30);
+        int ba = js(1, "", 360, 30);
         if (ab != 0)
         {
-            ab = js(1, "", 360, 30) / ab;
+            ab = js(2, "好评", 360, 30) * 100 / ab;
         }
         if (ba != 0)
         {
-            ba = js(0, "", 360, 30) / ba;
+            ba = js(1, "好评", 360, 30) * 100 / ba;
         }
         DrabeTra_CMS Exchop = new DrabeTra_CMS();
         string temp = "";
@@ -184,7 +185,7 @@ public partial class infouser : System.Web.UI.Page
     }
     public int js(int usertype, string pjtype, int days, int xcdays)
     {
-        //usertype  0代表买 1代表卖
+        //usertype  1代表买 2代表卖
         //pjtype 0代表好评
 
         //days 7一周7360一年360总计

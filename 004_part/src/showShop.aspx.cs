@@ -693,15 +693,16 @@ public partial class showShop : System.Web.UI.Page
     /// <returns></returns>
     public  string Opinion(string uname)
     {
-        int GH_all = js(1, "", 360, 30);
-        int MH_all = js(0, "", 360, 30);
+        userid = DrabeTra.DrabeTra_fc.Checknumber(DrabeTra.SolsaLio_ExcUser.User_column("yx_userinfo", uname, "yx_userid", "yx_user").ToString());
+        int GH_all = js(2, "", 360, 30);
+        int MH_all = js(1, "", 360, 30);
         if (GH_all != 0)
         {
-            GH_all = js(1, "", 360, 30) / GH_all;
+            GH_all = js(2, "好评", 360, 30) * 100 / GH_all;
         }
         if (MH_all != 0)
         {
-            MH_all = js(0, "", 360, 30) / MH_all;
+            MH_all = js(1, "好评", 360, 30) * 100 / MH_all;
         }
         DrabeTra.DrabeTra_CMS b = new DrabeTra.DrabeTra_CMS();
         string str = "";

@@ -148,7 +148,7 @@ public partial class showbuyproduct : System.Web.UI.Page
             //加载cookie
             Cooki.Value = "0";
             Response.Cookies.Add(Cooki);
-            Cooki.Value = Request.Cookies["showpro"].Value;
+            Cooki.Value = (Request.Cookies["showpro"] ?? Cooki).Value;
             Response.Cookies.Add(Cooki);
             Response.Cookies["showpro"].Value += "," + id;
             Cooki.Expires = DateTime.Now.Add(TimeSpan.FromMinutes(10));
@@ -448,9 +448,9 @@ public partial class showbuyproduct : System.Web.UI.Page
                 sb.Replace("{$Hope_palname$}", "");
             }
 
-            if (exsql.YX_GetObj("select yx_nickname from yx_userinfo where yx_userid=(select yx_userid from yx_product where yx_id=" + YX_MyID + ")") != null)
+            if (exsql.YX_GetObj("select yx_nickname from yx_userinfo where yx_userid=(select yx_userid from yx_buyproduct where yx_id=" + YX_MyID + ")") != null)
             {
-                sb.Replace("{$Hope_ShopUser$}", exsql.YX_GetObj("select yx_nickname from yx_userinfo where yx_userid=(select yx_userid from yx_product where yx_id=" + YX_MyID + ")").ToString());
+                sb.Replace("{$Hope_ShopUser$}", exsql.YX_GetObj("select yx_nickname from yx_userinfo where yx_userid=(select yx_userid from yx_buyproduct where yx_id=" + YX_MyID + ")").ToString());
             }
             else
             {
@@ -504,7 +504,7 @@ public partial class showbuyproduct : System.Web.UI.Page
 
     public string defaultskin()
     {
-        object obj_skin = exsql.YX_GetObj("select yx_skincontent from yx_proskin where default=1");
+        object obj_skin = exsql.YX_GetObj("select yx_skincontent from yx_proskin where yx_default=1");
         string skinstr = "";
         if (obj_skin != null)
         {

@@ -227,6 +227,12 @@ namespace DrabeTra
 						tempIDList[3], Convert.ToInt32(tempIDList[4]), tempIDList[5], tempIDList[6]);
 				case "Hope_ShowPro":
 					return Hope_ShowPro(Convert.ToInt16(tempIDList[0]), Convert.ToInt16(tempIDList[1]), Convert.ToInt16(tempIDList[2]));
+				case "Hope_ShopList":
+					return Hope_ShopList(Convert.ToInt32(tempIDList[0]), Convert.ToInt32(tempIDList[1]), Convert.ToInt32(tempIDList[2]));
+				case "Hope_BuyPro_List":
+					return Hope_BuyPro_List(Convert.ToInt32(tempIDList[0]), Convert.ToInt32(tempIDList[1]));
+				case "Hope_BuyPro_Comp":
+					return Hope_BuyPro_Comp();
 				default:
 					return null;
 			}
