@@ -974,7 +974,7 @@ public partial class ShowProduct : System.Web.UI.Page, System.Web.SessionState.I
 
     public string defaultskin()
     {
-        object obj = exsql.YX_GetObj("select yx_skincontent from yx_proskin where default=1");
+        object obj = exsql.YX_GetObj("select yx_skincontent from yx_proskin where yx_default=1");
         string skinstr = "";
 
         if (obj != null)
