@@ -256,6 +256,12 @@ namespace DrabeTra
 					return Hope_HistoryPro(Convert.ToInt32(tempIDList[0]), Convert.ToInt32(tempIDList[1]));
 				case "Hope_ProComp":
 					return Hope_ProComp(Convert.ToInt32(tempIDList[0]));
+				case "Hope_ShopList":
+					return Hope_ShopList(Convert.ToInt32(tempIDList[0]), Convert.ToInt32(tempIDList[1]), Convert.ToInt32(tempIDList[2]));
+				case "Hope_BuyPro_List":
+					return Hope_BuyPro_List(Convert.ToInt32(tempIDList[0]), Convert.ToInt32(tempIDList[1]));
+				case "Hope_BuyPro_Comp":
+					return Hope_BuyPro_Comp();
 				default:
 					return null;
 			}
