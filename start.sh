@@ -68,6 +68,9 @@ nohup fastcgi-mono-server4 /applications=/:"$ROOT/web" /socket=tcp:127.0.0.1:$FC
   >"$RUN/fastcgi.log" 2>&1 &
 echo $! >"$RUN/fastcgi.pid"
 mkdir -p "$RUN/nginx"
+# Links in the code spell file names in other cases (showshop.aspx, vipuser/...); Windows ignores
+# case, Linux does not: every file of web/ is also reached under any spelling of its path.
+(cd "$ROOT/web" && find . -type f ! -path './bin/*' | sed 's#^\.\(.*\)#    "~*^\\Q\1\\E$" "\1";#') >"$RUN/nginx-paths.conf"
 cat >"$RUN/nginx.conf" <<EOF
 pid $RUN/nginx.pid;
 error_log $RUN/nginx-error.log;
@@ -81,10 +84,16 @@ http {
   proxy_temp_path $RUN/nginx/proxy;
   uwsgi_temp_path $RUN/nginx/uwsgi;
   scgi_temp_path $RUN/nginx/scgi;
+  map_hash_bucket_size 256;
+  map \$uri \$site_path {
+    default "";
+    include $RUN/nginx-paths.conf;
+  }
   server {
     listen 127.0.0.1:$PORT;
     root $ROOT/web;
     location / {
+      if (\$site_path != "") { rewrite ^ \$site_path break; }
       fastcgi_pass 127.0.0.1:$FCGI_PORT;
       fastcgi_index Default.aspx;
       include /etc/nginx/fastcgi_params;

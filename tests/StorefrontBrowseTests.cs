@@ -136,7 +136,7 @@ public class StorefrontBrowseTests
         var buyer = Member("q" + Tag);
         var id = Product("马克杯" + Tag, 19.9, cls, seller);
         Product("玻璃杯" + Tag, 9, cls, seller);
-        Sql.Exec("insert into yx_orderform (yx_proid, yx_reuserid, yx_sumprice, yx_sumcount, yx_orderdis) values (@p0, @p1, '39.8', 2, 0)", id, buyer);
+        Sql.Exec("insert into yx_orderform (yx_proid, yx_proname, yx_reuserid, yx_sumprice, yx_sumcount, yx_orderdis) values (@p0, @p2, @p1, '39.8', 2, 0)", id, buyer, "马克杯" + Tag);
         var b = new Browser();
         var html = b.Get("ShowProduct.aspx?YX_MID=" + id);
         Assert.Contains("<h1 id=\"proname\">马克杯" + Tag + "</h1>", html);
@@ -207,7 +207,7 @@ public class StorefrontBrowseTests
         var buyer = Member("i" + Tag);
         var id = Product("静态品" + Tag, 5, 0, seller);
         Sql.Exec("insert into yx_vote (yx_voidtype, yx_selluser, yx_proid, yx_votecontent, yx_hfcontent, yx_maiuser, yx_voidhftime) values (1, @p0, @p1, '问题一', '答复一', @p2, @p3)", seller, id, buyer, DateTime.Now);
-        Sql.Exec("insert into yx_orderform (yx_proid, yx_reuserid, yx_sumprice, yx_sumcount, yx_orderdis) values (@p0, @p1, '77', 1, 0)", id, buyer);
+        Sql.Exec("insert into yx_orderform (yx_proid, yx_proname, yx_reuserid, yx_sumprice, yx_sumcount, yx_orderdis) values (@p0, @p2, @p1, '77', 1, 0)", id, buyer, "静态品" + Tag);
         Sql.Exec("update yx_product set yx_openstart=1");
         try
         {
