@@ -123,7 +123,6 @@ namespace tenpay_med_aspx
             if (!string.IsNullOrEmpty(xxkey) && !string.IsNullOrEmpty(xxkeys))
             {
                 ObjMd5.Seller = xxkey;
-                ObjMd5.Key = xxkeys;
             }
             else
             {

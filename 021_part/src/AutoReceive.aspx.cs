@@ -99,10 +99,9 @@ DrabeTra.YX_sql Exsql = new DrabeTra.YX_sql();
                     if (v_pstatus.Equals("20"))
                     {
                         Exsql.Executesql("update YX_OrderForm set YX_OrderStart=2 where yx_id='"+(v_oid ?? "").Replace("'", "''")+"'");
-                        Exsql.Executesql(sql);
                     }
                 }
-                if (falg == "rui")
+                else if (falg == "rui")
                 {
                     if (v_pstatus.Equals("20"))
                     {
@@ -119,6 +118,17 @@ DrabeTra.YX_sql Exsql = new DrabeTra.YX_sql();
                 {
                     if (v_pstatus.Equals("20"))
                     {
+                        //充值到帐：金额相符且尚未到帐时才加到会员余额
+                        SqlCommand topup = new SqlCommand("update yx_worth set yx_start=20 where yx_orderid=@oid and yx_money=@money and yx_start<>20", Exsql.con);
+                        topup.Parameters.AddWithValue("@oid", v_oid);
+                        topup.Parameters.AddWithValue("@money", Convert.ToDouble(v_amount, System.Globalization.CultureInfo.InvariantCulture));
+                        Exsql.Open();
+                        if (topup.ExecuteNonQuery() == 1)
+                        {
+                            topup.CommandText = "update YX_UserInfo set yx_money=yx_money+@money where yx_userid=(select yx_userid from yx_worth where yx_orderid=@oid)";
+                            topup.ExecuteNonQuery();
+                        }
+                        Exsql.Close();
                         sql = "update yx_worth set yx_start=20 where yx_orderid='" + (v_oid ?? "").Replace("'", "''") + "'";
                         Exsql.Executesql(sql);
                     }

@@ -104,7 +104,6 @@ public partial class Receive : System.Web.UI.Page
                 if (v_pstatus.Equals("20"))
                 {
                     Exsql.Executesql("update YX_OrderForm set YX_OrderStart=2 where yx_id='" + (v_oid ?? "").Replace("'", "''") + "'");
-                    Exsql.Executesql(sql);
                 }
             }
             else if (falg == "rui")
@@ -124,12 +123,23 @@ public partial class Receive : System.Web.UI.Page
             {
                 if (v_pstatus.Equals("20"))
                 {
-                    sql = "update yx_worth set yx_orderidstart=20 where yx_orderid='" + (v_oid ?? "").Replace("'", "''") + "'";
+                    //充值到帐：金额相符且尚未到帐时才加到会员余额
+                    SqlCommand topup = new SqlCommand("update yx_worth set yx_start=20 where yx_orderid=@oid and yx_money=@money and yx_start<>20", Exsql.con);
+                    topup.Parameters.AddWithValue("@oid", v_oid);
+                    topup.Parameters.AddWithValue("@money", Convert.ToDouble(v_amount, System.Globalization.CultureInfo.InvariantCulture));
+                    Exsql.Open();
+                    if (topup.ExecuteNonQuery() == 1)
+                    {
+                        topup.CommandText = "update YX_UserInfo set yx_money=yx_money+@money where yx_userid=(select yx_userid from yx_worth where yx_orderid=@oid)";
+                        topup.ExecuteNonQuery();
+                    }
+                    Exsql.Close();
+                    sql = "update yx_worth set yx_start=20 where yx_orderid='" + (v_oid ?? "").Replace("'", "''") + "'";
                     Exsql.Executesql(sql);
                 }
                 else if (v_pstatus.Equals("30"))
                 {
-                    sql = "update yx_worth set yx_orderidstart=30 where yx_orderid='" + (v_oid ?? "").Replace("'", "''") + "'";
+                    sql = "update yx_worth set yx_start=30 where yx_orderid='" + (v_oid ?? "").Replace("'", "''") + "'";
                     Exsql.Executesql(sql);
                 }
             }

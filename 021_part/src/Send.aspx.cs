@@ -96,7 +96,7 @@ public partial class Send : System.Web.UI.Page
         
         if (falg == "user")
         {
-            v_url = Url + "payonline/chinabank/Receive.aspx?falg=user&userid=" + HttpContext.Current.Request["yx_id"] + "";
+            v_url = Url + "payonline/chinabank/Receive.aspx?falg=user&userid=" + HttpContext.Current.Request["v_oid"] + "";
         }
         else if (falg == "rui")
         {

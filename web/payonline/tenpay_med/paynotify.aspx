@@ -1,0 +1,2 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="tenpay_med_aspx.paynotify" %>
+<form id="Form1" runat="server"></form>
