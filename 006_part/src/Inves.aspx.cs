@@ -96,6 +96,7 @@ public partial class Admin_Link_Inves : System.Web.UI.Page
 
         }
         sdr.Close();
+        if (sj == 0) return "0%";
         double jie = Convert.ToDouble(shu) / sj * 100;
         return "" + jie + "%";
 

@@ -21,7 +21,7 @@ public partial class Admin_Link_YX_Upfile : System.Web.UI.Page
             string fileexplist = "gif|jpg|jpeg|bmp";
             fnameinfo = FileUpload1.FileName;
 
-            int fecar = fnameinfo.IndexOf(".");
+            int fecar = fnameinfo.LastIndexOf(".");
 
             fexp = fnameinfo.Substring(fecar + 1).ToLower();
 

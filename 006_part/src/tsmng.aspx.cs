@@ -67,9 +67,7 @@ public partial class Admin_Link_tsmng : System.Web.UI.Page
             }
             else if (Request["type"] == "jb")
             {
-                // yx_tstype is listed in the FROM clause with no join condition, so every report
-                // row repeats once for each yx_tstype row.
-                sql = "select a.*,c.yx_user as username,(select yx_user from yx_userinfo a1 where a1.yx_userid=a.yx_tsuserid) as reusername from yx_ts a,yx_tstype b,yx_userinfo c where a.yx_userid=c.yx_userid and a.yx_proid=0";
+                sql = "select a.*,c.yx_user as username,(select yx_user from yx_userinfo a1 where a1.yx_userid=a.yx_tsuserid) as reusername from yx_ts a,yx_userinfo c where a.yx_userid=c.yx_userid and a.yx_proid=0";
             }
             SolsaLio_DB DBClass = new SolsaLio_DB();
             DataSet dst = DBClass.Db_ds(sql, "yxts");
@@ -147,7 +145,7 @@ public partial class Admin_Link_tsmng : System.Web.UI.Page
         }
         else if (Request["type"] == "jb")
         {
-            sql = "select a.*,c.yx_user as username,(select yx_user from yx_userinfo a1 where a1.yx_userid=a.yx_tsuserid) as reusername from yx_ts a,yx_tstype b,yx_userinfo c where a.yx_userid=c.yx_userid and a.yx_proid=0";
+            sql = "select a.*,c.yx_user as username,(select yx_user from yx_userinfo a1 where a1.yx_userid=a.yx_tsuserid) as reusername from yx_ts a,yx_userinfo c where a.yx_userid=c.yx_userid and a.yx_proid=0";
         }
         SolsaLio_DB DBClass = new SolsaLio_DB();
         DataSet dst = DBClass.Db_ds(sql, "yxts");
@@ -236,7 +234,7 @@ public partial class Admin_Link_tsmng : System.Web.UI.Page
         string Action = DropDownList1.SelectedValue;
         // An empty or absent selection only enables the whole-table actions 2 and 3, and a list of
         // ids only enables 0, 4 and 1; any other pairing leaves Sql empty.
-        if (Cd != "")
+        if (!string.IsNullOrEmpty(Cd))
         {
             if (Action == "0")
             {
@@ -264,7 +262,7 @@ public partial class Admin_Link_tsmng : System.Web.UI.Page
                 Sql = "update yx_ts set yx_tszt=1,yx_tsjg='成功'";
             }
         }
-        Exc_Sql.YX_ExecSql(Sql);
+        if (Sql != "") Exc_Sql.YX_ExecSql(Sql);
         Exc_Sql.Close();
         Response.Redirect("tsmng.aspx?type=" + Request["type"]);
     }
@@ -311,7 +309,7 @@ public partial class Admin_Link_tsmng : System.Web.UI.Page
         {
             string sql;
             Exc_sql.Open();
-            sql ="select a.*,c.yx_user as username,(select yx_user from yx_userinfo a1 where a1.yx_userid=a.yx_tsuserid) as reusername from yx_ts a,yx_tstype b,yx_userinfo c where a.yx_userid=c.yx_userid and a.yx_proid=0" +sj_sql;
+            sql ="select a.*,c.yx_user as username,(select yx_user from yx_userinfo a1 where a1.yx_userid=a.yx_tsuserid) as reusername from yx_ts a,yx_userinfo c where a.yx_userid=c.yx_userid and a.yx_proid=0" +sj_sql;
             SolsaLio_DB DBClass = new SolsaLio_DB();
             DataSet dst = DBClass.Db_ds(sql, "yxjb");
             dg1.DataSource = datalistbind(dst);

@@ -208,9 +208,6 @@ public partial class Admin_channel_YX_AddArticleClass : System.Web.UI.Page
             System.Data.SqlClient.SqlCommand objcmdp1 = new System.Data.SqlClient.SqlCommand(sql, SQLhelp.con);
             objcmdp1.ExecuteNonQuery();
 
-            sql = "delete from YX_Product where YX_Class=" + YX_ID;
-            SQLhelp.YX_ExecSql(sql);
-
             // Redirect ends the response, so the Close below is reached only on the refusal path
             // after Response.End is not hit; in practice it is skipped either way.
             Response.Redirect("YX_AddArticleClass.aspx?YX_SF=Manage&ChannelID=" + Request["ChannelId"]);

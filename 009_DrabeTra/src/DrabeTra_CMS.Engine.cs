@@ -227,6 +227,8 @@ namespace DrabeTra
 						tempIDList[3], Convert.ToInt32(tempIDList[4]), tempIDList[5], tempIDList[6]);
 				case "Hope_ShowPro":
 					return Hope_ShowPro(Convert.ToInt16(tempIDList[0]), Convert.ToInt16(tempIDList[1]), Convert.ToInt16(tempIDList[2]));
+				case "Hope_WebHelp":
+					return Hope_WebHelp(Convert.ToInt32(tempIDList[0]), Convert.ToInt32(tempIDList[1]));
 				default:
 					return null;
 			}
@@ -325,6 +327,28 @@ namespace DrabeTra
 				V_n.Append("<td><font color=red>无相关产品！</font></td>");
 			}
 			V_n.Append("</tr></table>");
+			return V_n.ToString();
+		}
+
+		/// <summary>
+		/// 帮助与公告（YX_WebHelp，后台 WebInfo/YX_WebHelp、Announce 维护）：TypeID 1 帮助，2 公告（只列设为显示的），
+		/// 最新 row 条，标题与内容
+		/// </summary>
+		public string Hope_WebHelp(int TypeID, int row)
+		{
+			string sql = "select YX_TitleHelp,YX_TitleContent from YX_WebHelp where YX_TypeID=@type";
+			if (TypeID == 2)
+			{
+				sql += " and YX_Disply=1";
+			}
+			sql += " order by YX_ID desc";
+			DataTable t = GetTable(sql, 0, row > 0 ? row : 10, P("@type", TypeID));
+			StringBuilder V_n = new StringBuilder();
+			foreach (DataRow drow in t.Rows)
+			{
+				V_n.Append("<h3>" + HttpUtility.HtmlEncode(drow["YX_TitleHelp"].ToString()) + "</h3>");
+				V_n.Append("<div>" + drow["YX_TitleContent"].ToString() + "</div>");
+			}
 			return V_n.ToString();
 		}
 		#endregion

@@ -38,14 +38,14 @@ public partial class Admin_NewsClass : System.Web.UI.UserControl
         }
     }
     /// <summary>
-    /// Builds the news category dropdown as raw HTML. Rows are sorted by root and then by order, so
+    /// Builds the article category dropdown as raw HTML. Rows are sorted by root and then by order, so
     /// each child appears after its root.
     /// </summary>
     public string ss()
     {
         YX_sql YX_db = new YX_sql();
         YX_db.Open();
-        string YX_sqlSID = "select * from YX_NewsClass order by YX_RootID,YX_OrderID ";
+        string YX_sqlSID = "select * from YX_Article_CMSClass order by YX_RootID,YX_OrderID ";
         SqlCommand YX_cmd = new SqlCommand(YX_sqlSID, YX_db.con);
         SqlDataReader YX_dr = YX_cmd.ExecuteReader();
         String YX_Html = "";

@@ -79,9 +79,7 @@ public partial class Admin_WebInfo_Announce : System.Web.UI.Page {
                     Panel1.Visible = false;
                     Panel3.Visible = false;
 
-                    // Requires an admin session; if YX_Admin is missing this throws instead of
-                    // showing the add form.
-                    TextBox2.Text = Session["YX_Admin"].ToString();
+                    TextBox2.Text = CHP.ProductPages.ProductCMS.Decrypt(Request.Cookies["adminlogin"]["yx_admin"]);
                 }
             }
             if (Fcfs2 == null) {
@@ -219,7 +217,7 @@ public partial class Admin_WebInfo_Announce : System.Web.UI.Page {
         // The add time is stored as the server's long date text, not as a date, so it follows the
         // server culture and carries no time of day.
         string YX_addtime_siji = System.DateTime.Now.ToLongDateString();
-        string YX_Write_Prson = Session["YX_Admin"].ToString();
+        string YX_Write_Prson = TextBox2.Text;
         string sql = "insert into YX_WebHelp (YX_TypeID,YX_Disply,YX_TitleHelp,YX_TitleContent,YX_Addtime,YX_Write_Prson) values (@YX_TypeID,@YX_Disply,@YX_TitleHelp,@YX_TitleContent,@YX_Addtime,@YX_Write_Prson)";
         Exc_sql.Open();
         SqlCommand addDataInterface = new SqlCommand(sql, Exc_sql.con);

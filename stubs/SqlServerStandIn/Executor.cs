@@ -761,17 +761,24 @@ class Session
         var psi = new ProcessStartInfo(bin != null ? Path.Combine(bin, backup ? "pg_dump" : "pg_restore") : (backup ? "pg_dump" : "pg_restore"))
         { RedirectStandardError = true, RedirectStandardOutput = true, UseShellExecute = false };
         foreach (var a in new[] { "-h", b.Host ?? "127.0.0.1", "-p", b.Port.ToString(), "-U", b.Username ?? "postgres", "-d", db }) psi.ArgumentList.Add(a);
+        string list = null;
         if (backup) { psi.ArgumentList.Add("-Fc"); psi.ArgumentList.Add("-f"); psi.ArgumentList.Add(file); }
         else
         {
             if (!File.Exists(file)) throw new SqlErr(3201, "Cannot open backup device '" + file + "'. Operating system error 2(The system cannot find the file specified.).");
-            foreach (var a in new[] { "--clean", "--if-exists", "--single-transaction", file }) psi.ArgumentList.Add(a);
+            // Extensions (citext) are left as they are, so their types keep the ids that open connections know.
+            using var l = Process.Start(new ProcessStartInfo(psi.FileName) { ArgumentList = { "-l", file }, RedirectStandardOutput = true, UseShellExecute = false });
+            list = Path.GetTempFileName();
+            File.WriteAllLines(list, l.StandardOutput.ReadToEnd().Split('\n').Where(x => !x.Contains(" EXTENSION ")));
+            l.WaitForExit();
+            foreach (var a in new[] { "--clean", "--if-exists", "--single-transaction", "-L", list, file }) psi.ArgumentList.Add(a);
         }
         if (b.Password != null) psi.Environment["PGPASSWORD"] = b.Password;
         using var p = Process.Start(psi);
         p.StandardOutput.ReadToEnd();
         string err = p.StandardError.ReadToEnd();
         p.WaitForExit();
+        if (list != null) File.Delete(list);
         if (p.ExitCode != 0) throw new SqlErr(3013, (backup ? "BACKUP" : "RESTORE") + " DATABASE is terminating abnormally. " + err.Trim());
         if (!backup) Pg.ReloadTypes();
         numericCols = null; primaryKeys = null;
