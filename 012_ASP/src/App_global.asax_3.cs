@@ -103,7 +103,7 @@ namespace ASP {
                         for (int i = 0; i < System.Web.HttpContext.Current.Request.QueryString.Count; i++)
                         {
                             getkey = System.Web.HttpContext.Current.Request.QueryString.Keys[i];
-                            if (!ProcessSqlStr(System.Web.HttpContext.Current.Request.QueryString[getkey]))
+                            if (getkey != "Action" && !ProcessSqlStr(System.Web.HttpContext.Current.Request.QueryString[getkey]))
                             {
                                 System.Web.HttpContext.Current.Response.Redirect(turl);
                                 System.Web.HttpContext.Current.Response.End();

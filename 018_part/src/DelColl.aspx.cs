@@ -40,7 +40,7 @@ public partial class VipUser_DelColl : System.Web.UI.Page
             Response.Write("删除收藏时出错！<br>"+ex.Message);
         }
         Exsql.Close();
-        Response.Redirect(Request.ServerVariables["HTTP_REFERER"]);
+        Response.Redirect(Request.ServerVariables["HTTP_REFERER"] ?? "Yx_VipCollection.aspx");
         
     }
 }

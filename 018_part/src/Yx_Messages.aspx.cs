@@ -16,9 +16,9 @@ public partial class VipUser_Yx_Messages : System.Web.UI.Page
 
     protected void Page_Load(object sender, EventArgs e)
     {
-        if (Request.QueryString["YX_MID"] != null)//首先判断删除字符串是否为空
+        if (Session["userid"] != null)//登录后才显示信息
         {
-            if (DrabeTra_fc.RteNum(Request.QueryString["YX_MID"]))//进行数字判断
+            if (Request.QueryString["YX_MID"] == null) { } else if (DrabeTra_fc.RteNum(Request.QueryString["YX_MID"]))//有删除编号时进行数字判断
             {
                 Del();
                 DrabeTra_fc.Show_Msg("操作成功", "Yx_Messages.aspx");

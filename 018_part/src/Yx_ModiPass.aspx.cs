@@ -47,8 +47,8 @@ public partial class VipUser_Yx_ModiPass : System.Web.UI.Page
         {
             Response.Write("数据库连接失败！<br>"+ex.Message);
         }
-        string pwd=FormsAuthentication.HashPasswordForStoringInConfigFile(Request["newpassword"],"md5");
-        string apwd = FormsAuthentication.HashPasswordForStoringInConfigFile(Request["oldpassword"], "md5");
+        string pwd=FormsAuthentication.HashPasswordForStoringInConfigFile(DrabeTra_fc.newstr(ClearInputString(Request["newpassword"], Request["newpassword"].Length)),"md5");
+        string apwd = FormsAuthentication.HashPasswordForStoringInConfigFile(DrabeTra_fc.newstr(ClearInputString(Request["oldpassword"], Request["oldpassword"].Length)), "md5");
         string sqlselect = "SELECT * FROM YX_UserInfo WHERE YX_UserID=@YX_UserID";
         SqlCommand comselect = new SqlCommand(sqlselect, Exsql.con);
         comselect.Parameters.AddWithValue("@YX_UserID", Session["userid"].ToString());
@@ -65,7 +65,7 @@ public partial class VipUser_Yx_ModiPass : System.Web.UI.Page
         {
             if (apwd == ceread["YX_UserPassWd"].ToString())
             {
-                ModifyPassword(pwd);
+                ceread.Close(); ModifyPassword(pwd);
             }
             else
             { 

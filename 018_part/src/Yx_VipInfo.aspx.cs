@@ -117,7 +117,7 @@ public partial class VipUser_Yx_VipInfo :   System.Web.UI.Page
             t13 =sdr["YX_UserTel"].ToString().ToString();
             t14 = sdr["YX_UserTname"].ToString();
             qh = DrabeTra.DrabeTra_fc.ret_Arry(sdr["yx_usertel"].ToString(), '-')[0];
-            t2 = DrabeTra.DrabeTra_fc.ret_Arry(sdr["yx_usertel"].ToString(), '-')[1];
+            t2 = DrabeTra.DrabeTra_fc.ret_Arry(sdr["yx_usertel"] + "-", '-')[1];
             // 所在地(省)、所在地(市)
             prov = DrabeTra.DrabeTra_fc.ret_Arry(sdr["yx_area"].ToString())[0];
             city =DrabeTra.DrabeTra_fc.ret_Arry(sdr["yx_area"].ToString())[1];     
@@ -173,7 +173,7 @@ public partial class VipUser_Yx_VipInfo :   System.Web.UI.Page
         comm.Parameters.AddWithValue("@YX_UserHttp", DrabeTra.DrabeTra_fc.newstr(Request["viphome"]) ?? "");
         comm.Parameters.AddWithValue("@YX_Mobel", DrabeTra.DrabeTra_fc.newstr(Request["vipmobile"]) ?? "");
         comm.Parameters.AddWithValue("@YX_Area", area);
-        comm.Parameters.AddWithValue("@YX_UserMSN", ClearInputString(Request["Text"], Request["vipmsn"].Length));
+        comm.Parameters.AddWithValue("@YX_UserMSN", ClearInputString(Request["vipmsn"], Request["vipmsn"].Length));
         comm.Parameters.AddWithValue("@YX_UserCode", ClearInputString(Request["vippost"], Request["vippost"].Length));
         comm.Parameters.AddWithValue("@YX_UserQQ", ClearInputString(Request["vipqq"], Request["vipqq"].Length));
         comm.Parameters.AddWithValue("@YX_UserPwdQuestion", ClearInputString(Request["vipquestion"], Request["vipquestion"].Length));

@@ -28,7 +28,7 @@ public partial class VipUser_Yx_VipNews : System.Web.UI.Page
         }
         else 
         {
-            Response.Write("<script>alert('参数传递错误！'):history.back(-1);</script>");
+            Response.Write("<script>alert('参数传递错误！');history.back(-1);</script>");
             Response.End();
         }
         if (!Page.IsPostBack)

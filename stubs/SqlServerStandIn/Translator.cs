@@ -263,6 +263,17 @@ static class Translator
         }
         if (t.Count > 1 && t[0].Is("delete") && !t[1].Is("from")) t.Insert(1, Tok.W("FROM"));
         if (t.Count > 1 && t[0].Is("insert") && !t[1].Is("into")) t.Insert(1, Tok.W("INTO"));
+        // INSERT INTO x (cols) VALUES (...): '' for a number column is 0, as SQL Server reads it
+        int cOpen = t.Count > 0 && t[0].Is("insert") ? t.FindIndex(x => x.IsOp("(")) : -1, cClose = cOpen < 0 ? -1 : Lexer.Match(t, cOpen);
+        int vClose = cClose > 0 && cClose + 2 < t.Count && t[cClose + 1].Is("values") && t[cClose + 2].IsOp("(") ? Lexer.Match(t, cClose + 2) : -1;
+        if (vClose > 0 && isNumericColumn != null)
+        {
+            var cols = Lexer.SplitCommas(t.GetRange(cOpen + 1, cClose - cOpen - 1));
+            var vals = Lexer.SplitCommas(t.GetRange(cClose + 3, vClose - cClose - 3));
+            for (int c = 0, j = cClose + 3; c < vals.Count; j += vals[c].Count + 1, c++)
+                if (vals[c].Count == 1 && vals[c][0].Kind == K.Str && vals[c][0].Val == "" && c < cols.Count && cols[c].Count == 1 && isNumericColumn(Name(cols[c][0])))
+                    t[j] = new Tok(K.Num, "0");
+        }
         for (int i = 0; i < t.Count; i++)
         {
             // count(...) is int in SQL Server, bigint in PostgreSQL

@@ -131,14 +131,17 @@ namespace ASP {
         protected void WebPager1_PageChanged(object src, Standny.WebControls.WebPager.PageChangedEventArgs e)
         {
             WebPager1.CurrentPageIndex = e.NewPageIndex;
+            Pager.Paging(this.DataGrid1, this.WebPager1, "YX_Viewvote", "yx_id", 0, "yx_id", " yx_selluser=" + top_vip1.user_id + " and yx_voidtype=1", WebPager1.PageSize, WebPager1.CurrentPageIndex, "");
         }
         protected void WebPager2_PageChanged(object src, Standny.WebControls.WebPager.PageChangedEventArgs e)
         {
             WebPager2.CurrentPageIndex = e.NewPageIndex;
+            Pager.Paging(this.DataGrid2, this.WebPager2, "YX_viewshopvote", "yx_id", 0, "yx_id", " yx_selluser=" + top_vip1.user_id + " and yx_voidtype=0", WebPager2.PageSize, WebPager2.CurrentPageIndex, "");
         }
         protected void WebPager3_PageChanged(object src, Standny.WebControls.WebPager.PageChangedEventArgs e)
         {
             WebPager3.CurrentPageIndex = e.NewPageIndex;
+            Pager.Paging(this.DataGrid3, this.WebPager3, "YX_ViewBuyvote", "yx_id", 0, "yx_id", " yx_selluser=" + top_vip1.user_id + " and yx_voidtype=1", WebPager3.PageSize, WebPager3.CurrentPageIndex, "");
         }
 
         public string skin()
