@@ -24,10 +24,10 @@ namespace DrabeTraEmail
 				return;
 			}
 			string sender = from;
+			SmtpSection smtp = ConfigurationManager.GetSection("system.net/mailSettings/smtp") as SmtpSection;
 			if (string.IsNullOrEmpty(sender) || sender.IndexOf('@') < 0)
 			{
 				//发件地址不是邮件地址时用 web.config 中 smtp 的 from
-				SmtpSection smtp = ConfigurationManager.GetSection("system.net/mailSettings/smtp") as SmtpSection;
 				if (smtp != null && !string.IsNullOrEmpty(smtp.From))
 				{
 					sender = smtp.From;
@@ -41,6 +41,12 @@ namespace DrabeTraEmail
 				msg.SubjectEncoding = Encoding.UTF8;
 				msg.BodyEncoding = Encoding.UTF8;
 				SmtpClient client = new SmtpClient();
+				//Mono 的 SmtpClient 不从配置取投递方式，这里按配置设拾取文件夹
+				if (smtp != null && smtp.DeliveryMethod == SmtpDeliveryMethod.SpecifiedPickupDirectory)
+				{
+					client.DeliveryMethod = SmtpDeliveryMethod.SpecifiedPickupDirectory;
+					client.PickupDirectoryLocation = smtp.SpecifiedPickupDirectory.PickupDirectoryLocation;
+				}
 				if (client.DeliveryMethod == SmtpDeliveryMethod.Network && !string.IsNullOrEmpty(smtpServer))
 				{
 					client.Host = smtpServer;

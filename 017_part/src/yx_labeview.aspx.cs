@@ -218,7 +218,7 @@ public partial class Admin_YX_labe_yx_labeview: System.Web.UI.Page
             this.Exsql.YX_ExecSql(s);
             // Redirect throws a thread abort inside the try; the empty catch swallows it, and
             // finally still closes the connection.
-            Response.Redirect("YX_labeviwe.aspx");
+            Response.Redirect("yx_labeview.aspx");
         }
         catch
         {
@@ -242,7 +242,7 @@ public partial class Admin_YX_labe_yx_labeview: System.Web.UI.Page
             s = "delete from yx_labeviwe where yx_paretid  in(" + f + ")";
             this.Exsql.YX_ExecSql(s);
             // The YX_FX value is copied back into the URL so the page reopens on the same tag.
-            Response.Redirect("YX_labeviwe.aspx?YX_FX=" + Request["YX_FX"] + "");
+            Response.Redirect("yx_labeview.aspx?YX_FX=" + Request["YX_FX"] + "");
         }
         catch
         {

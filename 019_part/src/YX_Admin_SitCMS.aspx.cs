@@ -122,9 +122,9 @@ public partial class Admin_YX_SitModel_YX_Admin_SitCMS : System.Web.UI.Page
 		try
 		{
 			Exsql.Open();
-			// The SM column name uses a full-width underscore; the parameter names below must
+			// The SM parameter's name uses a full-width underscore; the parameter names below must
 			// match it character for character.
-			string sql="insert into YX_CMS (YX_CMS_Name,YX_CMS_Code,YX_CMS＿SM,YX_CMS_Type,YX_TemplateType,ChannelType) values (@YX_CMS_Name,@YX_CMS_Code,@YX_CMS＿SM,@YX_CMS_Type,@YX_TemplateType,@ChannelType)";
+			string sql="insert into YX_CMS (YX_CMS_Name,YX_CMS_Code,YX_CMS_SM,YX_CMS_Type,YX_TemplateType,ChannelType) values (@YX_CMS_Name,@YX_CMS_Code,@YX_CMS＿SM,@YX_CMS_Type,@YX_TemplateType,@ChannelType)";
 			SqlCommand cmd=new SqlCommand (sql,Exsql.con);
 			//************接收变量参数**********************
 			cmd.Parameters.Add(new SqlParameter ("@YX_CMS_Name",SqlDbType.VarChar,50));

@@ -183,9 +183,7 @@ public partial class Admin_YX_SitModel_YX_SecondArea : System.Web.UI.Page
     }
     protected void sic(object sender, System.EventArgs e)
     {
-        // This handler pages the mail subscription table, not YX_Shop, using the same grid and
-        // pager.
-        string sql = "select * from YX_Mailsubscribe";
+        string sql = "select yx_shopid,yx_shopuser,yx_shopname,yx_stat from yx_shop";
         SolsaLio_DB db = new SolsaLio_DB();
         DataSet tt = db.Db_ds(sql, "tab2");
         PagedDataSource objPage = new PagedDataSource();
