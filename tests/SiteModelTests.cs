@@ -13,7 +13,7 @@ public class SiteModelTests
 
     // Makes a new template set whose home page template is `home` the selected one while `body`
     // runs, then selects again the set(s) selected before.
-    static void WithHomeTemplate(string home, Action<int> body)
+    internal static void WithHomeTemplate(string home, Action<int> body)
     {
         var before = (int[])Sql.Scalar("select coalesce(array_agg(yx_id), '{}') from yx_template where yx_template_selectedflag=1");
         var tid = Convert.ToInt32(Sql.Scalar("insert into yx_template (yx_template_name, yx_template_dir, yx_template_desc) values ('测试方案', 'default', '') returning yx_id"));

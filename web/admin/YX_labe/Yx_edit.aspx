@@ -9,7 +9,7 @@
 标签代码：<asp:TextBox ID="TextBox1" runat="server" ReadOnly="true" /><br>
 <asp:Button ID="But_xg" runat="server" Text="修  改" OnClick="But_xg_Click" />
 <asp:Button ID="But_sc" runat="server" Text="删除标签" OnClick="But_sc_Click" OnClientClick="return confirm('删除标签及其全部参数？');" /></p>
-<asp:DataGrid ID="DataG" runat="server" AutoGenerateColumns="False" AllowPaging="true" OnEditCommand="DataG_EditCommand" OnPageIndexChanged="DataG_PageIndexChanged" OnItemCommand="DataG_ItemCommand" OnItemCreated="DataG_ItemCreated">
+<asp:DataGrid ID="DataG" runat="server" AutoGenerateColumns="False" AllowPaging="true" OnEditCommand="DataG_EditCommand" OnPageIndexChanged="DataG_PageIndexChanged" OnItemCommand="DataG_ItemCommand">
 <Columns>
 <asp:BoundColumn DataField="yx_id" HeaderText="编号" />
 <asp:BoundColumn DataField="yx_name" HeaderText="参数/选项" />
