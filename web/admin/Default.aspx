@@ -19,7 +19,11 @@ function collapse(id) { var e = document.getElementById(id); if (e) e.style.disp
 <p><a href="WebInfo/Announce.aspx" target="mainFrame">网站公告</a></p>
 <p><a href="WebInfo/YX_WebHelp.aspx" target="mainFrame">帮助信息</a></p>
 <p><a href="WebInfo/YX_BackDatabase.aspx" target="mainFrame">数据库备份</a></p>
-<p><a href="YX_SitModel/YX_Tempalte.aspx" target="mainFrame">模板方案</a></p>
+<p><a href="YX_SitModel/YX_Tempalte.aspx?Flag=Admin" target="mainFrame">模板方案</a></p>
+<p><a href="YX_SitModel/YX_RankStore.aspx" target="mainFrame">店铺等级</a></p>
+<p><a href="YX_SitModel/YX_SecondArea.aspx" target="mainFrame">二级域名</a></p>
+<p><a href="YX_SitModel/YX_SendMail.aspx" target="mainFrame">邮件群发</a></p>
+<p><a href="YX_SitModel/YX_pals.aspx" target="mainFrame">会员标记</a></p>
 <p><a href="YX_labe/yx_labeview.aspx" target="mainFrame">标签管理</a></p>
 </div></td></tr>
 <tr><td onclick="collapse('g_11')"><b>商城管理</b></td></tr>
