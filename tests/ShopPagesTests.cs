@@ -50,15 +50,7 @@ public class ShopPagesTests
         return (seller, user, shop, buyer, buyerUser, product);
     }
 
-    // The login cookie as the login page writes it: CH_userid plain, CH_username DES-encrypted as upper-case hex.
-    static void LogIn(Browser b, int userId, string user)
-    {
-        using var des = DES.Create();
-        des.Key = Encoding.ASCII.GetBytes("YXShop08");
-        des.IV = Encoding.ASCII.GetBytes("ChangHop");
-        var name = Convert.ToHexString(des.EncryptCbc(Encoding.UTF8.GetBytes(user), des.IV));
-        b.Cookies.Add(new Uri(SiteFixture.Url), new Cookie("CHP_UserLogin", "CH_userid=" + userId + "&CH_username=" + name));
-    }
+    static void LogIn(Browser b, int userId, string user) => AdminLogin.Member(b, userId, user);
 
     [Fact]
     public void ShopPageShowsItsClassesLinksRecommendedProductsMessagesAndGoodRates()

@@ -30,18 +30,7 @@ public class StorefrontBrowseTests
         Convert.ToInt32(Sql.Scalar("insert into yx_product (yx_productname, yx_proprice, yx_veri, yx_zt, yx_addtime, yx_proyxq, yx_userid, yx_class, yx_kcnum) values (@p0, @p1, 1, 0, @p2, 30, @p3, @p4, 5) returning yx_id",
             name, price, DateTime.Now, seller, cls));
 
-    // The login cookie as the login page writes it: CH_userid plain, CH_username DES-encrypted (hex).
-    static Browser LoggedIn(int id, string name)
-    {
-        var des = DES.Create();
-        des.Key = Encoding.ASCII.GetBytes("YXShop08");
-        des.IV = Encoding.ASCII.GetBytes("YXMall08");
-        var data = Encoding.UTF8.GetBytes(name);
-        var enc = des.CreateEncryptor().TransformFinalBlock(data, 0, data.Length);
-        var b = new Browser();
-        b.Cookies.Add(new Uri(SiteFixture.Url), new Cookie("CHP_UserLogin", "CH_userid=" + id + "&CH_username=" + Convert.ToHexString(enc)));
-        return b;
-    }
+    static Browser LoggedIn(int id, string name) => AdminLogin.Member(new Browser(), id, name);
 
     // Posts a form whose action the page writes without double quotes (Browser.Post reads only those).
     static string PostForm(Browser b, string url, Dictionary<string, string> fields)
