@@ -41,7 +41,7 @@ using DrabeTra;
             {
                 flag = 4;
             }
-            string Cmdtext = null;
+            string Cmdtext = "";
             string sell = "";
             string selldate = "";
             string cerdits = "";
@@ -106,12 +106,12 @@ using DrabeTra;
 
             if (flag == 3)
             {
-                Cmdtext = "select p.YX_ProductName as 商品,u.YX_User as 评价人,s.yx_sellcontent as  评价内容,s.yx_selldate as 评价日期,s.yx_pjtype as 评价 from yx_sell as s inner join YX_UserInfo as u on s.yx_userid=u.yx_userid inner join YX_Product as p on p.yx_id=s.yx_proid where s.yx_selltype='0' and s.yx_selluserid='" + top_vip1.user_id.ToString() + "'" + sell + selldate;
+                Cmdtext = "select p.YX_ProductName as 商品,u.YX_User as 评价人,s.yx_sellcontent as  评价内容,s.yx_selldate as 评价日期,s.yx_pjtype as 评价 from yx_sell as s inner join YX_UserInfo as u on s.yx_userid=u.yx_userid inner join YX_Product as p on p.yx_id=s.yx_proid where s.yx_selltype='2' and s.yx_selluserid='" + top_vip1.user_id.ToString() + "'" + sell + selldate;
 
             }
             if (flag == 4)
             {
-                Cmdtext = "select p.YX_ProductName as 商品,u.YX_User as 被评价人,s.yx_sellcontent as 评价内容,s.yx_selldate as 评价日期,s.yx_pjtype as 评价 from yx_sell as s inner join YX_UserInfo as u on s.yx_selluserid=u.yx_userid inner join YX_Product as p on p.yx_id=s.yx_proid where s.yx_selltype='0' and s.yx_userid='" + top_vip1.user_id.ToString() + "'" + sell + selldate;
+                Cmdtext = "select p.YX_ProductName as 商品,u.YX_User as 被评价人,s.yx_sellcontent as 评价内容,s.yx_selldate as 评价日期,s.yx_pjtype as 评价 from yx_sell as s inner join YX_UserInfo as u on s.yx_selluserid=u.yx_userid inner join YX_Product as p on p.yx_id=s.yx_proid where s.yx_selltype='2' and s.yx_userid='" + top_vip1.user_id.ToString() + "'" + sell + selldate;
 
             }
 

@@ -65,22 +65,22 @@ using DrabeTra;
             string Cmdtext = "";
             DrabeTra.DrabeTra_CMS cms = new DrabeTra.DrabeTra_CMS();
 
-            sgoodida = js(1, "", 7, 0);
-            ysgoodida = js(1, "", 30, 7);
-            lsgoodida = js(1, "", 180, 30);
-            sum7 = js(1, "", 360, 0);
+            sgoodida = js(2, "好评", 7, 0);
+            ysgoodida = js(2, "好评", 30, 7);
+            lsgoodida = js(2, "好评", 180, 30);
+            sum7 = js(2, "好评", 360, 0);
 
 
-            smiida = js(1, "", 7, 0);
-            ysmiida = js(1, "", 30, 7);
-            lsmiida = js(1, "", 180, 30);
-            sum8 = js(1, "", 360, 0);
+            smiida = js(2, "中评", 7, 0);
+            ysmiida = js(2, "中评", 30, 7);
+            lsmiida = js(2, "中评", 180, 30);
+            sum8 = js(2, "中评", 360, 0);
 
 
-            sporida = js(1, "", 7, 0);
-            ysporida = js(1, "", 30, 7);
-            lsporida = js(1, "", 180, 30);
-            sum9 = js(1, "", 360, 0);
+            sporida = js(2, "差评", 7, 0);
+            ysporida = js(2, "差评", 30, 7);
+            lsporida = js(2, "差评", 180, 30);
+            sum9 = js(2, "差评", 360, 0);
 
 
 
@@ -104,22 +104,22 @@ using DrabeTra;
             }
 
             //买家
-            goodida = js(2, "", 7, 0);
-            ygoodida = js(2, "", 30, 7);
-            lgoodida = js(2, "", 180, 30);
-            sum11 = js(2, "", 360, 0);
+            goodida = js(1, "好评", 7, 0);
+            ygoodida = js(1, "好评", 30, 7);
+            lgoodida = js(1, "好评", 180, 30);
+            sum11 = js(1, "好评", 360, 0);
 
 
-            miida = js(2, "", 7, 0);
-            ymiida = js(2, "", 30, 7);
-            lmiida = js(2, "", 180, 30);
-            sum12 = js(2, "", 360, 0);
+            miida = js(1, "中评", 7, 0);
+            ymiida = js(1, "中评", 30, 7);
+            lmiida = js(1, "中评", 180, 30);
+            sum12 = js(1, "中评", 360, 0);
 
 
-            porida = js(2, "", 7, 0);
-            yporida = js(2, "", 30, 7);
-            lporida = js(2, "", 180, 30);
-            sum13 = js(2, "", 360, 0);
+            porida = js(1, "差评", 7, 0);
+            yporida = js(1, "差评", 30, 7);
+            lporida = js(1, "差评", 180, 30);
+            sum13 = js(1, "差评", 360, 0);
 
 
             sum2 = goodida + miida + porida;

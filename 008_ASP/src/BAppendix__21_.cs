@@ -474,7 +474,7 @@ public class VipUser_yx_cerdpj : System.Web.UI.Page, System.Web.SessionState.IRe
 		Exc_sql.YX_ExecSql(sql);		
 		Exc_sql.Close();
 		Exc_sql.Dispose();
-		DrabeTra_fc.Show_Msg("评价成功!","");
+		DrabeTra_fc.Show_Msg("评价成功!","yx_cerditedit.aspx");
 	}
 
 	public string SetUrl()

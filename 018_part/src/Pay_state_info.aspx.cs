@@ -55,7 +55,7 @@ public partial class Vipuser_Pay_state_info : System.Web.UI.Page
         //交易状态改变
         orderid = Convert.ToInt32(HttpContext.Current.Request["orderid"]);
         falg = HttpContext.Current.Request["falg"];
-        if (falg == "update")
+        if (falg == "guarantee")
         {
             Exsql.Open();
             try
@@ -664,11 +664,11 @@ public partial class Vipuser_Pay_state_info : System.Web.UI.Page
         string sa = "";
         if (guaopen == 0)//官方支付
         {
-            strreturn = "<tr><td bgcolor=#FFFFFF><div class='font14 b' style='BACKGROUND: url(../images/pay_btn_show.gif) no-repeat center 50%; COLOR: #fff; PADDING-TOP: 10px; HEIGHT: 25px; TEXT-ALIGN: center'><a href=?falg=update&orderid=" + orderid + ">官方担保</a></div></td></tr>";
+            strreturn = "<tr><td bgcolor=#FFFFFF><div class='font14 b' style='BACKGROUND: url(../images/pay_btn_show.gif) no-repeat center 50%; COLOR: #fff; PADDING-TOP: 10px; HEIGHT: 25px; TEXT-ALIGN: center'><a href=?falg=guarantee&orderid=" + orderid + ">官方担保</a></div></td></tr>";
         }
         else if (guaopen == 1)
         {
-            sa = "<div class='font14 b' style='BACKGROUND: url(../images/pay_btn_show.gif) no-repeat center 50%; COLOR: #fff; PADDING-TOP: 10px; HEIGHT: 25px; TEXT-ALIGN: center'><a href=?falg=update&orderid=" + orderid + ">官方担保</a></div>";
+            sa = "<div class='font14 b' style='BACKGROUND: url(../images/pay_btn_show.gif) no-repeat center 50%; COLOR: #fff; PADDING-TOP: 10px; HEIGHT: 25px; TEXT-ALIGN: center'><a href=?falg=guarantee&orderid=" + orderid + ">官方担保</a></div>";
             //支付宝支付
             if (add == 4)
             {
@@ -758,7 +758,7 @@ public partial class Vipuser_Pay_state_info : System.Web.UI.Page
             }
             else//否则退回去使用官方支付
             {
-                strreturn = "<tr><td bgcolor=#FFFFFF><div class='font14 b' style='BACKGROUND: url(../images/pay_btn_show.gif) no-repeat center 50%; COLOR: #fff; PADDING-TOP: 10px; HEIGHT: 25px; TEXT-ALIGN: center'><a href=?falg=update&orderid=" + orderid + ">官方担保</a></div></td></tr>";
+                strreturn = "<tr><td bgcolor=#FFFFFF><div class='font14 b' style='BACKGROUND: url(../images/pay_btn_show.gif) no-repeat center 50%; COLOR: #fff; PADDING-TOP: 10px; HEIGHT: 25px; TEXT-ALIGN: center'><a href=?falg=guarantee&orderid=" + orderid + ">官方担保</a></div></td></tr>";
                 strreturn = strreturn + "<tr><td bgcolor=#FFFFFF><img src=../images/warning_mini.jpg>提醒：网络交易有风险，推荐您使用官方担保进行交易！</td></tr>";
             }
         }
@@ -874,11 +874,11 @@ public partial class Vipuser_Pay_state_info : System.Web.UI.Page
 
         if (guaopen == 0)//官方支付
         {
-            strreturn = "<tr><td bgcolor=#FFFFFF><div class='font14 b' style='BACKGROUND: url(../images/pay_btn_show.gif) no-repeat center 50%; COLOR: #fff; PADDING-TOP: 10px; HEIGHT: 25px; TEXT-ALIGN: center'><a href=?falg=update&orderid=" + orderid + ">官方担保</a></div></td></tr>";
+            strreturn = "<tr><td bgcolor=#FFFFFF><div class='font14 b' style='BACKGROUND: url(../images/pay_btn_show.gif) no-repeat center 50%; COLOR: #fff; PADDING-TOP: 10px; HEIGHT: 25px; TEXT-ALIGN: center'><a href=?falg=guarantee&orderid=" + orderid + ">官方担保</a></div></td></tr>";
         }
         else if (guaopen == 1)
         {
-            sa = "<div class='font14 b' style='BACKGROUND: url(../images/pay_btn_show.gif) no-repeat center 50%; COLOR: #fff; PADDING-TOP: 10px; HEIGHT: 25px; TEXT-ALIGN: center'><a href=?falg=update&orderid=" + orderid + ">官方担保</a></div>";
+            sa = "<div class='font14 b' style='BACKGROUND: url(../images/pay_btn_show.gif) no-repeat center 50%; COLOR: #fff; PADDING-TOP: 10px; HEIGHT: 25px; TEXT-ALIGN: center'><a href=?falg=guarantee&orderid=" + orderid + ">官方担保</a></div>";
             if (add == 4)
             {
                 if (start == 1)
@@ -965,7 +965,7 @@ public partial class Vipuser_Pay_state_info : System.Web.UI.Page
             else
             {
 
-                strreturn = "<tr><td bgcolor=#FFFFFF><div class='font14 b' style='BACKGROUND: url(../images/pay_btn_show.gif) no-repeat center 50%; COLOR: #fff; PADDING-TOP: 10px; HEIGHT: 25px; TEXT-ALIGN: center'><a href=?falg=update&orderid=" + orderid + ">官方担保</a></div></td></tr>";
+                strreturn = "<tr><td bgcolor=#FFFFFF><div class='font14 b' style='BACKGROUND: url(../images/pay_btn_show.gif) no-repeat center 50%; COLOR: #fff; PADDING-TOP: 10px; HEIGHT: 25px; TEXT-ALIGN: center'><a href=?falg=guarantee&orderid=" + orderid + ">官方担保</a></div></td></tr>";
                 strreturn = strreturn + "<tr><td bgcolor=#FFFFFF><img src=../images/warning_mini.jpg>提醒：网络交易有风险，推荐您使用官方担保进行交易！</td></tr>";
             }
         }

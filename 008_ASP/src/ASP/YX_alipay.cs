@@ -77,8 +77,8 @@ namespace ASP {
                         int iHankOk = Convert.ToInt16(dr["YX_HankOk"]);
                         Text_key.Text = dr["YX_HankUser"].ToString();
                         Text_partner.Text = dr["YX_HankXX"].ToString();
-                        TextBox1.Text = dr["YX_CaiFuTongKey"].ToString();
-                        TextBox2.Text = dr["YX_CaiFuTongUser"].ToString();
+                        TextBox1.Text = dr["YX_CaiFuTongUser"].ToString();
+                        TextBox2.Text = dr["YX_CaiFuTongKey"].ToString();
                         TextBox3.Text = dr["YX_CaiFuTongZH"].ToString();
                         if (iHankOk == 1)
                         {
