@@ -210,7 +210,9 @@ public class MemberOrderTests
         var name = Unique("cart");
         Member(name);
         var number = Unique("N");
-        Sql.Exec("insert into yx_orderform (yx_orderformid, yx_orderuser, yx_sumprice, yx_orderdate, yx_rgoodsuser, yx_rgoodsemail, yx_rgoodstel, yx_rgoodsaddr, yx_rgoodscode, yx_rgoodsfy, yx_ok) values (@p0, @p1, '56.5', @p2, '李四', 'li@example.com', '020-1234', '广州路2号', '510000', '请尽快发货', 1)", number, name, DateTime.Now);
+        // An order as OrderOk saves the basket (no page here fills the basket); with a product name, which
+        // the back office's order ranking needs.
+        Sql.Exec("insert into yx_orderform (yx_orderformid, yx_orderuser, yx_proname, yx_sumprice, yx_orderdate, yx_rgoodsuser, yx_rgoodsemail, yx_rgoodstel, yx_rgoodsaddr, yx_rgoodscode, yx_rgoodsfy, yx_ok) values (@p0, @p1, '购物车商品', '56.5', @p2, '李四', 'li@example.com', '020-1234', '广州路2号', '510000', '请尽快发货', 1)", number, name, DateTime.Now);
         Sql.Exec("insert into yx_shoping (yx_orderid, yx_user, yx_probianma, yx_proname, yx_proid, yx_orderpronum, yx_price, yx_shopprice) values (@p0, @p1, 'BM01', '购物车商品', 1, 2, 30, 24.25)", number, name);
         var b = LogIn(name);
         var list = b.Get("VipUser/Yx_VipOder.aspx");
