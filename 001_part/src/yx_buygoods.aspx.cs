@@ -600,7 +600,7 @@ public class VipUser_yx_buygoods : System.Web.UI.Page
             strcontent = Cms.ReplaceHtmlTag(strcontent);//替换HTML标签
             strcontent = Cms.GetStaticTag(strcontent);//获取静态模式
             pro.updatepaipai();
-            pro.SelectPro(Convert.ToInt32(id));
+            pro.SelectBuyPro(Convert.ToInt32(id));
             yx_zt = pro.YXsj;
             YX_sj = pro.addsj;
             YX_Proyxq = pro.YXProyxq;
@@ -823,8 +823,8 @@ public class VipUser_yx_buygoods : System.Web.UI.Page
                 Articlelist.Replace("{$Hope_pal$}", "");
                 Articlelist.Replace("{$Hope_palname$}", "");
             }
-            Articlelist.Replace("{$Hope_ShopUser$}", Exc_sql.YX_GetObj("select yx_user from yx_userinfo where yx_userid=(select yx_userid from yx_product where yx_id=" + id + ")").ToString());
-            Articlelist.Replace("{$Hope_classid$}", Exc_sql.YX_GetObj("select YX_Class from yx_product where yx_id=" + id + "").ToString());
+            Articlelist.Replace("{$Hope_ShopUser$}", Exc_sql.YX_GetObj("select yx_user from yx_userinfo where yx_userid=(select yx_userid from yx_buyproduct where yx_id=" + id + ")").ToString());
+            Articlelist.Replace("{$Hope_classid$}", Exc_sql.YX_GetObj("select YX_Class from yx_buyproduct where yx_id=" + id + "").ToString());
             Articlelist.Replace("{$Hope_proskin$}", proskin.ToString());
             Articlelist.Replace("{$Hope_Vote$}", votecontent.ToString());
             Articlelist.Replace("{$yx_sysj$}", sysj);
@@ -857,7 +857,7 @@ public class VipUser_yx_buygoods : System.Web.UI.Page
     }
     public string defaultskin()
     {
-        object o = Exc_sql.YX_GetObj("select yx_skincontent from yx_proskin where [default]=1");
+        object o = Exc_sql.YX_GetObj("select yx_skincontent from yx_proskin where yx_default=1");
         string skincontent = "";
         if (o != null)
         {

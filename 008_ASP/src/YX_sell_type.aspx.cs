@@ -1416,7 +1416,7 @@ public partial class VipUser_YX_sell_type : System.Web.UI.Page
     //对静态化查询的方法
     public string defaultskin()
     {
-        Object skin = Exc_sql.YX_GetObj("select yx_skincontent from yx_proskin where default=1");
+        Object skin = Exc_sql.YX_GetObj("select yx_skincontent from yx_proskin where yx_default=1");
         string proskin = "";
         if (skin != null)
         {
@@ -1443,7 +1443,7 @@ public partial class VipUser_YX_sell_type : System.Web.UI.Page
     public void checknum()
     {
         string sql;
-        sql = "select count(*) as num from YX_Product where yx_userid=" + userid + "";
+        sql = "select count(*) as num from YX_Product where yx_userid=" + top_vip1.user_id + "";
         int haosta = 0;
         YX_sql e = new YX_sql();
         haosta = e.YX_Execint(sql);

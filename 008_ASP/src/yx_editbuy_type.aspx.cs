@@ -360,9 +360,9 @@ public partial class VipUser_yx_editbuy_type : System.Web.UI.Page
        //判断店铺
        if (namestorage == 2)//如果是普通店铺
        {
-           up_username = "select yx_num from YX_Store where yx_id=" + namestorage + "";
+           up_username = "select yx_num from YX_Store where yx_id=(select yx_shopdj from yx_shop where yx_shopuserid=" + userid + ")";
            up_num = Exc_sql.YX_Execint(up_username);
-           up_username = "select yx_name from YX_Store where yx_id=" + namestorage + "";
+           up_username = "select yx_name from YX_Store where yx_id=(select yx_shopdj from yx_shop where yx_shopuserid=" + userid + ")";
            username = (Exc_sql.YX_GetObj(up_username)).ToString();
        }
        //检测发布的购买量

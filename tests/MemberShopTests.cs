@@ -1,0 +1,200 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Security.Cryptography;
+using System.Text;
+using System.Text.RegularExpressions;
+using Xunit;
+
+// Member centre, part 2 (VipUser/): the seller's shop (YX_ShopBasis, YX_Entrust, YX_Consume), selling
+// (YX_Sell, YX_sell_type, YX_editsell_type, selling_commodity, violation_commodity), complaints
+// (law_list) and buy offers (yx_buygoods, yx_buyer, yx_editbuy_type).
+[Collection("site")]
+public class MemberShopTests
+{
+    static readonly byte[] Gif = Convert.FromBase64String("R0lGODlhAQABAIAAAAAAAP///yH5BAEAAAAALAAAAAABAAEAAAIBRAA7");
+
+    static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N").Substring(0, 8);
+
+    // A member whose shop verification went through (YX_Authentication=1), with a balance.
+    static int Seller(string name, double money = 0) =>
+        Convert.ToInt32(Sql.Scalar("insert into yx_userinfo (yx_user, yx_userpasswd, yx_she, yx_useremail, yx_authentication, yx_money) values (@p0, @p1, 1, @p0 || '@example.com', 1, @p2) returning yx_userid",
+            name, Convert.ToHexString(MD5.HashData(Encoding.UTF8.GetBytes("pw123456"))), money));
+
+    static int Shop(int seller, string name) =>
+        Convert.ToInt32(Sql.Scalar("insert into yx_shop (yx_shopuserid, yx_shopuser, yx_shopname, yx_shopclass) select @p0, yx_user, @p1, 0 from yx_userinfo where yx_userid=@p0 returning yx_shopid", seller, name));
+
+    // A top-level product class.
+    static int Class(string name) =>
+        Convert.ToInt32(Sql.Scalar("insert into yx_productclass (yx_id, yx_classname, yx_parentid, yx_parentpath, yx_depath, yx_rootid) select coalesce(max(yx_id), 0) + 1, @p0, 0, '0', 0, coalesce(max(yx_id), 0) + 1 from yx_productclass returning yx_id", name));
+
+    static Browser LogIn(string name)
+    {
+        var b = new Browser();
+        b.Get("Yx_VipLogin.aspx");
+        b.Post(new Dictionary<string, string> { ["Yx_vipName"] = name, ["Yx_vipPassword"] = "pw123456" });
+        return b;
+    }
+
+    static object Col(string sql, params object[] args) => Sql.Scalar(sql, args);
+
+    // YX_sell_type: choose the class, then fill the form (cSellType 1 = fixed price, 2 = auction).
+    static void Sell(Browser b, int sellType, int cls, Dictionary<string, string> fields, bool picture = false)
+    {
+        b.Get("VipUser/YX_sell_type.aspx?cSellType=" + sellType);
+        b.Post(new Dictionary<string, string> { ["classroot"] = cls.ToString() }, "nextID");
+        b.Post(fields, "Button1", files: picture ? new Dictionary<string, (string, byte[])> { ["photo"] = ("pic.gif", Gif) } : null);
+    }
+
+    [Fact]
+    public void ASellerSetsUpHisShopWithALogoANoticeAndAShopClass()
+    {
+        var name = Unique("shop");
+        var id = Seller(name);
+        var cls = Class(Unique("类"));
+        var b = LogIn(name);
+        b.Get("VipUser/YX_ShopBasis.aspx?Action=1");
+        b.Post(new Dictionary<string, string> { ["TextBox1"] = "小店" + name, ["DropDownList1"] = cls.ToString(), ["Xiangmu"] = "数码配件", ["content"] = "本店介绍" + name },
+            "Button1", files: new Dictionary<string, (string, byte[])> { ["file"] = ("logo.gif", Gif) });
+        Assert.Contains("操作成功", b.Html);
+        var logo = (string)Col("select yx_shoplogo from yx_shop where yx_shopuserid=@p0", id);
+        Assert.StartsWith("YX_UpFile/User_Logo/", logo);
+        Assert.True(File.Exists(Path.Combine(SiteFixture.Root, "web", logo)));
+        Assert.Equal("小店" + name + "|" + cls + "|数码配件|本店介绍" + name + "|2", Col("select s.yx_shopname || '|' || s.yx_shopclass || '|' || s.yx_shopproject || '|' || s.yx_shopcontent || '|' || u.yx_userrank from yx_shop s join yx_userinfo u on u.yx_userid=s.yx_shopuserid where s.yx_shopuserid=@p0", id));
+
+        b.Get("VipUser/YX_ShopBasis.aspx?Action=2");
+        b.Post(new Dictionary<string, string> { ["content1"] = "公告" + name }, "Button2");
+        b.Get("VipUser/YX_ShopBasis.aspx?Action=6");
+        b.Post(new Dictionary<string, string> { ["TextBox2"] = "分类" + name, ["TextBox3"] = "1" }, "Button5");
+        Assert.Equal(1L, Col("select count(*) from yx_shopclass where yx_userid=@p0 and yx_shopname=@p1", id, "分类" + name));
+
+        var shop = new Browser().Get("showshop.aspx?uin=" + name);
+        Assert.Contains("小店" + name, shop);
+        Assert.Contains("公告" + name, shop);
+        Assert.Contains("分类" + name, shop);
+    }
+
+    [Fact]
+    public void ASellerPostsAFixedPriceAndAnAuctionProductThatTheProductPageShows()
+    {
+        var name = Unique("sell");
+        var id = Seller(name);
+        Shop(id, "店" + name);
+        var cls = Class(Unique("类"));
+        var b = LogIn(name);
+        Sell(b, 1, cls, new Dictionary<string, string> { ["stitle"] = "一口价" + name, ["content"] = "说明" + name, ["dwNum"] = "5", ["dwPrice_bin"] = "99.5" }, picture: true);
+        Assert.Contains("商品发布成功", b.Html);
+        var fixedId = Convert.ToInt32(Col("select yx_id from yx_product where yx_productname=@p0", "一口价" + name));
+        Assert.Equal(id + "|" + cls + "|0|99.5|5|5|0|1", Col("select yx_userid || '|' || yx_class || '|' || yx_progmfs || '|' || yx_proprice || '|' || yx_kcnum || '|' || yx_ynnum || '|' || yx_zt || '|' || yx_veri from yx_product where yx_id=@p0", fixedId));
+        var pic = (string)Col("select yx_spic from yx_product where yx_id=@p0", fixedId);
+        Assert.StartsWith("YX_UpFile/Small/", pic);
+        Assert.True(File.Exists(Path.Combine(SiteFixture.Root, "web", pic)));
+
+        Sell(b, 2, cls, new Dictionary<string, string> { ["stitle"] = "拍卖" + name, ["content"] = "说明", ["dwNum"] = "1", ["dwPrice_auc"] = "10", ["dwPriceToAdd"] = "2" });
+        Assert.Contains("商品发布成功", b.Html);
+        var auctionId = Convert.ToInt32(Col("select yx_id from yx_product where yx_productname=@p0", "拍卖" + name));
+        Assert.Equal("1|10|2", Col("select yx_progmfs || '|' || yx_proprice || '|' || yx_projjfd from yx_product where yx_id=@p0", auctionId));
+
+        var page = new Browser().Get("ShowProduct.aspx?YX_MID=" + fixedId);
+        Assert.Contains("一口价" + name, page);
+        Assert.Contains("99.5", page);
+        Assert.Contains("拍卖" + name, new Browser().Get("ShowProduct.aspx?YX_MID=" + auctionId));
+        Assert.Contains("一口价" + name, File.ReadAllText(Path.Combine(SiteFixture.Root, "web", "shops", "ShowProduct_" + fixedId + ".html")));
+    }
+
+    // A product on sale as YX_sell_type stores one (fixed price, 14 days, seller pays the postage).
+    static int Product(int seller, string name, int state = 0, string reason = null) =>
+        Convert.ToInt32(Sql.Scalar("insert into yx_product (yx_userid, yx_class, yx_productname, yx_procon, yx_ynnum, yx_kcnum, yx_proyxq, yx_yb, yx_yhdyf, yx_jyfs, yx_proprice, yx_progmfs, yx_num, yx_zt, yx_wgyy, yx_veri, yx_addtime, yx_spic) values (@p0, 0, @p1, '说明', 3, 3, 14, 1, 1, 1, 20, 0, 0, @p2, @p3, 1, @p4, '') returning yx_id",
+            seller, name, state, (object)reason ?? DBNull.Value, DateTime.Now));
+
+    [Fact]
+    public void ASellerEditsAProductTakesOneOffSaleAndDeletesAnother()
+    {
+        var name = Unique("edit");
+        var id = Seller(name);
+        int edited = Product(id, "原名" + name), off = Product(id, "下架" + name), gone = Product(id, "删除" + name);
+        var b = LogIn(name);
+        b.Get("VipUser/YX_editsell_type.aspx?yx_id=" + edited);
+        Assert.Contains("原名" + name, b.Html);
+        b.Post(new Dictionary<string, string> { ["sTitle"] = "新名" + name, ["dwPrice_bin"] = "88", ["dwNum"] = "7" }, "Button1");
+        Assert.Contains("商品修改成功", b.Html);
+        Assert.Equal("新名" + name + "|88|7|0", Col("select yx_productname || '|' || yx_proprice || '|' || yx_kcnum || '|' || yx_zt from yx_product where yx_id=@p0", edited));
+        Assert.Contains("新名" + name, new Browser().Get("ShowProduct.aspx?YX_MID=" + edited));
+
+        Assert.Contains("下架" + name, b.Get("VipUser/selling_commodity.aspx"));
+        b.Post(new Dictionary<string, string> { ["YX_CH"] = off.ToString() }, "Button2");
+        Assert.Equal(1, Col("select yx_zt from yx_product where yx_id=@p0", off));
+        var list = b.Get("VipUser/selling_commodity.aspx");
+        Assert.DoesNotContain("下架" + name, list);
+        Assert.Contains("新名" + name, list);
+        // The delete button sends the form to selling_commodity.aspx?del=del.
+        b.Post(new Dictionary<string, string> { ["YX_CH"] = gone.ToString(), ["del"] = "del", ["submit22"] = "删除" }, "submit22");
+        Assert.Equal(0L, Col("select count(*) from yx_product where yx_id=@p0", gone));
+        Assert.Equal(1L, Col("select count(*) from yx_product where yx_id=@p0", edited));
+    }
+
+    [Fact]
+    public void ASellerSeesHisTakenDownProductsWithTheReasonAndPutsOneBackOnSale()
+    {
+        var name = Unique("viol");
+        var id = Seller(name);
+        int back = Product(id, "违规" + name, 2, "重复铺货"), gone = Product(id, "再删" + name, 2, "广告商品");
+        var b = LogIn(name);
+        var html = b.Get("VipUser/violation_commodity.aspx");
+        Assert.Contains("违规" + name, html);
+        Assert.Contains("重复铺货", html);
+        b.Post(new Dictionary<string, string> { ["YX_CH"] = back.ToString() }, "Button2");
+        Assert.Equal(0, Col("select yx_zt from yx_product where yx_id=@p0", back));
+        Assert.DoesNotContain("违规" + name, b.Html);
+        // The delete button sends the ticked boxes to violation_commodity.aspx?del=del without the page state.
+        b.Get("VipUser/violation_commodity.aspx?del=del&submitdel=" + Uri.EscapeDataString("删除") + "&YX_CH=" + gone);
+        Assert.Equal(0L, Col("select count(*) from yx_product where yx_id=@p0", gone));
+    }
+
+    [Fact]
+    public void AMemberPostsEditsAndListsABuyOffer()
+    {
+        var name = Unique("buy");
+        var id = Seller(name);
+        Shop(id, "店" + name);
+        Sql.Exec("update yx_userinfo set yx_userrank=2 where yx_userid=@p0", id);
+        var cls = Class(Unique("类"));
+        var b = LogIn(name);
+        b.Get("VipUser/yx_buygoods.aspx");
+        b.Post(new Dictionary<string, string> { ["classroot"] = cls.ToString() }, "nextID");
+        b.Post(new Dictionary<string, string> { ["stitle"] = "求购" + name, ["content"] = "要新的", ["dwNum"] = "4", ["dwPrice_bin"] = "30" }, "Button1");
+        Assert.Contains("求购信息发布成功", b.Html);
+        var offer = Convert.ToInt32(Col("select yx_id from yx_buyproduct where yx_productname=@p0", "求购" + name));
+        Assert.Equal(id + "|" + cls + "|4|30|要新的", Col("select yx_userid || '|' || yx_class || '|' || yx_kcnum || '|' || yx_proprice || '|' || yx_procon from yx_buyproduct where yx_id=@p0", offer));
+        Assert.Contains("求购" + name, new Browser().Get("showbuyproduct.aspx?YX_MID=" + offer));
+
+        b.Get("VipUser/yx_editbuy_type.aspx?yx_id=" + offer);
+        b.Post(new Dictionary<string, string> { ["sTitle"] = "改求购" + name, ["dwPrice_bin"] = "45" }, "Button1");
+        Assert.Contains("求购信息修改成功", b.Html);
+        Assert.Equal("改求购" + name + "|45|4", Col("select yx_productname || '|' || yx_proprice || '|' || yx_kcnum from yx_buyproduct where yx_id=@p0", offer));
+        Assert.Contains("改求购" + name, new Browser().Get("showbuyproduct.aspx?YX_MID=" + offer));
+
+        Assert.Contains("改求购" + name, b.Get("VipUser/yx_buyer.aspx"));
+        b.Post(new Dictionary<string, string>(), Regex.Match(b.Html, "name=\"([^\"]+)\" value=\"改数量\"").Groups[1].Value);
+        b.Post(new Dictionary<string, string> { [Regex.Match(b.Html, "name=\"([^\"]+TextBox1)\"").Groups[1].Value] = "9" }, Regex.Match(b.Html, "name=\"([^\"]+)\" value=\"保存\"").Groups[1].Value);
+        Assert.Equal(9, Col("select yx_kcnum from yx_buyproduct where yx_id=@p0", offer));
+        b.Get("VipUser/yx_buyer.aspx");
+        b.Post(new Dictionary<string, string> { ["YX_CH"] = offer.ToString() }, "Button1");
+        Assert.Equal(0L, Col("select count(*) from yx_buyproduct where yx_id=@p0", offer));
+    }
+
+    [Fact]
+    public void APostWithoutAQuantityIsRefusedAndTheHundredProductLimitHolds()
+    {
+        var name = Unique("rule");
+        var id = Seller(name);
+        var cls = Class(Unique("类"));
+        var b = LogIn(name);
+        Sell(b, 1, cls, new Dictionary<string, string> { ["stitle"] = "空数量" + name, ["content"] = "说明", ["dwNum"] = "", ["dwPrice_bin"] = "5" });
+        Assert.Contains("商品数量必须为数字", b.Html);
+        Assert.Equal(0L, Col("select count(*) from yx_product where yx_userid=@p0", id));
+
+        Sql.Exec("insert into yx_product (yx_userid, yx_productname, yx_addtime) select @p0, 'p' || n, now() from generate_series(1, 101) n", id);
+        Assert.Contains("限制会员发布商品数量为100个", b.Get("VipUser/YX_sell_type.aspx?cSellType=1"));
+    }
+}

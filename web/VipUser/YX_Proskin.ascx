@@ -1,0 +1,2 @@
+<%@ Control Language="C#" AutoEventWireup="true" Inherits="VipUser_YX_proskin" %>
+<%= proskin() %>
