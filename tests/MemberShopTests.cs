@@ -22,7 +22,7 @@ public class MemberShopTests
             name, Convert.ToHexString(MD5.HashData(Encoding.UTF8.GetBytes("pw123456"))), money));
 
     static int Shop(int seller, string name) =>
-        Convert.ToInt32(Sql.Scalar("insert into yx_shop (yx_shopuserid, yx_shopuser, yx_shopname, yx_shopclass) select @p0, yx_user, @p1, 0 from yx_userinfo where yx_userid=@p0 returning yx_shopid", seller, name));
+        Convert.ToInt32(Sql.Scalar("insert into yx_shop (yx_shopuserid, yx_shopuser, yx_shopname, yx_shopclass) select @p0, yx_user, @p1, 1 from yx_userinfo where yx_userid=@p0 returning yx_shopid", seller, name));
 
     // A top-level product class.
     static int Class(string name) =>
@@ -196,5 +196,149 @@ public class MemberShopTests
 
         Sql.Exec("insert into yx_product (yx_userid, yx_productname, yx_addtime) select @p0, 'p' || n, now() from generate_series(1, 101) n", id);
         Assert.Contains("限制会员发布商品数量为100个", b.Get("VipUser/YX_sell_type.aspx?cSellType=1"));
+    }
+
+    [Fact]
+    public void ASellerOpensAShopCounterPaidFromHisBalanceButNotBeyondIt()
+    {
+        var grade = Convert.ToInt32(Sql.Scalar("insert into yx_store (yx_name, yx_money, yx_num) values (@p0, 50, 500) returning yx_id", Unique("金牌")));
+        var name = Unique("grade");
+        var id = Seller(name, 80);
+        Shop(id, "店" + name);
+        var b = LogIn(name);
+        b.Get("VipUser/YX_Entrust.aspx");
+        b.Post(new Dictionary<string, string> { ["DropDdj"] = grade.ToString() }, "DropDdj", eventTarget: true);
+        Assert.Equal("50.00", Browser.FormFields(b.Html)["Text_money"]);
+        b.Post(new Dictionary<string, string> { ["DropDDate"] = "90" }, "Butdj");
+        Assert.Contains("操作成功", b.Html);
+        Assert.Equal(grade + "|90|30", Col("select s.yx_shopdj || '|' || s.yx_daytime || '|' || u.yx_money from yx_shop s join yx_userinfo u on u.yx_userid=s.yx_shopuserid where s.yx_shopuserid=@p0", id));
+        Assert.Equal(DateTime.Now.AddDays(90).Date, ((DateTime)Col("select yx_endtime from yx_shop where yx_shopuserid=@p0", id)).Date);
+
+        var poor = Unique("poor");
+        var poorId = Seller(poor, 10);
+        Shop(poorId, "店" + poor);
+        b = LogIn(poor);
+        b.Get("VipUser/YX_Entrust.aspx");
+        b.Post(new Dictionary<string, string> { ["DropDdj"] = grade.ToString() }, "DropDdj", eventTarget: true);
+        b.Post(new Dictionary<string, string>(), "Butdj");
+        Assert.Contains("余额不足", b.Html);
+        Assert.Equal("0|10", Col("select s.yx_shopdj || '|' || u.yx_money from yx_shop s join yx_userinfo u on u.yx_userid=s.yx_shopuserid where s.yx_shopuserid=@p0", poorId));
+    }
+
+    [Fact]
+    public void ASellerOrdersARechargeAndWithdrawsToHisBankAccount()
+    {
+        var name = Unique("rui");
+        var id = Seller(name, 300);
+        var b = LogIn(name);
+        b.Get("VipUser/YX_Entrust.aspx");
+        b.Post(new Dictionary<string, string> { ["Text_moenys"] = "25" }, "ButtCz");
+        Assert.Contains("VipUser/YX_Worth.aspx?orderid=", b.Address.ToString());
+        Assert.Equal(25.0, Col("select yx_money from yx_worth where yx_userid=@p0", id));
+
+        b.Get("VipUser/YX_Entrust.aspx");
+        b.Post(new Dictionary<string, string> { ["Text_Rui"] = "120" }, "But_Rui");
+        Assert.Contains("尚未设置网银", b.Html);
+        Sql.Exec("insert into yx_onlinepayment (yx_userid, yx_hankname, yx_hankuser) values (@p0, '支付宝', '6222000011112222')", id);
+        b.Get("VipUser/YX_Entrust.aspx");
+        b.Post(new Dictionary<string, string> { ["Text_Rui"] = "120" }, "But_Rui");
+        Assert.Contains("提现成功", b.Html);
+        Assert.Equal("120|0|180", Col("select r.yx_money || '|' || r.yx_start || '|' || u.yx_money from yx_rui r join yx_userinfo u on u.yx_userid=r.yx_userid where r.yx_userid=@p0", id));
+        Assert.Contains("未入帐", b.Get("VipUser/YX_Entrust.aspx"));
+    }
+
+    [Fact]
+    public void ASellerAppliesToTheConsumerProtectionPlan()
+    {
+        var name = Unique("gua");
+        var id = Seller(name);
+        var cls = Class(Unique("保障类"));
+        Sql.Exec("update yx_productclass set yx_money=200 where yx_id=@p0", cls);
+        Sql.Exec("update yx_shop set yx_shopclass=@p1 where yx_shopid=@p0", Shop(id, "店" + name), cls);
+        var b = LogIn(name);
+        b.Get("VipUser/YX_Consume.aspx");
+        b.Post(new Dictionary<string, string>(), "But_sq");
+        b.Post(new Dictionary<string, string>(), "But_tj");
+        Assert.Contains("保障金为：<font color=red>200.00</font>", b.Html);
+        b.Post(new Dictionary<string, string>(), "But_send");
+        Assert.Contains("请等待官方审核", b.Html);
+        Assert.Equal(2, Col("select yx_guastart from yx_shop where yx_shopuserid=@p0", id));
+    }
+
+    [Fact]
+    public void AMemberComplainsAboutAProductAndTheSellerSeesTheComplaint()
+    {
+        string sellerName = Unique("accused"), buyerName = Unique("plaint");
+        var seller = Seller(sellerName);
+        var buyer = Seller(buyerName);
+        var product = Product(seller, "被诉" + sellerName);
+        var b = LogIn(buyerName);
+        b.Get("VipUser/law_list.aspx?falg=context&YX_MID=" + product + "&Proname=" + Uri.EscapeDataString("被诉" + sellerName) + "&type=3");
+        Assert.Contains(sellerName, b.Html);
+        b.Post(new Dictionary<string, string> { ["text"] = "卖违禁品" + buyerName }, "But_add");
+        Assert.Contains("操作成功", b.Html);
+        Assert.Equal(seller + "|出售禁售品|卖违禁品" + buyerName, Col("select yx_tsuserid || '|' || yx_tstype || '|' || yx_tscontent from yx_ts where yx_userid=@p0 and yx_proid=@p1", buyer, product));
+        Assert.Contains("卖违禁品" + buyerName, b.Get("VipUser/law_list.aspx?falg=ts"));
+
+        var s = LogIn(sellerName);
+        s.Get("VipUser/law_list.aspx?falg=ts");
+        s.Post(new Dictionary<string, string>(), "LinkButton2", eventTarget: true);
+        Assert.Contains("卖违禁品" + buyerName, s.Html);
+        Assert.Contains("被诉" + sellerName, s.Html);
+    }
+
+    [Fact]
+    public void TheClassPickerListsTheChildClassesOfAClass()
+    {
+        var root = Class(Unique("根"));
+        var child = Unique("子");
+        Sql.Exec("insert into yx_productclass (yx_id, yx_classname, yx_parentid, yx_parentpath, yx_depath, yx_rootid) select coalesce(max(yx_id), 0) + 1, @p0, @p1, '0,' || @p1, 1, @p1 from yx_productclass", child, root);
+        var xml = new Browser().Get("VipUser/RetPinpai.aspx?state=" + root);
+        Assert.Contains("<PinPai>", xml);
+        Assert.Contains(child, xml);
+    }
+
+    static string Button(string html, string text) => Regex.Match(html, "name=\"([^\"]+)\" value=\"" + text + "\"").Groups[1].Value;
+
+    [Fact]
+    public void ASellerSetsHisBannerAndStyleAndLinksAnotherShop()
+    {
+        string name = Unique("banner"), other = Unique("friend");
+        var id = Seller(name);
+        Shop(id, "店" + name);
+        Shop(Seller(other), "友店" + other);
+        var b = LogIn(name);
+        b.Get("VipUser/YX_ShopBasis.aspx?Action=3");
+        b.Post(new Dictionary<string, string> { ["banner_display_radio"] = "1", ["banermode"] = "1", ["zpwz"] = "横幅" + name, ["lxfs"] = "010-1234", ["xcy"] = "全场包邮", ["content2"] = "<b>自定义</b>" }, "Button3");
+        Assert.Equal("1|1|横幅" + name + "|010-1234|全场包邮|<b>自定义</b>", Col("select yx_addisplay || '|' || yx_adtype || '|' || yx_adtitle || '|' || yx_adtel || '|' || yx_adtext || '|' || yx_banercontent from yx_shop where yx_shopuserid=@p0", id));
+        b.Get("VipUser/YX_ShopBasis.aspx?Action=4");
+        b.Post(new Dictionary<string, string> { ["DropDownList2"] = "1" }, "Button8");
+        Assert.Equal(1, Col("select yx_shoptemplate from yx_shop where yx_shopuserid=@p0", id));
+        b.Get("VipUser/YX_ShopBasis.aspx?Action=5");
+        b.Post(new Dictionary<string, string> { ["shopusername"] = other }, "Button4");
+        Assert.Contains("执行成功", b.Html);
+        Assert.Equal("友店" + other, Col("select l.yx_webname from yx_link l join yx_userinfo u on u.yx_userid=l.yx_linkuserid where l.yx_userid=@p0 and u.yx_user=@p1", id, other));
+        Assert.Contains("友店" + other, new Browser().Get("showshop.aspx?uin=" + name));
+    }
+
+    [Fact]
+    public void ASellerRenamesAShopClassAndFilesAProductIntoAnother()
+    {
+        var name = Unique("cls");
+        var id = Seller(name);
+        Shop(id, "店" + name);
+        int first = Convert.ToInt32(Sql.Scalar("insert into yx_shopclass (yx_shopname, yx_userid) values (@p0, @p1) returning yx_shopclassid", "甲" + name, id));
+        int second = Convert.ToInt32(Sql.Scalar("insert into yx_shopclass (yx_shopname, yx_userid) values (@p0, @p1) returning yx_shopclassid", "乙" + name, id));
+        var product = Product(id, "货" + name);
+        Sql.Exec("update yx_product set yx_shopclassid=@p1 where yx_id=@p0", product, first);
+        var b = LogIn(name);
+        b.Get("VipUser/YX_ShopBasis.aspx?Action=6");
+        var row = Regex.Match(b.Html, "value=\"甲" + name + "\" name=\"([^\"]+)shopname\"").Groups[1].Value;
+        b.Post(new Dictionary<string, string> { [row + "shopname"] = "丙" + name }, row + "edit");
+        Assert.Equal(1L, Col("select count(*) from yx_shopclass where yx_shopclassid=@p0 and yx_shopname=@p1", first, "丙" + name));
+        b.Get("VipUser/YX_ShopBasis.aspx?Action=7");
+        Assert.Contains("货" + name, b.Html);
+        b.Post(new Dictionary<string, string> { [Regex.Match(b.Html, "name=\"([^\"]+DropDownList4)\"").Groups[1].Value] = second.ToString() }, Button(b.Html, "修改分类"));
+        Assert.Equal(second, Col("select yx_shopclassid from yx_product where yx_id=@p0", product));
     }
 }

@@ -257,7 +257,7 @@ public class VipUser_YX_editsell_type : System.Web.UI.Page, System.Web.SessionSt
                 pinpai = System.Convert.ToInt32(dr["yX_pinpai"]);
             }
 
-            HyperLink1.NavigateUrl = "YX_editsell_type.aspx?action=selecttype&yx_id=" + dr["yx_id"] + "&YX_classID=" + moreclassid + "&cSellType=" + dr["YX_progmfs"];
+            HyperLink1.NavigateUrl = "YX_editsell_type.aspx?Action=selecttype&yx_id=" + dr["yx_id"] + "&YX_classID=" + moreclassid + "&cSellType=" + dr["YX_progmfs"];
         }
         dr.Close();
         if (this.product_ppdis(moreclassid))

@@ -138,7 +138,7 @@ public partial class VipUser_yx_editbuy_type : System.Web.UI.Page
            {
                pinpai = Convert.ToInt32(sqldr["yX_pinpai"]);
            }
-           HyperLink1.NavigateUrl = "YX_editbuy_type.aspx?action=selecttype&yx_id=" + sqldr["yx_id"].ToString() + "&YX_classID=" + moreclassid + "";
+           HyperLink1.NavigateUrl = "YX_editbuy_type.aspx?Action=selecttype&yx_id=" + sqldr["yx_id"].ToString() + "&YX_classID=" + moreclassid + "";
        }
        sqldr.Close();
        if (product_ppdis(moreclassid))
@@ -392,13 +392,13 @@ public partial class VipUser_yx_editbuy_type : System.Web.UI.Page
        {
            yx_id = Convert.ToInt32(Request["yx_id"]);
        }
-       if (Request["yx_classid"] == null)
+       if (Request.Form["yx_classid"] == null)
        {
            DrabeTra.DrabeTra_fc.Show_Msg("请选择商品分类");
        }
        else
        {
-           classID = Convert.ToInt32(Request["yx_classid"]);
+           classID = Convert.ToInt32(Request.Form["yx_classid"]);
        }
        if (Request.Form["stitle"] == null)
        {

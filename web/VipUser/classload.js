@@ -6,6 +6,7 @@ function load(id, target, level) {
   if (!sel || !id || id == '0') return;
   var x = new XMLHttpRequest();
   x.open('GET', 'RetPinpai.aspx?state=' + id, false);
+  if (x.overrideMimeType) x.overrideMimeType('text/xml');
   x.send(null);
   var rows = x.responseXML ? x.responseXML.getElementsByTagName('Table') : [];
   for (var i = 0; i < rows.length; i++) {
