@@ -349,7 +349,7 @@ CREATE TABLE YX_ProductClass (
     YX_PrevID int DEFAULT (0),
     YX_NextID int DEFAULT (0),
     YX_OrderID int DEFAULT (0),
-    YX_PaientCSID int DEFAULT (0),
+    YX_PaientCSID int,
     YX_Money float DEFAULT (0),
     YX_KeysWord varchar(200),
     YX_ClassTxt varchar(200),

@@ -36,14 +36,13 @@ public class MemberShopTests
         return b;
     }
 
-    static object Col(string sql, params object[] args) => Sql.Scalar(sql, args);
-
-    // YX_sell_type: choose the class, then fill the form (cSellType 1 = fixed price, 2 = auction).
-    static void Sell(Browser b, int sellType, int cls, Dictionary<string, string> fields, bool picture = false)
+    // YX_sell_type: choose the class, then fill the form (cSellType 1 = fixed price, 2 = auction); returns the form.
+    static string Sell(Browser b, int sellType, int cls, Dictionary<string, string> fields, bool picture = false)
     {
         b.Get("VipUser/YX_sell_type.aspx?cSellType=" + sellType);
-        b.Post(new Dictionary<string, string> { ["classroot"] = cls.ToString() }, "nextID");
+        var form = b.Post(new Dictionary<string, string> { ["classroot"] = cls.ToString() }, "nextID");
         b.Post(fields, "Button1", files: picture ? new Dictionary<string, (string, byte[])> { ["photo"] = ("pic.gif", Gif) } : null);
+        return form;
     }
 
     [Fact]
@@ -57,16 +56,16 @@ public class MemberShopTests
         b.Post(new Dictionary<string, string> { ["TextBox1"] = "小店" + name, ["DropDownList1"] = cls.ToString(), ["Xiangmu"] = "数码配件", ["content"] = "本店介绍" + name },
             "Button1", files: new Dictionary<string, (string, byte[])> { ["file"] = ("logo.gif", Gif) });
         Assert.Contains("操作成功", b.Html);
-        var logo = (string)Col("select yx_shoplogo from yx_shop where yx_shopuserid=@p0", id);
+        var logo = (string)Sql.Scalar("select yx_shoplogo from yx_shop where yx_shopuserid=@p0", id);
         Assert.StartsWith("YX_UpFile/User_Logo/", logo);
         Assert.True(File.Exists(Path.Combine(SiteFixture.Root, "web", logo)));
-        Assert.Equal("小店" + name + "|" + cls + "|数码配件|本店介绍" + name + "|2", Col("select s.yx_shopname || '|' || s.yx_shopclass || '|' || s.yx_shopproject || '|' || s.yx_shopcontent || '|' || u.yx_userrank from yx_shop s join yx_userinfo u on u.yx_userid=s.yx_shopuserid where s.yx_shopuserid=@p0", id));
+        Assert.Equal("小店" + name + "|" + cls + "|数码配件|本店介绍" + name + "|2", Sql.Scalar("select s.yx_shopname || '|' || s.yx_shopclass || '|' || s.yx_shopproject || '|' || s.yx_shopcontent || '|' || u.yx_userrank from yx_shop s join yx_userinfo u on u.yx_userid=s.yx_shopuserid where s.yx_shopuserid=@p0", id));
 
         b.Get("VipUser/YX_ShopBasis.aspx?Action=2");
         b.Post(new Dictionary<string, string> { ["content1"] = "公告" + name }, "Button2");
         b.Get("VipUser/YX_ShopBasis.aspx?Action=6");
         b.Post(new Dictionary<string, string> { ["TextBox2"] = "分类" + name, ["TextBox3"] = "1" }, "Button5");
-        Assert.Equal(1L, Col("select count(*) from yx_shopclass where yx_userid=@p0 and yx_shopname=@p1", id, "分类" + name));
+        Assert.Equal(1L, Sql.Scalar("select count(*) from yx_shopclass where yx_userid=@p0 and yx_shopname=@p1", id, "分类" + name));
 
         var shop = new Browser().Get("showshop.aspx?uin=" + name);
         Assert.Contains("小店" + name, shop);
@@ -81,23 +80,33 @@ public class MemberShopTests
         var id = Seller(name);
         Shop(id, "店" + name);
         var cls = Class(Unique("类"));
+        // The class's attribute "颜色" (red, blue) and a brand of the class.
+        var colour = Convert.ToInt32(Sql.Scalar("insert into yx_prosx (yx_parentid, yx_classid, yx_name, yx_check) values (0, @p0, '颜色', 1) returning yx_id", cls));
+        var red = Convert.ToInt32(Sql.Scalar("insert into yx_prosx (yx_parentid, yx_classid, yx_name) values (@p0, 0, '红色'), (@p0, 0, '蓝色') returning yx_id", colour));
+        var brand = Convert.ToInt32(Sql.Scalar("insert into yx_pinpai (yx_pinpainame, yx_classid) values (@p0, @p1) returning yx_id", "牌" + name, cls.ToString()));
         var b = LogIn(name);
-        Sell(b, 1, cls, new Dictionary<string, string> { ["stitle"] = "一口价" + name, ["content"] = "说明" + name, ["dwNum"] = "5", ["dwPrice_bin"] = "99.5" }, picture: true);
+        Assert.Contains("YX_sell_type.aspx?cSellType=2", b.Get("VipUser/YX_Sell.aspx"));
+        var form = Sell(b, 1, cls, new Dictionary<string, string> { ["stitle"] = "一口价" + name, ["content"] = "说明" + name, ["dwNum"] = "5", ["dwPrice_bin"] = "99.5", ["prosx"] = red.ToString(), ["propp"] = brand.ToString() }, picture: true);
+        Assert.Contains("蓝色", form);
+        Assert.Contains("牌" + name, form);
         Assert.Contains("商品发布成功", b.Html);
-        var fixedId = Convert.ToInt32(Col("select yx_id from yx_product where yx_productname=@p0", "一口价" + name));
-        Assert.Equal(id + "|" + cls + "|0|99.5|5|5|0|1", Col("select yx_userid || '|' || yx_class || '|' || yx_progmfs || '|' || yx_proprice || '|' || yx_kcnum || '|' || yx_ynnum || '|' || yx_zt || '|' || yx_veri from yx_product where yx_id=@p0", fixedId));
-        var pic = (string)Col("select yx_spic from yx_product where yx_id=@p0", fixedId);
+        var fixedId = Convert.ToInt32(Sql.Scalar("select yx_id from yx_product where yx_productname=@p0", "一口价" + name));
+        Assert.Equal(red + "|" + brand, Sql.Scalar("select yx_prosxid || '|' || yx_pinpai from yx_product where yx_id=@p0", fixedId));
+        Assert.Equal(id + "|" + cls + "|0|99.5|5|5|0|1", Sql.Scalar("select yx_userid || '|' || yx_class || '|' || yx_progmfs || '|' || yx_proprice || '|' || yx_kcnum || '|' || yx_ynnum || '|' || yx_zt || '|' || yx_veri from yx_product where yx_id=@p0", fixedId));
+        var pic = (string)Sql.Scalar("select yx_spic from yx_product where yx_id=@p0", fixedId);
         Assert.StartsWith("YX_UpFile/Small/", pic);
         Assert.True(File.Exists(Path.Combine(SiteFixture.Root, "web", pic)));
 
         Sell(b, 2, cls, new Dictionary<string, string> { ["stitle"] = "拍卖" + name, ["content"] = "说明", ["dwNum"] = "1", ["dwPrice_auc"] = "10", ["dwPriceToAdd"] = "2" });
         Assert.Contains("商品发布成功", b.Html);
-        var auctionId = Convert.ToInt32(Col("select yx_id from yx_product where yx_productname=@p0", "拍卖" + name));
-        Assert.Equal("1|10|2", Col("select yx_progmfs || '|' || yx_proprice || '|' || yx_projjfd from yx_product where yx_id=@p0", auctionId));
+        var auctionId = Convert.ToInt32(Sql.Scalar("select yx_id from yx_product where yx_productname=@p0", "拍卖" + name));
+        Assert.Equal("1|10|2", Sql.Scalar("select yx_progmfs || '|' || yx_proprice || '|' || yx_projjfd from yx_product where yx_id=@p0", auctionId));
 
         var page = new Browser().Get("ShowProduct.aspx?YX_MID=" + fixedId);
         Assert.Contains("一口价" + name, page);
         Assert.Contains("99.5", page);
+        Assert.Contains("<B>颜色：</B>红色", page);
+        Assert.Contains("牌" + name, page);
         Assert.Contains("拍卖" + name, new Browser().Get("ShowProduct.aspx?YX_MID=" + auctionId));
         Assert.Contains("一口价" + name, File.ReadAllText(Path.Combine(SiteFixture.Root, "web", "shops", "ShowProduct_" + fixedId + ".html")));
     }
@@ -118,19 +127,19 @@ public class MemberShopTests
         Assert.Contains("原名" + name, b.Html);
         b.Post(new Dictionary<string, string> { ["sTitle"] = "新名" + name, ["dwPrice_bin"] = "88", ["dwNum"] = "7" }, "Button1");
         Assert.Contains("商品修改成功", b.Html);
-        Assert.Equal("新名" + name + "|88|7|0", Col("select yx_productname || '|' || yx_proprice || '|' || yx_kcnum || '|' || yx_zt from yx_product where yx_id=@p0", edited));
+        Assert.Equal("新名" + name + "|88|7|0", Sql.Scalar("select yx_productname || '|' || yx_proprice || '|' || yx_kcnum || '|' || yx_zt from yx_product where yx_id=@p0", edited));
         Assert.Contains("新名" + name, new Browser().Get("ShowProduct.aspx?YX_MID=" + edited));
 
         Assert.Contains("下架" + name, b.Get("VipUser/selling_commodity.aspx"));
         b.Post(new Dictionary<string, string> { ["YX_CH"] = off.ToString() }, "Button2");
-        Assert.Equal(1, Col("select yx_zt from yx_product where yx_id=@p0", off));
+        Assert.Equal(1, Sql.Scalar("select yx_zt from yx_product where yx_id=@p0", off));
         var list = b.Get("VipUser/selling_commodity.aspx");
         Assert.DoesNotContain("下架" + name, list);
         Assert.Contains("新名" + name, list);
         // The delete button sends the form to selling_commodity.aspx?del=del.
         b.Post(new Dictionary<string, string> { ["YX_CH"] = gone.ToString(), ["del"] = "del", ["submit22"] = "删除" }, "submit22");
-        Assert.Equal(0L, Col("select count(*) from yx_product where yx_id=@p0", gone));
-        Assert.Equal(1L, Col("select count(*) from yx_product where yx_id=@p0", edited));
+        Assert.Equal(0L, Sql.Scalar("select count(*) from yx_product where yx_id=@p0", gone));
+        Assert.Equal(1L, Sql.Scalar("select count(*) from yx_product where yx_id=@p0", edited));
     }
 
     [Fact]
@@ -144,11 +153,11 @@ public class MemberShopTests
         Assert.Contains("违规" + name, html);
         Assert.Contains("重复铺货", html);
         b.Post(new Dictionary<string, string> { ["YX_CH"] = back.ToString() }, "Button2");
-        Assert.Equal(0, Col("select yx_zt from yx_product where yx_id=@p0", back));
+        Assert.Equal(0, Sql.Scalar("select yx_zt from yx_product where yx_id=@p0", back));
         Assert.DoesNotContain("违规" + name, b.Html);
         // The delete button sends the ticked boxes to violation_commodity.aspx?del=del without the page state.
         b.Get("VipUser/violation_commodity.aspx?del=del&submitdel=" + Uri.EscapeDataString("删除") + "&YX_CH=" + gone);
-        Assert.Equal(0L, Col("select count(*) from yx_product where yx_id=@p0", gone));
+        Assert.Equal(0L, Sql.Scalar("select count(*) from yx_product where yx_id=@p0", gone));
     }
 
     [Fact]
@@ -164,23 +173,23 @@ public class MemberShopTests
         b.Post(new Dictionary<string, string> { ["classroot"] = cls.ToString() }, "nextID");
         b.Post(new Dictionary<string, string> { ["stitle"] = "求购" + name, ["content"] = "要新的", ["dwNum"] = "4", ["dwPrice_bin"] = "30" }, "Button1");
         Assert.Contains("求购信息发布成功", b.Html);
-        var offer = Convert.ToInt32(Col("select yx_id from yx_buyproduct where yx_productname=@p0", "求购" + name));
-        Assert.Equal(id + "|" + cls + "|4|30|要新的", Col("select yx_userid || '|' || yx_class || '|' || yx_kcnum || '|' || yx_proprice || '|' || yx_procon from yx_buyproduct where yx_id=@p0", offer));
+        var offer = Convert.ToInt32(Sql.Scalar("select yx_id from yx_buyproduct where yx_productname=@p0", "求购" + name));
+        Assert.Equal(id + "|" + cls + "|4|30|要新的", Sql.Scalar("select yx_userid || '|' || yx_class || '|' || yx_kcnum || '|' || yx_proprice || '|' || yx_procon from yx_buyproduct where yx_id=@p0", offer));
         Assert.Contains("求购" + name, new Browser().Get("showbuyproduct.aspx?YX_MID=" + offer));
 
         b.Get("VipUser/yx_editbuy_type.aspx?yx_id=" + offer);
         b.Post(new Dictionary<string, string> { ["sTitle"] = "改求购" + name, ["dwPrice_bin"] = "45" }, "Button1");
         Assert.Contains("求购信息修改成功", b.Html);
-        Assert.Equal("改求购" + name + "|45|4", Col("select yx_productname || '|' || yx_proprice || '|' || yx_kcnum from yx_buyproduct where yx_id=@p0", offer));
+        Assert.Equal("改求购" + name + "|45|4", Sql.Scalar("select yx_productname || '|' || yx_proprice || '|' || yx_kcnum from yx_buyproduct where yx_id=@p0", offer));
         Assert.Contains("改求购" + name, new Browser().Get("showbuyproduct.aspx?YX_MID=" + offer));
 
         Assert.Contains("改求购" + name, b.Get("VipUser/yx_buyer.aspx"));
         b.Post(new Dictionary<string, string>(), Regex.Match(b.Html, "name=\"([^\"]+)\" value=\"改数量\"").Groups[1].Value);
         b.Post(new Dictionary<string, string> { [Regex.Match(b.Html, "name=\"([^\"]+TextBox1)\"").Groups[1].Value] = "9" }, Regex.Match(b.Html, "name=\"([^\"]+)\" value=\"保存\"").Groups[1].Value);
-        Assert.Equal(9, Col("select yx_kcnum from yx_buyproduct where yx_id=@p0", offer));
+        Assert.Equal(9, Sql.Scalar("select yx_kcnum from yx_buyproduct where yx_id=@p0", offer));
         b.Get("VipUser/yx_buyer.aspx");
         b.Post(new Dictionary<string, string> { ["YX_CH"] = offer.ToString() }, "Button1");
-        Assert.Equal(0L, Col("select count(*) from yx_buyproduct where yx_id=@p0", offer));
+        Assert.Equal(0L, Sql.Scalar("select count(*) from yx_buyproduct where yx_id=@p0", offer));
     }
 
     [Fact]
@@ -192,9 +201,9 @@ public class MemberShopTests
         var b = LogIn(name);
         Sell(b, 1, cls, new Dictionary<string, string> { ["stitle"] = "空数量" + name, ["content"] = "说明", ["dwNum"] = "", ["dwPrice_bin"] = "5" });
         Assert.Contains("商品数量必须为数字", b.Html);
-        Assert.Equal(0L, Col("select count(*) from yx_product where yx_userid=@p0", id));
+        Assert.Equal(0L, Sql.Scalar("select count(*) from yx_product where yx_userid=@p0", id));
 
-        Sql.Exec("insert into yx_product (yx_userid, yx_productname, yx_addtime) select @p0, 'p' || n, now() from generate_series(1, 101) n", id);
+        Sql.Exec("insert into yx_product (yx_userid, yx_productname, yx_zt, yx_veri) select @p0, 'p' || n, 1, 0 from generate_series(1, 101) n", id);
         Assert.Contains("限制会员发布商品数量为100个", b.Get("VipUser/YX_sell_type.aspx?cSellType=1"));
     }
 
@@ -211,8 +220,8 @@ public class MemberShopTests
         Assert.Equal("50.00", Browser.FormFields(b.Html)["Text_money"]);
         b.Post(new Dictionary<string, string> { ["DropDDate"] = "90" }, "Butdj");
         Assert.Contains("操作成功", b.Html);
-        Assert.Equal(grade + "|90|30", Col("select s.yx_shopdj || '|' || s.yx_daytime || '|' || u.yx_money from yx_shop s join yx_userinfo u on u.yx_userid=s.yx_shopuserid where s.yx_shopuserid=@p0", id));
-        Assert.Equal(DateTime.Now.AddDays(90).Date, ((DateTime)Col("select yx_endtime from yx_shop where yx_shopuserid=@p0", id)).Date);
+        Assert.Equal(grade + "|90|30", Sql.Scalar("select s.yx_shopdj || '|' || s.yx_daytime || '|' || u.yx_money from yx_shop s join yx_userinfo u on u.yx_userid=s.yx_shopuserid where s.yx_shopuserid=@p0", id));
+        Assert.Equal(DateTime.Now.AddDays(90).Date, ((DateTime)Sql.Scalar("select yx_endtime from yx_shop where yx_shopuserid=@p0", id)).Date);
 
         var poor = Unique("poor");
         var poorId = Seller(poor, 10);
@@ -222,7 +231,7 @@ public class MemberShopTests
         b.Post(new Dictionary<string, string> { ["DropDdj"] = grade.ToString() }, "DropDdj", eventTarget: true);
         b.Post(new Dictionary<string, string>(), "Butdj");
         Assert.Contains("余额不足", b.Html);
-        Assert.Equal("0|10", Col("select s.yx_shopdj || '|' || u.yx_money from yx_shop s join yx_userinfo u on u.yx_userid=s.yx_shopuserid where s.yx_shopuserid=@p0", poorId));
+        Assert.Equal("0|10", Sql.Scalar("select s.yx_shopdj || '|' || u.yx_money from yx_shop s join yx_userinfo u on u.yx_userid=s.yx_shopuserid where s.yx_shopuserid=@p0", poorId));
     }
 
     [Fact]
@@ -234,7 +243,7 @@ public class MemberShopTests
         b.Get("VipUser/YX_Entrust.aspx");
         b.Post(new Dictionary<string, string> { ["Text_moenys"] = "25" }, "ButtCz");
         Assert.Contains("VipUser/YX_Worth.aspx?orderid=", b.Address.ToString());
-        Assert.Equal(25.0, Col("select yx_money from yx_worth where yx_userid=@p0", id));
+        Assert.Equal(25.0, Sql.Scalar("select yx_money from yx_worth where yx_userid=@p0", id));
 
         b.Get("VipUser/YX_Entrust.aspx");
         b.Post(new Dictionary<string, string> { ["Text_Rui"] = "120" }, "But_Rui");
@@ -243,7 +252,7 @@ public class MemberShopTests
         b.Get("VipUser/YX_Entrust.aspx");
         b.Post(new Dictionary<string, string> { ["Text_Rui"] = "120" }, "But_Rui");
         Assert.Contains("提现成功", b.Html);
-        Assert.Equal("120|0|180", Col("select r.yx_money || '|' || r.yx_start || '|' || u.yx_money from yx_rui r join yx_userinfo u on u.yx_userid=r.yx_userid where r.yx_userid=@p0", id));
+        Assert.Equal("120|0|180", Sql.Scalar("select r.yx_money || '|' || r.yx_start || '|' || u.yx_money from yx_rui r join yx_userinfo u on u.yx_userid=r.yx_userid where r.yx_userid=@p0", id));
         Assert.Contains("未入帐", b.Get("VipUser/YX_Entrust.aspx"));
     }
 
@@ -262,7 +271,7 @@ public class MemberShopTests
         Assert.Contains("保障金为：<font color=red>200.00</font>", b.Html);
         b.Post(new Dictionary<string, string>(), "But_send");
         Assert.Contains("请等待官方审核", b.Html);
-        Assert.Equal(2, Col("select yx_guastart from yx_shop where yx_shopuserid=@p0", id));
+        Assert.Equal(2, Sql.Scalar("select yx_guastart from yx_shop where yx_shopuserid=@p0", id));
     }
 
     [Fact]
@@ -277,7 +286,7 @@ public class MemberShopTests
         Assert.Contains(sellerName, b.Html);
         b.Post(new Dictionary<string, string> { ["text"] = "卖违禁品" + buyerName }, "But_add");
         Assert.Contains("操作成功", b.Html);
-        Assert.Equal(seller + "|出售禁售品|卖违禁品" + buyerName, Col("select yx_tsuserid || '|' || yx_tstype || '|' || yx_tscontent from yx_ts where yx_userid=@p0 and yx_proid=@p1", buyer, product));
+        Assert.Equal(seller + "|出售禁售品|卖违禁品" + buyerName, Sql.Scalar("select yx_tsuserid || '|' || yx_tstype || '|' || yx_tscontent from yx_ts where yx_userid=@p0 and yx_proid=@p1", buyer, product));
         Assert.Contains("卖违禁品" + buyerName, b.Get("VipUser/law_list.aspx?falg=ts"));
 
         var s = LogIn(sellerName);
@@ -310,14 +319,14 @@ public class MemberShopTests
         var b = LogIn(name);
         b.Get("VipUser/YX_ShopBasis.aspx?Action=3");
         b.Post(new Dictionary<string, string> { ["banner_display_radio"] = "1", ["banermode"] = "1", ["zpwz"] = "横幅" + name, ["lxfs"] = "010-1234", ["xcy"] = "全场包邮", ["content2"] = "<b>自定义</b>" }, "Button3");
-        Assert.Equal("1|1|横幅" + name + "|010-1234|全场包邮|<b>自定义</b>", Col("select yx_addisplay || '|' || yx_adtype || '|' || yx_adtitle || '|' || yx_adtel || '|' || yx_adtext || '|' || yx_banercontent from yx_shop where yx_shopuserid=@p0", id));
+        Assert.Equal("1|1|横幅" + name + "|010-1234|全场包邮|<b>自定义</b>", Sql.Scalar("select yx_addisplay || '|' || yx_adtype || '|' || yx_adtitle || '|' || yx_adtel || '|' || yx_adtext || '|' || yx_banercontent from yx_shop where yx_shopuserid=@p0", id));
         b.Get("VipUser/YX_ShopBasis.aspx?Action=4");
         b.Post(new Dictionary<string, string> { ["DropDownList2"] = "1" }, "Button8");
-        Assert.Equal(1, Col("select yx_shoptemplate from yx_shop where yx_shopuserid=@p0", id));
+        Assert.Equal(1, Sql.Scalar("select yx_shoptemplate from yx_shop where yx_shopuserid=@p0", id));
         b.Get("VipUser/YX_ShopBasis.aspx?Action=5");
         b.Post(new Dictionary<string, string> { ["shopusername"] = other }, "Button4");
         Assert.Contains("执行成功", b.Html);
-        Assert.Equal("友店" + other, Col("select l.yx_webname from yx_link l join yx_userinfo u on u.yx_userid=l.yx_linkuserid where l.yx_userid=@p0 and u.yx_user=@p1", id, other));
+        Assert.Equal("友店" + other, Sql.Scalar("select l.yx_webname from yx_link l join yx_userinfo u on u.yx_userid=l.yx_linkuserid where l.yx_userid=@p0 and u.yx_user=@p1", id, other));
         Assert.Contains("友店" + other, new Browser().Get("showshop.aspx?uin=" + name));
     }
 
@@ -335,10 +344,10 @@ public class MemberShopTests
         b.Get("VipUser/YX_ShopBasis.aspx?Action=6");
         var row = Regex.Match(b.Html, "value=\"甲" + name + "\" name=\"([^\"]+)shopname\"").Groups[1].Value;
         b.Post(new Dictionary<string, string> { [row + "shopname"] = "丙" + name }, row + "edit");
-        Assert.Equal(1L, Col("select count(*) from yx_shopclass where yx_shopclassid=@p0 and yx_shopname=@p1", first, "丙" + name));
+        Assert.Equal(1L, Sql.Scalar("select count(*) from yx_shopclass where yx_shopclassid=@p0 and yx_shopname=@p1", first, "丙" + name));
         b.Get("VipUser/YX_ShopBasis.aspx?Action=7");
         Assert.Contains("货" + name, b.Html);
         b.Post(new Dictionary<string, string> { [Regex.Match(b.Html, "name=\"([^\"]+DropDownList4)\"").Groups[1].Value] = second.ToString() }, Button(b.Html, "修改分类"));
-        Assert.Equal(second, Col("select yx_shopclassid from yx_product where yx_id=@p0", product));
+        Assert.Equal(second, Sql.Scalar("select yx_shopclassid from yx_product where yx_id=@p0", product));
     }
 }
