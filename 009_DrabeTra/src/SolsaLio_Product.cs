@@ -122,70 +122,7 @@ namespace DrabeTra
         /// </summary>
         public void SelectPro(int id)
         {
-            SqlCommand cmd = new SqlCommand("select YX_Userid,YX_Class,YX_ProductName,YX_openstart,YX_Prosxid,YX_proskin,YX_PinPai,YX_Spic,YX_Bpic,YX_ProCon,YX_ProXXCon,YX_YnNum,YX_KcNum,YX_Proyxq,YX_sf,YX_cs,YX_yb,YX_bx,YX_hp,YX_ShopClassid,YX_zt,YX_yhdyf,YX_py,YX_kd,YX_EMS,YX_ProPrice,YX_gmcount,YX_projjfd,YX_jyfs,YX_progmfs,yx_comity,yx_num,YX_ProDw,YX_ProDZ,YX_ProWeight,YX_BMa,YX_ViewNum,YX_XSNum,YX_AddTime from YX_Product where YX_ID=@id", con);
-            cmd.Parameters.AddWithValue("@id", id);
-            bool opened = OpenIfClosed();
-            try
-            {
-                SqlDataReader dr = cmd.ExecuteReader();
-                try
-                {
-                    if (dr.Read())
-                    {
-                        YXUserid = Int(dr["YX_Userid"]);
-                        YXClass = Int(dr["YX_Class"]);
-                        YXProductName = Str(dr["YX_ProductName"]);
-                        YXOpenstart = Int(dr["YX_openstart"]);
-                        YXProsxid = Str(dr["YX_Prosxid"]);
-                        YXproskin = Int(dr["YX_proskin"]);
-                        YXPinPai = Str(dr["YX_PinPai"]);
-                        YXSpic = Str(dr["YX_Spic"]);
-                        YXBpic = Str(dr["YX_Bpic"]);
-                        YXProCon = Str(dr["YX_ProCon"]);
-                        YXProXXCon = Str(dr["YX_ProXXCon"]);
-                        YXYnNum = Int(dr["YX_YnNum"]);
-                        YXKcNum = Int(dr["YX_KcNum"]);
-                        YXProyxq = Int(dr["YX_Proyxq"]);
-                        YXProsf = Int(dr["YX_sf"]);
-                        YXProcs = Int(dr["YX_cs"]);
-                        YXProyb = Int(dr["YX_yb"]);
-                        YXProbx = Int(dr["YX_bx"]);
-                        YXProhp = Int(dr["YX_hp"]);
-                        YXProSHopclass = Int(dr["YX_ShopClassid"]);
-                        YXsj = Int(dr["YX_zt"]);
-                        YXProyfdyf = Int(dr["YX_yhdyf"]);
-                        YXPropy = Dbl(dr["YX_py"]);
-                        YXProkd = Dbl(dr["YX_kd"]);
-                        YXEMS = Dbl(dr["YX_EMS"]);
-                        YXProPrice = Dbl(dr["YX_ProPrice"]);
-                        YXProgmcount = Int(dr["YX_gmcount"]);
-                        YXProjjpd = Dbl(dr["YX_projjfd"]);
-                        YXProjyfs = Int(dr["YX_jyfs"]);
-                        YXProgmfs = Int(dr["YX_progmfs"]);
-                        comitys = Str(dr["yx_comity"]);
-                        yx_num = Int(dr["yx_num"]);
-                        YXProDw = Str(dr["YX_ProDw"]);
-                        YXProDZ = Str(dr["YX_ProDZ"]);
-                        YXProWeight = Dbl(dr["YX_ProWeight"]);
-                        YBMa = Str(dr["YX_BMa"]);
-                        YXViewNum = Int(dr["YX_ViewNum"]);
-                        YXXSNum = Int(dr["YX_XSNum"]);
-                        addsj = Str(dr["YX_AddTime"]);
-                    }
-                }
-                finally
-                {
-                    dr.Close();
-                }
-            }
-            finally
-            {
-                cmd.Dispose();
-                if (opened)
-                {
-                    con.Close();
-                }
-            }
+            Load("select YX_Userid,YX_Class,YX_ProductName,YX_openstart,YX_Prosxid,YX_proskin,YX_PinPai,YX_Spic,YX_Bpic,YX_ProCon,YX_ProXXCon,YX_YnNum,YX_KcNum,YX_Proyxq,YX_sf,YX_cs,YX_yb,YX_bx,YX_hp,YX_ShopClassid,YX_zt,YX_yhdyf,YX_py,YX_kd,YX_EMS,YX_ProPrice,YX_gmcount,YX_projjfd,YX_jyfs,YX_progmfs,yx_comity,yx_num,YX_ProDw,YX_ProDZ,YX_ProWeight,YX_BMa,YX_ViewNum,YX_XSNum,YX_AddTime from YX_Product where YX_ID=@id", id, true);
         }
 
         /// <summary>
@@ -193,7 +130,13 @@ namespace DrabeTra
         /// </summary>
         public void SelectBuyPro(int id)
         {
-            SqlCommand cmd = new SqlCommand("select YX_Userid,YX_Class,YX_ProductName,YX_openstart,YX_Prosxid,YX_proskin,YX_PinPai,YX_Spic,YX_ProCon,YX_KcNum,YX_Proyxq,YX_sf,YX_cs,YX_yb,YX_zt,YX_ProPrice,YX_ViewNum,YX_AddTime from YX_BuyProduct where YX_ID=@id", con);
+            Load("select YX_Userid,YX_Class,YX_ProductName,YX_openstart,YX_Prosxid,YX_proskin,YX_PinPai,YX_Spic,YX_ProCon,YX_KcNum,YX_Proyxq,YX_sf,YX_cs,YX_yb,YX_zt,YX_ProPrice,YX_ViewNum,YX_AddTime from YX_BuyProduct where YX_ID=@id", id, false);
+        }
+
+        //求购信息的字段是出售商品字段的一部分：两者共有的字段都读，出售商品再读其余字段
+        private void Load(string sql, int id, bool product)
+        {
+            SqlCommand cmd = new SqlCommand(sql, con);
             cmd.Parameters.AddWithValue("@id", id);
             bool opened = OpenIfClosed();
             try
@@ -221,6 +164,30 @@ namespace DrabeTra
                         YXProPrice = Dbl(dr["YX_ProPrice"]);
                         YXViewNum = Int(dr["YX_ViewNum"]);
                         addsj = Str(dr["YX_AddTime"]);
+                        if (product)
+                        {
+                            YXBpic = Str(dr["YX_Bpic"]);
+                            YXProXXCon = Str(dr["YX_ProXXCon"]);
+                            YXYnNum = Int(dr["YX_YnNum"]);
+                            YXProbx = Int(dr["YX_bx"]);
+                            YXProhp = Int(dr["YX_hp"]);
+                            YXProSHopclass = Int(dr["YX_ShopClassid"]);
+                            YXProyfdyf = Int(dr["YX_yhdyf"]);
+                            YXPropy = Dbl(dr["YX_py"]);
+                            YXProkd = Dbl(dr["YX_kd"]);
+                            YXEMS = Dbl(dr["YX_EMS"]);
+                            YXProgmcount = Int(dr["YX_gmcount"]);
+                            YXProjjpd = Dbl(dr["YX_projjfd"]);
+                            YXProjyfs = Int(dr["YX_jyfs"]);
+                            YXProgmfs = Int(dr["YX_progmfs"]);
+                            comitys = Str(dr["yx_comity"]);
+                            yx_num = Int(dr["yx_num"]);
+                            YXProDw = Str(dr["YX_ProDw"]);
+                            YXProDZ = Str(dr["YX_ProDZ"]);
+                            YXProWeight = Dbl(dr["YX_ProWeight"]);
+                            YBMa = Str(dr["YX_BMa"]);
+                            YXXSNum = Int(dr["YX_XSNum"]);
+                        }
                     }
                 }
                 finally
