@@ -27,10 +27,16 @@ public class MemberAccountTests
         return b;
     }
 
-    static Browser Register(string name, string email)
+    // The trial stops registration past 100 members: the test run's members that own nothing make room.
+    internal static void RoomForMembers() =>
+        Sql.Exec("delete from yx_userinfo where yx_userid not in (select yx_userid from yx_product) and yx_userid not in (select yx_shopuserid from yx_shop) and yx_userid not in (select yx_userid from yx_userinfo order by yx_userid desc limit 20)");
+
+    static Browser Register(string name, string email, Action beforePost = null)
     {
+        RoomForMembers();
         var b = new Browser();
         b.Get("VipUser/VipReg.aspx");
+        beforePost?.Invoke();
         b.Post(new Dictionary<string, string>
         {
             ["vipname"] = name, ["vippassword"] = "reg12345", ["nickname"] = "小明", ["vippwdquestion"] = "我的生日",
@@ -67,6 +73,18 @@ public class MemberAccountTests
         Assert.Contains("你所注册用户名已经被使用", Register(name, Unique("other") + "@example.com").Html);
         Assert.Contains("你所注册邮箱已经被使用", Register(Unique("other"), name + "@example.com").Html);
         Assert.Equal(1L, Sql.Scalar("select count(*) from yx_userinfo where yx_user=@p0 or yx_useremail=@p0 || '@example.com'", name));
+    }
+
+    [Fact]
+    public void ARegistrationPostedPastTheHundredMemberTrialLimitIsNotSaved()
+    {
+        var name = Unique("trial");
+        var fill = Unique("fill");
+        var b = Register(name, name + "@example.com", () => Sql.Exec("insert into yx_userinfo (yx_user, yx_useremail) select @p0 || n, @p0 || n from generate_series(1, 101) n", fill));
+        Assert.Contains("限制注册会员数量为100个", b.Html);
+        Assert.Equal(0L, Sql.Scalar("select count(*) from yx_userinfo where yx_user=@p0", name));
+        Sql.Exec("delete from yx_userinfo where yx_user like @p0 || '%'", fill);
+        Assert.EndsWith("success.aspx?vipstr=" + name, Register(name, name + "@example.com").Address.ToString());
     }
 
     [Fact]

@@ -203,8 +203,12 @@ public class MemberShopTests
         Assert.Contains("商品数量必须为数字", b.Html);
         Assert.Equal(0L, Sql.Scalar("select count(*) from yx_product where yx_userid=@p0", id));
 
+        b.Get("VipUser/YX_sell_type.aspx?cSellType=1");
+        b.Post(new Dictionary<string, string> { ["classroot"] = cls.ToString() }, "nextID");
         Sql.Exec("insert into yx_product (yx_userid, yx_productname, yx_zt, yx_veri) select @p0, 'p' || n, 1, 0 from generate_series(1, 101) n", id);
-        Assert.Contains("限制会员发布商品数量为100个", b.Get("VipUser/YX_sell_type.aspx?cSellType=1"));
+        b.Post(new Dictionary<string, string> { ["stitle"] = "过限" + name, ["content"] = "说明", ["dwNum"] = "3", ["dwPrice_bin"] = "5" }, "Button1");
+        Assert.Contains("限制会员发布商品数量为100个", b.Html);
+        Assert.Equal(0L, Sql.Scalar("select count(*) from yx_product where yx_productname=@p0", "过限" + name));
     }
 
     [Fact]

@@ -92,6 +92,7 @@ public partial class VipUser_YX_sell_type : System.Web.UI.Page
 
     protected void Page_Load(object sender, EventArgs e)
     {
+        checknum();
         if (!IsPostBack)
         {
             //产品类别选择框数据取出

@@ -20,7 +20,7 @@ public class VipUser_VipReg : System.Web.UI.Page
     protected void Page_Load(object sender, EventArgs e)
     {
         //检测权限代码
-         
+        checknum();
 
         if (Request.Cookies[CHP.ProductPages.ProductCMS.GetCookieName()] != null)
         {

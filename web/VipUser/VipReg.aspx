@@ -1,5 +1,4 @@
 <%@ Page Language="C#" AutoEventWireup="true" Inherits="VipUser_VipReg" %>
-<% checknum(); %>
 <form id="form1" runat="server">
 <asp:Button ID="regnobtn" runat="server" Text="取消注册" OnClick="regnobtn_Click" />
 </form>

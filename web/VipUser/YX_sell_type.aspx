@@ -3,7 +3,6 @@
 <%@ Register Src="YX_Foot_vip.ascx" TagName="Foot_vip" TagPrefix="uc1" %>
 <%@ Register Src="shopclass.ascx" TagName="shopclass" TagPrefix="uc1" %>
 <%@ Register Src="YX_Proskin.ascx" TagName="Proskin" TagPrefix="uc1" %>
-<% checknum(); %>
 <html>
 <head>
 <meta http-equiv="Content-Type" content="text/html; charset=utf-8" />
