@@ -77,7 +77,7 @@ CREATE TABLE YX_UserInfo (
     YX_RegTime datetime DEFAULT (getdate()),
     YX_Money float DEFAULT (0),
     YX_JF int DEFAULT (0),
-    YX_Num int DEFAULT (0),
+    YX_Num int DEFAULT (100),
     YX_Credit int DEFAULT (0),
     YX_BCredit int DEFAULT (0),
     YX_Authentication int DEFAULT (0),
@@ -120,7 +120,7 @@ GO
 CREATE TABLE YX_BankCard (
     YX_ID int IDENTITY(1,1) PRIMARY KEY,
     YX_BankName varchar(50),
-    YX_CardNo varchar(50),
+    YX_CardNo varchar(50) UNIQUE,
     YX_Name varchar(50),
     YX_UserID int DEFAULT (0)
 )

@@ -277,6 +277,10 @@ public class MemberOrderTests
         b.Post(new Dictionary<string, string> { ["ddl1"] = "中国银行", ["account"] = card, ["Text_name"] = "赵六" }, "add");
         Assert.Contains("银行账号添加成功", b.Html);
         var mine = Convert.ToInt32(Sql.Scalar("select yx_id from yx_bankcard where yx_userid=@p0 and yx_bankname='中国银行' and yx_cardno=@p1 and yx_name='赵六'", id, card));
+        b.Get("VipUser/my_bankmng.aspx?action=add");
+        b.Post(new Dictionary<string, string> { ["ddl1"] = "中国银行", ["account"] = card, ["Text_name"] = "赵六" }, "add");
+        Assert.Contains("银行账号不允许重复", b.Html);
+        Assert.Equal(1L, Sql.Scalar("select count(*) from yx_bankcard where yx_cardno=@p0", card));
         var list = b.Get("VipUser/my_bankmng.aspx");
         Assert.Contains("<td>" + card + "</td>", list);
 

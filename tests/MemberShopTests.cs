@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Net;
 using System.Security.Cryptography;
 using System.Text;
 using System.Text.RegularExpressions;
@@ -127,7 +128,13 @@ public class MemberShopTests
         Assert.Contains("原名" + name, b.Html);
         b.Post(new Dictionary<string, string> { ["sTitle"] = "新名" + name, ["dwPrice_bin"] = "88", ["dwNum"] = "7" }, "Button1");
         Assert.Contains("商品修改成功", b.Html);
-        Assert.Equal("新名" + name + "|88|7|0", Sql.Scalar("select yx_productname || '|' || yx_proprice || '|' || yx_kcnum || '|' || yx_zt from yx_product where yx_id=@p0", edited));
+        Assert.Equal("新名" + name + "|88|7|0|说明", Sql.Scalar("select yx_productname || '|' || yx_proprice || '|' || yx_kcnum || '|' || yx_zt || '|' || yx_procon from yx_product where yx_id=@p0", edited));
+        var cls = Class(Unique("类"));
+        b.Get("VipUser/YX_editsell_type.aspx?yx_id=" + edited);
+        b.Click(WebUtility.HtmlDecode(Regex.Match(b.Html, "href=\"(YX_editsell_type.aspx[?]Action=selecttype[^\"]*)\"").Groups[1].Value));
+        b.Post(new Dictionary<string, string> { ["classroot"] = cls.ToString() }, "nextID");
+        b.Post(new Dictionary<string, string>(), "Button1");
+        Assert.Equal(cls + "|说明", Sql.Scalar("select yx_class || '|' || yx_procon from yx_product where yx_id=@p0", edited));
         Assert.Contains("新名" + name, new Browser().Get("ShowProduct.aspx?YX_MID=" + edited));
 
         Assert.Contains("下架" + name, b.Get("VipUser/selling_commodity.aspx"));
@@ -165,8 +172,6 @@ public class MemberShopTests
     {
         var name = Unique("buy");
         var id = Seller(name);
-        Shop(id, "店" + name);
-        Sql.Exec("update yx_userinfo set yx_userrank=2 where yx_userid=@p0", id);
         var cls = Class(Unique("类"));
         var b = LogIn(name);
         b.Get("VipUser/yx_buygoods.aspx");

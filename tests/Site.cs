@@ -62,6 +62,9 @@ public class Browser
 
     public string Get(string path) => Send(new HttpRequestMessage(HttpMethod.Get, path));
 
+    // Follows a link of the current page: the page goes along as the Referer.
+    public string Click(string path) => Send(new HttpRequestMessage(HttpMethod.Get, new Uri(Address, path)) { Headers = { Referrer = Address } });
+
     // Posts the current page's form: every field as the page holds it, changed by `fields`;
     // `button` is the name of the submit button clicked, or the control posting back (__EVENTTARGET).
     public string Post(Dictionary<string, string> fields, string button = null, bool eventTarget = false, Dictionary<string, (string name, byte[] data)> files = null)

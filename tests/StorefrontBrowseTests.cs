@@ -145,6 +145,12 @@ public class StorefrontBrowseTests
         }
         Assert.Contains("玻璃杯" + Tag, b.Get("YX_label.aspx?YX_MID=" + id));
         Assert.DoesNotContain("马克杯" + Tag, b.Html);
+        // A product that does not exist: the page draws, without the product.
+        foreach (var page in new[] { "ShowProduct.aspx", "showbuyproduct.aspx" })
+        {
+            b.Get(page + "?YX_MID=30000");
+            Assert.Equal(System.Net.HttpStatusCode.OK, b.Response.StatusCode);
+        }
     }
 
     [Fact]

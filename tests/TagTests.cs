@@ -20,6 +20,11 @@ public class TagTests
         Assert.Contains("标签名也存在", b.Html);
         Assert.Equal(1L, Sql.Scalar("select count(*) from yx_labewrite where yx_name=@p0", name));
 
+        b.Get("YX_labe/Yx_labewrite.aspx");
+        b.Post(new() { ["DropDown_name"] = name }, "DropDown_name", eventTarget: true);
+        b.Post(new(), "Button1");
+        Assert.Equal("{#Hope_ShowPro#}", Browser.FormFields(b.Html)["TextBox1"]);
+
         b.Get("YX_labe/Yx_labeadd.aspx");
         b.Post(new() { ["DropDownList1"] = name }, "DropDownList1", eventTarget: true);
         foreach (var p in new[] { "行数", "字数", "类型" })
@@ -75,6 +80,7 @@ public class TagTests
         b.Get("admin/YX_labe/yx_labeview.aspx?YX_FX=" + tag);
         Assert.Contains("排序", b.Html);
         b.Get("admin/YX_labe/yx_labeview.aspx");
+        b.Post(new() { ["lclass"] = "0", ["sclass"] = "2", ["sj"] = "新排序标签" + u }, "Button4");
         Assert.Contains("新排序标签" + u, b.Html);
         b.Post(new() { ["YX_CH"] = tag.ToString() }, "Button2");
         Assert.EndsWith("/yx_labeview.aspx", b.Address.AbsolutePath);

@@ -245,6 +245,10 @@ public class VipUser_YX_editsell_type : System.Web.UI.Page, System.Web.SessionSt
             {
                 this.moreclassid = System.Convert.ToInt32(Request["DropDownList2"]);
             }
+            else if (Request["classroot"] != "" && Request["classroot"] != null)
+            {
+                this.moreclassid = System.Convert.ToInt32(Request["classroot"]);
+            }
             else
             {
                 this.moreclassid = moreclassid2;

@@ -859,9 +859,9 @@ public partial class ShowProduct : System.Web.UI.Page, System.Web.SessionState.I
                 sb2.Replace("{$Hope_palname$}", "");
             }
 
-            sb2.Replace("{$Hope_ShopUser$}", exsql.YX_GetObj("select yx_user from yx_userinfo where yx_userid=(select yx_userid from yx_product where yx_id=" + Convert.ToInt32(HttpContext.Current.Request["YX_MID"]) + ")").ToString());
+            sb2.Replace("{$Hope_ShopUser$}", Convert.ToString(exsql.YX_GetObj("select yx_user from yx_userinfo where yx_userid=(select yx_userid from yx_product where yx_id=" + Convert.ToInt32(HttpContext.Current.Request["YX_MID"]) + ")")));
 
-            sb2.Replace("{$Hope_classid$}", exsql.YX_GetObj("select YX_Class from yx_product where yx_id=" + Convert.ToInt32(HttpContext.Current.Request["YX_MID"]) + "").ToString());
+            sb2.Replace("{$Hope_classid$}", Convert.ToString(exsql.YX_GetObj("select YX_Class from yx_product where yx_id=" + Convert.ToInt32(HttpContext.Current.Request["YX_MID"]) + "")));
             sb2.Replace("{$Hope_yx_zffs$}", yx_zffs.ToString());
             sb2.Replace("{$Hope_proskin$}", proskin.ToString());
 

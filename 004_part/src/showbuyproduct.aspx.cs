@@ -456,7 +456,7 @@ public partial class showbuyproduct : System.Web.UI.Page
             {
                 sb.Replace("{$Hope_ShopUser$}", "");
             }
-            sb.Replace("{$Hope_classid$}", exsql.YX_GetObj("select YX_Class from yx_buyproduct where yx_id=" + YX_MyID + "").ToString());
+            sb.Replace("{$Hope_classid$}", Convert.ToString(exsql.YX_GetObj("select YX_Class from yx_buyproduct where yx_id=" + YX_MyID + "")));
             sb.Replace("{$Hope_proskin$}", proskin.ToString());
             sb.Replace("{$Hope_LyContent$}", strhy.ToString());
 

@@ -52,7 +52,7 @@ namespace DrabeTra
         public string YBMa = "";        // YX_BMa 编码
         public int YXViewNum;           // YX_ViewNum 浏览次数
         public int YXXSNum;             // YX_XSNum 售出数量
-        public string addsj = "";       // YX_AddTime 发布时间
+        public string addsj = null;     // YX_AddTime 发布时间
         #endregion
 
         public void Open()

@@ -259,13 +259,12 @@ public partial class Admin_YX_labe_yx_labeview: System.Web.UI.Page
         switch (lclass.Value)
         {
             case "1":
-                // The "and" clauses below assume a where clause already exists; with the default
-                // choice and a search text the SQL is malformed and the catch prints the error.
                 wh += " where yx_type<>1";
                 break;
             case "2":
                 wh += " where yx_type=1";
                 break;            default:
+                wh += " where 1=1";
                 break;
         }
         if (sj.Text != "")

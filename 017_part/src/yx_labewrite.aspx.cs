@@ -112,9 +112,8 @@ public partial class YX_labe_Yx_labewrite : System.Web.UI.Page
                 }
             }
             // Each value is followed by a comma, and the last comma is cut off. For example,
-            // values a and b give {#v*a,b#}. If no parameter adds a value, strokvalue is null and
-            // this line throws.
-            TextBox1.Text = "{#" + yx_value + "*" + strokvalue.Substring(0, strokvalue.Length - 1) + "#}";
+            // values a and b give {#v*a,b#}; a tag without values gives {#v#}.
+            TextBox1.Text = strokvalue == null ? "{#" + yx_value + "#}" : "{#" + yx_value + "*" + strokvalue.Substring(0, strokvalue.Length - 1) + "#}";
         }
     }
     public void databind()

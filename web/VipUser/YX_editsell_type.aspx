@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" Inherits="VipUser_YX_editsell_type" %>
+<%@ Page Language="C#" AutoEventWireup="true" EnableEventValidation="false" Inherits="VipUser_YX_editsell_type" %>
 <%@ Register Src="Top_vip.ascx" TagName="Top_vip" TagPrefix="uc1" %>
 <%@ Register Src="YX_Foot_vip.ascx" TagName="Foot_vip" TagPrefix="uc1" %>
 <%@ Register Src="shopclass.ascx" TagName="shopclass" TagPrefix="uc1" %>
@@ -35,7 +35,7 @@
 <asp:Panel ID="sx" runat="server" Visible="false"><p>商品属性：<%= product_sx() %></p></asp:Panel>
 <asp:Panel ID="pp" runat="server" Visible="false"><p>商品品牌：<%= product_pp() %></p></asp:Panel>
 <p>商品图片：<asp:Image ID="Image2" runat="server" Width="60" Height="60" /> <asp:FileUpload ID="photo" runat="server" /></p>
-<p>商品描述：<br /><asp:TextBox ID="content" runat="server" TextMode="MultiLine" Rows="10" Columns="80" /></p>
+<p>商品描述：<br /><asp:TextBox ID="content" runat="server" Visible="false" /><textarea name="content" rows="10" cols="80"><%= HttpUtility.HtmlEncode(content.Text) %></textarea></p>
 <p>商品页风格：<uc1:Proskin ID="YX_proskin1" runat="server" /></p>
 <p>商品数量：<asp:TextBox ID="dwNum" runat="server" /> 件（团购数量 <asp:Label ID="Label1" runat="server" />）</p>
 <p>有效期：<asp:DropDownList ID="dwValidDuration" runat="server"><asp:ListItem Value="7">7天</asp:ListItem><asp:ListItem Value="14">14天</asp:ListItem></asp:DropDownList></p>
