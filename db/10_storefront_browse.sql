@@ -373,7 +373,7 @@ SELECT N'ShowProduct', N'0', N'商品页', N'<html>
 <body>
 <div id="top"><a href="{$Hope_SitUrl$}Default.aspx">{$Hope_Title$}</a> | <a href="{$Hope_SitUrl$}Productlist.aspx">商品列表</a> | <a href="{$Hope_SitUrl$}SearchKey.aspx">搜索</a></div>
 <script type="text/javascript">
-function showBuyType(a,b){document.getElementById(''buytype'').innerHTML=(b==1?''<a href="{$Hope_SitUrl$}Basket.aspx?YX_MID={$Hope_Show_ProID$}">立即购买</a>'':(b==3?''已售完'':''已结束''));}
+function showBuyType(a,b){document.getElementById(''buytype'').innerHTML=(b!=1?(b==3?''已售完'':''已结束''):a==3?''<a href="{$Hope_SitUrl$}Basket_cj.aspx?YX_ID={$Hope_Show_ProID$}">我要出价</a>'':a==2?''<a href="{$Hope_SitUrl$}TanGou.aspx?YX_MID={$Hope_Show_ProID$}">团购订购</a>'':''<a href="{$Hope_SitUrl$}Basket.aspx?YX_ID={$Hope_Show_ProID$}">立即购买</a>'');}
 function showBuyType2(a,b){}
 </script>
 <link href="{$Hope_SitUrl$}{$Hope_proskin$}" type="text/css" rel="stylesheet">
@@ -392,7 +392,7 @@ function showBuyType2(a,b){}
 {$yx_tgsl$}
 <div id="buytype"></div>
 {$YX_strgmfspic$}{$Hope_gmf$}
-<div><a href="{$Hope_SitUrl$}ShowProduct.aspx?YX_MID={$Hope_Show_ProID$}&Proname={$Hope_Show_ProName$}&Flag=1">收藏此商品</a> | <a href="{$Hope_SitUrl$}TanGou.aspx?YX_MID={$Hope_Show_ProID$}">团购订购</a> | 卖家：{$Hope_ShopUser$}</div>
+<div><a href="{$Hope_SitUrl$}ShowProduct.aspx?YX_MID={$Hope_Show_ProID$}&Proname={$Hope_Show_ProName$}&Flag=1">收藏此商品</a> | <a href="{$Hope_SitUrl$}Pinglun.aspx?YX_MID={$Hope_Show_ProID$}&YX_ProName={$Hope_Show_ProName$}">商品评论</a> | 卖家：{$Hope_ShopUser$}</div>
 {$Hope_yx_zffs$}
 {$YX_struserinfo$}
 <div id="procon">{$Hope_Show_Procon$}</div>

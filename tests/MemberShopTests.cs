@@ -150,6 +150,27 @@ public class MemberShopTests
     }
 
     [Fact]
+    public void ASellerRecommendsAProductFromHisListAndEditsTheRecommendation()
+    {
+        var name = Unique("rec");
+        var id = Seller(name);
+        var top = Class(Unique("类"));
+        var sub = Convert.ToInt32(Sql.Scalar("insert into yx_productclass (yx_id, yx_classname, yx_parentid, yx_parentpath, yx_depath, yx_rootid) select max(yx_id) + 1, @p0, @p1, '0,' || @p1, 1, @p1 from yx_productclass returning yx_id", Unique("子类"), top));
+        var product = Product(id, "推荐品" + name);
+        Sql.Exec("update yx_product set yx_class=@p0 where yx_id=@p1", sub, product);
+        var b = LogIn(name);
+        foreach (var (title, price, days, cls) in new[] { ("新品推荐", "18", "30", top), ("特价推荐", "15", "7", sub) })
+        {
+            b.Get("VipUser/selling_commodity.aspx");
+            b.Click("YX_edittype.aspx?YX_ID=" + product);
+            Assert.Contains("推荐品" + name, b.Html);
+            b.Post(new Dictionary<string, string> { ["TextBox2"] = title, ["TextBox1"] = price, ["TextBox3"] = "说明" + title, ["dwValidDuration"] = days, ["classid"] = cls.ToString() }, "Button1");
+            Assert.Contains("商品推荐成功", b.Html);
+            Assert.Equal(string.Join("|", id, cls, days, title, price, "说明" + title), Sql.Scalar("select string_agg(yx_userid || '|' || yx_classid || '|' || yx_days || '|' || yx_name || '|' || yx_price || '|' || yx_special, ';') from yx_commend where yx_productid=@p0", product));
+        }
+    }
+
+    [Fact]
     public void ASellerSeesHisTakenDownProductsWithTheReasonAndPutsOneBackOnSale()
     {
         var name = Unique("viol");

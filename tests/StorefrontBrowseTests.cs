@@ -5,6 +5,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Text;
+using System.Text.RegularExpressions;
 using Xunit;
 
 // Storefront browsing (issue 9): template pages, product lists and search, the product page with its
@@ -237,8 +238,11 @@ public class StorefrontBrowseTests
     public void AGroupBuyOrderIsSaved()
     {
         var id = Product("团购品" + Tag, 30, 0, Member("t" + Tag));
+        Sql.Exec("update yx_product set yx_comity='团购', yx_num=2 where yx_id=@p0", id);
         var b = new Browser();
-        b.Get("TanGou.aspx?YX_MID=" + id);
+        b.Get("ShowProduct.aspx?YX_MID=" + id);
+        Assert.Contains("showBuyType(2,1)", b.Html);
+        b.Click(Regex.Match(b.Html, "TanGou.aspx[?]YX_MID=" + id).Value);
         Assert.Contains("<span id=\"proname\">团购品" + Tag, b.Html);
         b.Post(new Dictionary<string, string> { ["buy_num"] = "50", ["holp_price"] = "25", ["com_name"] = "公司" + Tag, ["lianxiren"] = "张三", ["mail"] = "a@b.cn", ["tel"] = "1", ["zip"] = "1", ["address"] = "北京", ["beizhu"] = "" });
         Assert.Contains("谢谢你订购", b.Html);

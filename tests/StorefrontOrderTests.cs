@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
+using System.Text.RegularExpressions;
 using Xunit;
 
 // Member login (Yx_VipLogin.aspx -> login.aspx, Login_Stat.aspx), buying (Basket.aspx -> BasketNext.aspx),
@@ -36,12 +37,20 @@ public class StorefrontOrderTests
     // yx_yhdyf, yhfs and the address) are sent here as a browser sends them.
     static void Buy(Browser b, int product, int count, int delivery)
     {
-        b.Get("Basket.aspx?YX_ID=" + product);
+        FromProductPage(b, product, "1,1", "Basket.aspx");
         b.Post(new Dictionary<string, string>
         {
             ["yx_id"] = product.ToString(), ["dwnum"] = count.ToString(), ["yx_yhdyf"] = "2", ["yhfs"] = delivery.ToString(), ["news"] = "0",
             ["yx_userproname"] = "张三", ["yx_userprotel"] = "010-12345678", ["yx_userproaddress"] = "北京路1号", ["yx_userpropost"] = "100000", ["yx_userpromoble"] = "13800000000",
         });
+    }
+
+    // The product page's link for its kind of sale: the template's showBuyType(kind, state) as ShowProduct calls it.
+    static void FromProductPage(Browser b, int product, string call, string page)
+    {
+        b.Get("ShowProduct.aspx?YX_MID=" + product);
+        Assert.Contains("showBuyType(" + call + ")", b.Html);
+        b.Click(Regex.Match(b.Html, page + "[?]YX_[IM]+D=" + product).Value);
     }
 
     [Fact]
@@ -125,7 +134,8 @@ public class StorefrontOrderTests
         var bidderId = Member(bidder);
         var lot = Product(Unique("拍品"), Member(Unique("seller")), 100, 1, kind: 1, step: 5);
         var b = LogIn(bidder);
-        Assert.Contains("name=dq_price value=105", b.Get("Basket_cj.aspx?YX_ID=" + lot));
+        FromProductPage(b, lot, "3,1", "Basket_cj.aspx");
+        Assert.Contains("name=dq_price value=105", b.Html);
         b.Post(new Dictionary<string, string> { ["dq_price"] = "105", ["yx_yhdyf"] = "2", ["yhfs"] = "2" });
         Assert.Contains("出价成功", b.Html);
         Assert.Equal("105|12", Sql.Scalar("select yx_reusercj || '|' || yx_dgoodsprice from yx_paipai where yx_proid=@p0 and yx_reuserid=@p1", lot, bidderId));
