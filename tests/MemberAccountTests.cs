@@ -19,7 +19,7 @@ public class MemberAccountTests
 
     static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N").Substring(0, 8);
 
-    static Browser LogIn(string name, string password = "pw123456")
+    internal static Browser LogIn(string name, string password = "pw123456")
     {
         var b = new Browser();
         b.Get("Yx_VipLogin.aspx");
@@ -31,7 +31,7 @@ public class MemberAccountTests
     internal static void RoomForMembers() =>
         Sql.Exec("delete from yx_userinfo where yx_userid not in (select yx_userid from yx_product) and yx_userid not in (select yx_shopuserid from yx_shop) and yx_userid not in (select yx_userid from yx_userinfo order by yx_userid desc limit 20)");
 
-    static Browser Register(string name, string email, Action beforePost = null)
+    internal static Browser Register(string name, string email, Action beforePost = null)
     {
         RoomForMembers();
         var b = new Browser();

@@ -74,6 +74,42 @@ public class MemberShopTests
         Assert.Contains("分类" + name, shop);
     }
 
+    // The whole chain through the pages: registration, shop verification, shop info, the back office's
+    // approval, notice, shop class and a product, then the shop page and its second-level address.
+    [Fact]
+    public void ANewMemberOpensAShopThatTheBackOfficeApprovesAndTheStorefrontShows()
+    {
+        var name = Unique("chain");
+        var cls = Class(Unique("类"));
+        MemberAccountTests.Register(name, name + "@example.com");
+        var b = MemberAccountTests.LogIn(name, "reg12345");
+        b.Get("VipUser/Vipuseryz.aspx");
+        b.Post(new Dictionary<string, string> { ["sName"] = "王五", ["cIdentitycardType"] = "身份证", ["sIdentityCardNum"] = "3101" + new Random().Next(10000000, 99999999) + "0012", ["Telephone"] = "13700000000", ["Address"] = "广州路3号" }, "Button1");
+        Assert.Contains("认证资料已提交", b.Html);
+        b.Get("VipUser/YX_ShopBasis.aspx?Action=1");
+        b.Post(new Dictionary<string, string> { ["TextBox1"] = "链店" + name, ["DropDownList1"] = cls.ToString(), ["Xiangmu"] = "茶叶", ["content"] = "介绍" + name }, "Button1");
+        Assert.Contains("操作成功", b.Html);
+
+        var admin = AdminLogin.As();
+        admin.Get("admin/YX_Shop/YX_AdminShop.aspx?searchtype=2&keyword=" + name);
+        var approve = Regex.Match(admin.Html, "href=(\\?Action=Ok&UserId=\\d+)><span[^>]*>申请中").Groups[1].Value;
+        Assert.Contains("开通</span>", admin.Click(approve));
+
+        b.Get("VipUser/YX_ShopBasis.aspx?Action=2");
+        b.Post(new Dictionary<string, string> { ["content1"] = "公告" + name }, "Button2");
+        b.Get("VipUser/YX_ShopBasis.aspx?Action=6");
+        b.Post(new Dictionary<string, string> { ["TextBox2"] = "分类" + name, ["TextBox3"] = "1" }, "Button5");
+        Sell(b, 1, cls, new Dictionary<string, string> { ["stitle"] = "链品" + name, ["content"] = "说明", ["dwNum"] = "2", ["dwPrice_bin"] = "9" });
+        b.Get("VipUser/selling_commodity.aspx");
+        b.Post(new Dictionary<string, string> { ["YX_CH"] = Sql.Scalar("select yx_id from yx_product where yx_productname=@p0", "链品" + name).ToString() }, "Button1");
+        foreach (var text in new[] { "链店" + name, "公告" + name, "分类" + name, "链品" + name })
+            Assert.Contains(text, new Browser().Get("showShop.aspx?uin=" + name));
+
+        admin.Get("admin/YX_SitModel/YX_SecondArea.aspx?searchtype=3&keyword=" + Uri.EscapeDataString("链店" + name));
+        admin.Post(new() { ["yx_id"] = Sql.Scalar("select yx_shopid from yx_shop where yx_shopuser=@p0", name).ToString() }, "Button2");
+        Assert.Contains("showshop.aspx?uin=" + name, new Browser().Get("VipUser/YX_SecondArea.aspx?username=" + name));
+    }
+
     [Fact]
     public void ASellerPostsAFixedPriceAndAnAuctionProductThatTheProductPageShows()
     {

@@ -33,7 +33,7 @@ namespace DrabeTra
 		}
 
 		/// <summary>
-		/// 会员已开店（认证通过，YX_UserInfo.YX_Authentication=1）返回 0，否则返回 1；
+		/// 会员可开店（已提交开店认证 YX_Authentication=2，或认证通过 =1）返回 0，否则返回 1；
 		/// onlyReturn 为 false 时未开店会提示并转到开店认证页。
 		/// </summary>
 		public static int shopkd(int userid, bool onlyReturn)
@@ -43,7 +43,7 @@ namespace DrabeTra
 			try
 			{
 				exsql.Open();
-				SqlCommand cmd = new SqlCommand("select count(*) from YX_UserInfo where YX_UserID=@userid and YX_Authentication=1", exsql.con);
+				SqlCommand cmd = new SqlCommand("select count(*) from YX_UserInfo where YX_UserID=@userid and YX_Authentication in (1,2)", exsql.con);
 				cmd.Parameters.AddWithValue("@userid", userid);
 				ret = Convert.ToInt32(cmd.ExecuteScalar()) > 0 ? 0 : 1;
 			}

@@ -106,6 +106,7 @@ public partial class Admin_YX_Shop_YX_AdminShop : System.Web.UI.Page
             Response.Redirect("YX_AdminShop.aspx");
             Response.End();
         }
+        if (act == "Ok") UpdateStat(Convert.ToInt32(Request.QueryString["UserId"]));
         bind();
     }
     /// <summary>

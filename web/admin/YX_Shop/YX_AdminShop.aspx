@@ -18,6 +18,7 @@
 <asp:TemplateColumn HeaderText="等级"><ItemTemplate><a href="YX_ShopGrade.aspx?shopid=<%# Eval("YX_ShopID") %>"><%# GetShopGrade(Convert.ToInt32(Eval("YX_ShopDJ"))) %></a></ItemTemplate></asp:TemplateColumn>
 <asp:TemplateColumn HeaderText="推荐"><ItemTemplate><a href="YX_AdminShop.aspx?YX_FS=Tj&YX_MID=<%# Eval("YX_ShopID") %>&Tj=<%# Eval("YX_ShopTJ") %>"><%# SelRank(Convert.ToInt32(Eval("YX_ShopTJ"))) %></a></ItemTemplate></asp:TemplateColumn>
 <asp:TemplateColumn HeaderText="开通"><ItemTemplate><a href="YX_AdminShop.aspx?YX_FS=Tag&YX_MID=<%# Eval("YX_ShopID") %>&ShopFlag=<%# Eval("YX_ShopFlag") %>"><%# Ret_stat(Convert.ToInt32(Eval("YX_ShopFlag")), "") %></a></ItemTemplate></asp:TemplateColumn>
+<asp:TemplateColumn HeaderText="认证"><ItemTemplate><%# GetSringStat(DrabeTra.SolsaLio_ExcUser.User_column("YX_UserInfo", Eval("YX_ShopUserID"), "YX_Authentication", "YX_UserID").ToString() == "1" ? 1 : 0, Convert.ToInt32(Eval("YX_ShopUserID")), DrabeTra.DrabeTra_fc.Checknumber(DrabeTra.SolsaLio_ExcUser.User_column("YX_UserInfo", Eval("YX_ShopUserID"), "YX_UserRank", "YX_UserID").ToString())) %></ItemTemplate></asp:TemplateColumn>
 <asp:TemplateColumn HeaderText="操作"><ItemTemplate>
 <a href="YX_AdminShop.aspx?YX_FS=Login&YX_MID=<%# Eval("YX_ShopUserID") %>" target="_blank">登录</a>
 <a href="YX_AdminShop.aspx?YX_FS=Del&YX_MID=<%# Eval("YX_ShopID") %>" onclick="return confirm('确定删除？')">删除</a>
