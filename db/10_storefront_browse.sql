@@ -110,6 +110,7 @@ SELECT N'News', N'0', N'新闻', N'<html>
 <body>
 <div id="top"><a href="{$Hope_SitUrl$}Default.aspx">{$Hope_Title$}</a> | <a href="{$Hope_SitUrl$}Productlist.aspx">商品列表</a> | <a href="{$Hope_SitUrl$}SearchKey.aspx">搜索</a></div>
 <div id="main"><h2>新闻</h2>
+{#Hope_Article*0,20,30,0,0,1,0#}
 {#Hope_ShowPro*4,20,0#}
 <form action="{$Hope_SitUrl$}Mailsubscribe.aspx" method="get">
 邮件订阅：<input type="text" name="mai" value="">

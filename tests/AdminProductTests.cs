@@ -4,7 +4,7 @@ using System.IO;
 using Xunit;
 
 // Back office, admin/YX_Product: the product class tree (add.aspx, YX_EditClass, YX_UDClass) and a
-// product's stock (Edit_Num).
+// product list (AddProduct) with a product's stock and deletion (Edit_Num).
 [Collection("site")]
 public class AdminProductTests
 {
@@ -101,13 +101,21 @@ public class AdminProductTests
         File.WriteAllBytes(Path.Combine(SiteFixture.Root, "web", pic), new byte[] { 71, 73, 70 });
         var id = Convert.ToInt32(Sql.Scalar("insert into yx_product (yx_productname, yx_kcnum, yx_spic) values (@p0, 5, @p1) returning yx_id", "库存商品" + Tag, pic));
         var b = AdminLogin.As();
-        b.Get("admin/YX_Product/Edit_Num.aspx?YX_FS=Admin_KC&YX_MID=" + id);
+        b.Get("admin/Default.aspx");
+        b.Click("YX_Product/AddProduct.aspx?YX_FS=Admin");
+        Assert.Contains("<td>库存商品" + Tag + "</td>", b.Html);
+        b.Click("Edit_Num.aspx?YX_FS=Admin_KC&YX_MID=" + id);
         Assert.Contains("value=\"5\"", b.Html);
         b.Post(new Dictionary<string, string> { ["Edit_Num"] = "42" }, "Button3");
         Assert.Contains("操作成功", b.Html);
+        Assert.Contains("location.href='AddProduct.aspx?YX_FS=Admin'", b.Html);
         Assert.Equal(42, Sql.Scalar("select yx_kcnum from yx_product where yx_id=@p0", id));
 
-        b.Get("admin/YX_Product/Edit_Num.aspx?YX_FS=Del&YX_MID=" + id);
+        b.Click("AddProduct.aspx?YX_FS=Admin");
+        Assert.Contains("<td>库存商品" + Tag + "</td><td>&nbsp;</td><td>0</td><td>42</td>", b.Html);
+        b.Click("Edit_Num.aspx?YX_FS=Del&YX_MID=" + id);
+        Assert.EndsWith("/AddProduct.aspx", b.Address.AbsolutePath);
+        Assert.DoesNotContain("库存商品" + Tag, b.Html);
         Assert.Equal(0L, Sql.Scalar("select count(*) from yx_product where yx_id=@p0", id));
         Assert.False(File.Exists(Path.Combine(SiteFixture.Root, "web", pic)));
     }

@@ -26,7 +26,7 @@ public class AdminShellTests
         var id = Sql.Scalar("insert into yx_channel (yx_channelname, yx_templatetype) values ('菜单测试频道', @p0) returning yx_id", tid);
         var html = AdminLogin.As().Get("admin/Default.aspx");
         Assert.Contains("菜单测试频道管理", html);
-        Assert.Contains("channel/add.aspx?ChannelID=" + id, html);
+        Assert.Contains("channel/YX_AddArticleClass.aspx?YX_SF=Manage&ChannelID=" + id, html);
     }
 
     [Fact]

@@ -90,6 +90,36 @@ public class ChannelAdminTests
     }
 
     [Fact]
+    public void ArticlesAddedFromTheChannelMenuAreListedEditedAndShownOnTheStorefrontsNews()
+    {
+        var b = AdminLogin.As();
+        var channel = Channel("频道" + Tag());
+        var cls = AddClass(b, channel, "栏目" + Tag());
+        string first = "第一篇" + Tag(), second = "第二篇" + Tag(), edited = "改过的" + Tag();
+        foreach (var title in new[] { first, second })
+        {
+            b.Get("admin/Default.aspx");
+            b.Click("channel/YX_News.aspx?ChannelID=" + channel);
+            b.Post(new() { ["classroot"] = cls.ToString(), ["CH2"] = title, ["FreeTextBox1"] = "<p>内容" + title + "</p>", ["CH14"] = "on" }, "Button1");
+            Assert.Contains("操作成功", b.Html);
+        }
+        Assert.Equal(2L, Sql.Scalar("select count(*) from yx_cmsarticle where yx_channelid=@p0 and yx_newsclass=@p1 and yx_newssh=1 and yx_stat1=1 and yx_content like '<p>内容%'", channel, cls));
+
+        b.Get("admin/Default.aspx");
+        b.Click("channel/YX_News.aspx?YX_FS=Admin&ChannelID=" + channel);
+        Assert.Contains(second, b.Html);
+        var id = Sql.Scalar("select yx_id from yx_cmsarticle where yx_newstitle=@p0", first);
+        b.Click($"YX_EditNews.aspx?YX_MID={id}&ChannelID={channel}");
+        b.Post(new() { ["classroot"] = cls.ToString(), ["CH2"] = edited }, "Button1");
+        Assert.Contains("操作成功", b.Html);
+
+        var news = new Browser().Get("News.aspx");
+        Assert.Contains(edited, news);
+        Assert.Contains(second, news);
+        Assert.DoesNotContain(first, news);
+    }
+
+    [Fact]
     public void EditingAnArticleSavesItAndRewritesItsStaticPage()
     {
         var b = AdminLogin.As();

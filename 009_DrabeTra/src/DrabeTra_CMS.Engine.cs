@@ -235,7 +235,7 @@ namespace DrabeTra
 			return sb.Append("</ul>").ToString();
 		}
 
-		/// <summary>动态标签 {#Hope_名称*参数1,参数2,...#}：商品类标签由本类替换，其余留给 ArticleCMS</summary>
+		/// <summary>动态标签 {#Hope_名称*参数1,参数2,...#}：商品类标签由本类替换，文章列表 Hope_Article 交给 ArticleCMS</summary>
 		public string ReplaceHtmlTag(string html)
 		{
 			return ReplaceDynamicTags(html, CallTag);
@@ -264,6 +264,9 @@ namespace DrabeTra
 					return Hope_BuyPro_Comp();
 				case "Hope_WebHelp":
 					return Hope_WebHelp(Convert.ToInt32(tempIDList[0]), Convert.ToInt32(tempIDList[1]));
+				case "Hope_Article":
+					return new CHP.Pages.ArticleCMS().Hope_Article(Convert.ToInt32(tempIDList[0]), Convert.ToInt32(tempIDList[1]), Convert.ToInt32(tempIDList[2]),
+						Convert.ToInt32(tempIDList[3]), Convert.ToInt32(tempIDList[4]), Convert.ToInt32(tempIDList[5]), Convert.ToInt32(tempIDList[6]));
 				default:
 					return null;
 			}

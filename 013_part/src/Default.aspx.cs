@@ -59,14 +59,14 @@ public partial class Admin_Default : System.Web.UI.Page
             ListStr += "<tr><td id=\"g_1" + (i + 2) + "\"><div>";
 
             ListStr += "<p><img src=\"images/dot.gif\" />";
-            ListStr += "<a href=\"channel/add.aspx?ChannelID=" + Dr[0].ToString() + "\" target=\"mainFrame\">文章分类管理</a> |<a href=\"channel/add.aspx?action=add&ChannelID=" + Dr[0].ToString() + "\" target=\"mainFrame\">添加</a></p><br>";
+            ListStr += "<a href=\"channel/YX_AddArticleClass.aspx?YX_SF=Manage&ChannelID=" + Dr[0].ToString() + "\" target=\"mainFrame\">文章分类管理</a> |<a href=\"channel/YX_AddArticleClass.aspx?ChannelID=" + Dr[0].ToString() + "\" target=\"mainFrame\">添加</a></p><br>";
 
             ListStr += "<p><img src=\"images/dot.gif\" />";
             ListStr += "<a href=\"channel/YX_News.aspx?YX_FS=Admin&ChannelID=" + Dr[0].ToString() + "\" target=\"mainFrame\">文章列表管理</a> |<a href=\"channel/YX_News.aspx?ChannelID=" + Dr[0].ToString() + "\" target=\"mainFrame\">添加</a>";
             ListStr += "</p><br>";
 
             ListStr += "<p><img src=\"images/dot.gif\" />";
-            ListStr += "<a href=\"channel/YX_EditChannel.aspx?YX_ID=" + Dr[0].ToString() + "\" target=\"mainFrame\">" + Dr["YX_ChannelName"].ToString() + "管理</a></p><br>";
+            ListStr += "<a href=\"channel/YX_AdminChannel.aspx?YX_ID=" + Dr[0].ToString() + "\" target=\"mainFrame\">" + Dr["YX_ChannelName"].ToString() + "管理</a></p><br>";
 
             ListStr += "<p><img src=\"images/dot.gif\" />";
             ListStr += "<a href=\"channel/YX_Admin_SitModel.aspx?ChannelID=" + Dr[0].ToString() + "\" target=\"mainFrame\">模版管理</a> |<a href=\"channel/YX_Admin_SitModel.aspx?YX_FS=Add&ChannelID=" + Dr[0].ToString() + "\" target=\"mainFrame\">添加</a></p><br>";
