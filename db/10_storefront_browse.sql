@@ -374,7 +374,7 @@ SELECT N'ShowProduct', N'0', N'商品页', N'<html>
 <body>
 <div id="top"><a href="{$Hope_SitUrl$}Default.aspx">{$Hope_Title$}</a> | <a href="{$Hope_SitUrl$}Productlist.aspx">商品列表</a> | <a href="{$Hope_SitUrl$}SearchKey.aspx">搜索</a></div>
 <script type="text/javascript">
-function showBuyType(a,b){document.getElementById(''buytype'').innerHTML=(b!=1?(b==3?''已售完'':''已结束''):a==3?''<a href="{$Hope_SitUrl$}Basket_cj.aspx?YX_ID={$Hope_Show_ProID$}">我要出价</a>'':a==2?''<a href="{$Hope_SitUrl$}TanGou.aspx?YX_MID={$Hope_Show_ProID$}">团购订购</a>'':''<a href="{$Hope_SitUrl$}Basket.aspx?YX_ID={$Hope_Show_ProID$}">立即购买</a>'');}
+function showBuyType(a,b){document.getElementById(''buytype'').innerHTML=(b!=1?(b==3?''已售完'':''已结束''):a==3?''<a href="{$Hope_SitUrl$}Basket_cj.aspx?YX_ID={$Hope_Show_ProID$}">我要出价</a>'':a==2?''<a href="{$Hope_SitUrl$}TanGou.aspx?YX_MID={$Hope_Show_ProID$}">团购订购</a>'':''<a href="{$Hope_SitUrl$}Basket.aspx?YX_ID={$Hope_Show_ProID$}">立即购买</a> <form action="{$Hope_SitUrl$}ShoppingCart.aspx" method="get"><input type="hidden" name="Action" value="Add"><input type="hidden" name="YX_ID" value="{$Hope_Show_ProID$}"><input type="text" name="num" value="1" size="3"><input type="submit" value="加入购物车"></form>'');}
 function showBuyType2(a,b){}
 </script>
 <link href="{$Hope_SitUrl$}{$Hope_proskin$}" type="text/css" rel="stylesheet">

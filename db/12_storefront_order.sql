@@ -1,4 +1,4 @@
--- 会员登录、购物与订单页面的模板（Yx_VipLogin、Login_Stat、Basket、Basket_cj、OrderOk、OkOrderSave、orderSearch）
+-- 会员登录、购物与订单页面的模板（Yx_VipLogin、Login_Stat、Basket、Basket_cj、ShoppingCart、OrderOk、OkOrderSave、orderSearch）
 USE YX
 GO
 
@@ -87,6 +87,41 @@ SELECT N'Basket_cj', N'0', N'竞拍出价', N'<html>
 {$yx_basket_shdz$}
 <tr><td></td><td><input type="submit" value="确认出价"></td></tr>
 </table>
+</form>
+</body>
+</html>', YX_ID, 0
+FROM YX_Template WHERE YX_ID = (SELECT MIN(YX_ID) FROM YX_Template WHERE YX_Template_SelectedFlag = 1)
+GO
+
+-- 购物车 ShoppingCart.aspx：GetAllTag("ShoppingCart")；改数量的表单交给 ShoppingCart.aspx?Action=Update，结算表单交给 OrderOk.aspx?flag=Add
+INSERT INTO YX_CMSModel (YX_CMSModelName, YX_CMSType, YX_CMSSM, YX_CMSContent, YX_TemplateType, ChannelID)
+SELECT N'ShoppingCart', N'0', N'购物车', N'<html>
+<head>
+<meta http-equiv="Content-Type" content="text/html; charset=utf-8">
+<title>购物车-{$Hope_Title$}</title>
+<link href="{$Hope_SitUrl$}{$Hope_Skin$}style/main.css" type="text/css" rel="stylesheet">
+</head>
+<body>
+<h1>购物车</h1>
+<form action="{$Hope_SitUrl$}ShoppingCart.aspx?Action=Update" method="post">
+<table>
+<tr><th>编号</th><th>商品名称</th><th>原价</th><th>折扣</th><th>售价</th><th>数量</th><th>小计</th><th></th></tr>
+{$Hope_ShopeCart$}
+</table>
+商品总价：{$Hope_ProSumPrice$}元 <input type="submit" value="修改数量">
+</form>
+<form action="{$Hope_SitUrl$}OrderOk.aspx?flag=Add" method="post">
+<table>
+<tr><td>收货人：</td><td><input type="text" name="shr"></td></tr>
+<tr><td>邮政编码：</td><td><input type="text" name="Post"></td></tr>
+<tr><td>电子邮件：</td><td><input type="text" name="Email"></td></tr>
+<tr><td>电话：</td><td><input type="text" name="Tel"></td></tr>
+<tr><td>地址：</td><td><input type="text" name="addr"></td></tr>
+<tr><td>备注：</td><td><input type="text" name="BZ"></td></tr>
+<tr><td>付款方式：</td><td>{$Hope_ProFKFS$}</td></tr>
+<tr><td>配送方式：</td><td>{$Hope_ProPSFS$}</td></tr>
+</table>
+<input type="submit" value="去结算">
 </form>
 </body>
 </html>', YX_ID, 0

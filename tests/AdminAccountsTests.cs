@@ -145,6 +145,8 @@ public class AdminAccountsTests
     {
         foreach (var (name, count) in new[] { ("订购排行乙", 700001), ("订购排行甲", 400000), ("订购排行甲", 400002), ("订购排行丙", 600001) })
             Sql.Exec("insert into yx_orderform (yx_proname, yx_proid, yx_sumcount) values (@p0, 1, @p1)", name, count);
+        // A basket order (OrderOk) carries no product name.
+        Sql.Exec("insert into yx_orderform (yx_orderuser, yx_sumcount) values ('篮子', 3)");
         var html = AdminLogin.As().Get("admin/Statistics/YX_ProOrder.aspx");
         AssertInOrder(html, "订购排行甲", "订购排行乙", "订购排行丙");
         Assert.Contains("800002", html);

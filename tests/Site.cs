@@ -66,8 +66,9 @@ public class Browser
     public string Click(string path) => Send(new HttpRequestMessage(HttpMethod.Get, new Uri(Address, path)) { Headers = { Referrer = Address } });
 
     // Posts the current page's form: every field as the page holds it, changed by `fields`;
-    // `button` is the name of the submit button clicked, or the control posting back (__EVENTTARGET).
-    public string Post(Dictionary<string, string> fields, string button = null, bool eventTarget = false, Dictionary<string, (string name, byte[] data)> files = null)
+    // `button` is the name of the submit button clicked, or the control posting back (__EVENTTARGET);
+    // `formIndex` is the index of the form whose action is posted to.
+    public string Post(Dictionary<string, string> fields, string button = null, bool eventTarget = false, Dictionary<string, (string name, byte[] data)> files = null, int formIndex = 0)
     {
         var form = FormFields(Html);
         foreach (var f in fields) form[f.Key] = f.Value;
@@ -76,7 +77,8 @@ public class Browser
             if (eventTarget) form["__EVENTTARGET"] = button;
             else form[button] = form.TryGetValue(button, out var v) && v != null ? v : button;
         }
-        var action = Regex.Match(Html, "<form[^>]*action=\"([^\"]*)\"", RegexOptions.IgnoreCase).Groups[1].Value;
+        var forms = Regex.Matches(Html, "<form[^>]*action=\"([^\"]*)\"", RegexOptions.IgnoreCase);
+        var action = forms.Count > formIndex ? forms[formIndex].Groups[1].Value : "";
         var target = new Uri(Address, WebUtility.HtmlDecode(action));
         HttpContent content;
         if (files == null) content = new FormUrlEncodedContent(form.Select(kv => new KeyValuePair<string, string>(kv.Key, kv.Value ?? "")));

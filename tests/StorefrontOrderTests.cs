@@ -152,8 +152,39 @@ public class StorefrontOrderTests
     }
 
     [Fact]
-    public void SavingAnOrderWithAnEmptyBasketIsRefused()
+    public void AMemberFillsTheBasketFromTwoProductPagesChecksOutAndSeesTheOrderWithBothLines()
     {
-        Assert.Contains("请选择商品", new Browser().Get("OrderOk.aspx?flag=SaveOrder"));
+        Sql.Exec("update yx_onlinepayment set yx_hankok=1 where yx_id=2");
+        var delivery = Convert.ToInt32(Sql.Scalar("insert into yx_matches (yx_dowrytype, yx_qdweight, yx_qdprice, yx_xfdw) values ('快递', 10, 15, 2) returning yx_id"));
+        var buyer = Unique("cart");
+        Member(buyer);
+        var seller = Member(Unique("seller"));
+        int first = Product(Unique("篮甲"), seller, 12, 5), second = Product(Unique("篮乙"), seller, 3.5, 9);
+        var b = LogIn(buyer);
+        foreach (var product in new[] { first, second })
+        {
+            b.Get("ShowProduct.aspx?YX_MID=" + product);
+            Assert.Contains("showBuyType(1,1)", b.Html);
+            Assert.Contains("ShoppingCart.aspx\" method=\"get\"><input type=\"hidden\" name=\"Action\" value=\"Add\"><input type=\"hidden\" name=\"YX_ID\" value=\"" + product + "\">", b.Html);
+            b.Click("ShoppingCart.aspx?Action=Add&YX_ID=" + product + "&num=2");
+        }
+        b.Post(new Dictionary<string, string> { ["num_" + first] = "3" });
+        Assert.Contains("name=\"num_" + first + "\" value=\"3\"", b.Html);
+        Assert.Contains("商品总价：43元", b.Html);
+        b.Post(new Dictionary<string, string> { ["shr"] = "李雷", ["Post"] = "200000", ["Email"] = "l@example.com", ["Tel"] = "021-1234", ["addr"] = "南京路9号", ["BZ"] = "", ["1_rid"] = "网银在线", ["2_rid"] = delivery.ToString() }, formIndex: 1);
+        Assert.Contains("<td>总费用：</td><td>58元</td>", b.Html);
+        b.Post(new Dictionary<string, string>());
+        Assert.Contains("payonline/chinabank/Send.aspx?v_amount=58", b.Html);
+
+        var order = (string)Sql.Scalar("select yx_orderformid from yx_orderform where yx_orderuser=@p0", buyer);
+        Assert.Equal("3,2", Sql.Scalar("select string_agg(yx_orderpronum::text, ',' order by yx_proid) from yx_shoping where yx_orderid=@p0", order));
+        Assert.Equal("2|7", Sql.Scalar("select string_agg(yx_kcnum::text, '|' order by yx_id) from yx_product where yx_id in (@p0, @p1)", first, second));
+        Assert.Contains(order, b.Get("VipUser/Yx_VipOder.aspx"));
+        var search = b.Click("Yx_OderSearch.aspx?type=1&id=" + order);
+        Assert.Contains(Sql.Scalar("select yx_productname from yx_product where yx_id=@p0", first).ToString(), search);
+        Assert.Contains(Sql.Scalar("select yx_productname from yx_product where yx_id=@p0", second).ToString(), search);
+        // The basket is empty after the order: OrderOk refuses to save it again.
+        Assert.Contains("请选择商品", b.Get("OrderOk.aspx?flag=SaveOrder"));
+        Sql.Exec("update yx_onlinepayment set yx_hankok=0 where yx_id=2");
     }
 }

@@ -59,6 +59,8 @@ public partial class Admin_Statistics_YX_ProOrder : System.Web.UI.Page
 			for(int i=0;i<=mydt.Rows.Count-1;i++){
 				
 				DataRow dr=mydt.Rows[i];
+				// A basket order (OrderOk) has no single product name: it has no total to rank.
+				if(dr[0]==DBNull.Value) continue;
 				
 				//求和
 				string mycountq;
@@ -195,6 +197,7 @@ public partial class Admin_Statistics_YX_ProOrder : System.Web.UI.Page
 			//第二次数据读取
 			
 			while(read.Read()){
+				if(read[0]==DBNull.Value) continue;
 				
 				//求和
 				string mycountq;
