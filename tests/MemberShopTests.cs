@@ -204,6 +204,8 @@ public class MemberShopTests
             Assert.Contains("商品推荐成功", b.Html);
             Assert.Equal(string.Join("|", id, cls, days, title, price, "说明" + title), Sql.Scalar("select string_agg(yx_userid || '|' || yx_classid || '|' || yx_days || '|' || yx_name || '|' || yx_price || '|' || yx_special, ';') from yx_commend where yx_productid=@p0", product));
         }
+        b.Get("VipUser/YX_edittype.aspx?YX_ID=" + product);
+        Assert.Contains("<span id=\"commend\">特价推荐 15 7 说明特价推荐 </span>", b.Html);
     }
 
     [Fact]

@@ -14,6 +14,7 @@
 <h3>推荐商品：<asp:Label ID="Label1" runat="server" /></h3>
 <p><asp:Image ID="Image1" runat="server" Width="60" Height="60" /><asp:Label ID="Label3" runat="server" /></p>
 <p>商品分类：<asp:Label ID="Label2" runat="server" /></p>
+<p>当前推荐：<span id="commend"><% object product = Convert.ToInt32(Request["YX_ID"]); foreach (string column in new[] { "YX_Name", "YX_Price", "YX_Days", "YX_Special" }) Response.Write(Server.HtmlEncode(DrabeTra.SolsaLio_ExcUser.User_column("YX_Commend", product, column, "YX_ProductID").ToString()) + " "); %></span></p>
 <p>推荐到：<br /><%= disclass() %></p>
 <p>推荐名称：<asp:TextBox ID="TextBox2" runat="server" MaxLength="50" /></p>
 <p>推荐价格：<asp:TextBox ID="TextBox1" runat="server" Columns="8" /> 元</p>
