@@ -1,6 +1,4 @@
 using System;
-using System.Data;
-using System.Data.SqlClient;
 using System.Web.UI.WebControls;
 using DrabeTra;
 
@@ -22,10 +20,7 @@ public partial class Admin_YX_Product_AddProduct : System.Web.UI.Page
 
 	private void bind()
 	{
-		SqlDataAdapter da = new SqlDataAdapter("select p.YX_ID,p.YX_ProductName,u.YX_User,p.YX_ProPrice,p.YX_KcNum from YX_Product p left join YX_UserInfo u on u.YX_UserID=p.YX_UserID order by p.YX_ID desc", new YX_sql().con);
-		DataTable t = new DataTable();
-		da.Fill(t);
-		dg1.DataSource = t.DefaultView;
+		dg1.DataSource = new SolsaLio_DB().Db_ds("select p.YX_ID,p.YX_ProductName,u.YX_User,p.YX_ProPrice,p.YX_KcNum from YX_Product p left join YX_UserInfo u on u.YX_UserID=p.YX_UserID order by p.YX_ID desc", "YX_Product").Tables[0].DefaultView;
 		dg1.DataBind();
 	}
 

@@ -1,6 +1,4 @@
 using System;
-using System.Data;
-using System.Data.SqlClient;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using DrabeTra;
@@ -40,39 +38,26 @@ public partial class Admin_channel_YX_News : System.Web.UI.Page
 		Add.Visible = !List.Visible;
 		if (List.Visible)
 		{
-			SqlDataAdapter da = new SqlDataAdapter("select c.YX_ID,c.YX_NewsTitle,c.YX_Addtime,c.YX_NewsSH,a.YX_ClassName from YX_CmsArticle c left join YX_Article_CMSClass a on a.YX_ID=c.YX_newsClass where c.YX_ChannelID=@channel order by c.YX_ID desc", new YX_sql().con);
-			da.SelectCommand.Parameters.AddWithValue("@channel", ChannelID);
-			DataTable t = new DataTable();
-			da.Fill(t);
-			dg1.DataSource = t.DefaultView;
+			dg1.DataSource = DrabeTra_CMS.GetTable("select c.YX_ID,c.YX_NewsTitle,c.YX_Addtime,c.YX_NewsSH,a.YX_ClassName from YX_CmsArticle c left join YX_Article_CMSClass a on a.YX_ID=c.YX_newsClass where c.YX_ChannelID=@channel order by c.YX_ID desc", 0, 0,
+				DrabeTra_CMS.P("@channel", ChannelID)).DefaultView;
 			dg1.DataBind();
 		}
 	}
 
 	protected void Button1_Click(object sender, EventArgs e)
 	{
-		YX_sql exsql = new YX_sql();
-		exsql.Open();
-		try
-		{
-			SqlCommand cmd = new SqlCommand("insert into YX_CmsArticle (YX_NewsTitle,YX_newsClass,YX_ChannelID,YX_Content,YX_NewsSH,YX_PicUrl,YX_ShowPic,YX_Stat1,YX_Stat2,YX_Stat3,YX_Addtime) values (@title,@class,@channel,@content,@sh,@pic,@showpic,@stat1,@stat2,@stat3,@addtime)", exsql.con);
-			cmd.Parameters.AddWithValue("@title", CH2.Text);
-			cmd.Parameters.AddWithValue("@class", Convert.ToInt32(Request.Form["classroot"]));
-			cmd.Parameters.AddWithValue("@channel", ChannelID);
-			cmd.Parameters.AddWithValue("@content", FreeTextBox1.Text);
-			cmd.Parameters.AddWithValue("@sh", CheckBox1.Checked ? 1 : 0);
-			cmd.Parameters.AddWithValue("@pic", imgUrl.Value);
-			cmd.Parameters.AddWithValue("@showpic", Checkbox2.Checked ? 1 : 0);
-			cmd.Parameters.AddWithValue("@stat1", CH14.Checked ? 1 : 0);
-			cmd.Parameters.AddWithValue("@stat2", CH16.Checked ? 1 : 0);
-			cmd.Parameters.AddWithValue("@stat3", CH15.Checked ? 1 : 0);
-			cmd.Parameters.AddWithValue("@addtime", DateTime.Now);
-			cmd.ExecuteNonQuery();
-		}
-		finally
-		{
-			exsql.Close();
-		}
+		DrabeTra_cmsArticle news = new DrabeTra_cmsArticle();
+		news.YXnestitle = CH2.Text;
+		news.YXnewsclass = Convert.ToInt32(Request.Form["classroot"]);
+		news.YXChannelID = ChannelID;
+		news.YXContent1 = FreeTextBox1.Text;
+		news.YXNewsSH = CheckBox1.Checked ? 1 : 0;
+		news.YXPicUrl = imgUrl.Value;
+		news.YXShowPic = Checkbox2.Checked ? 1 : 0;
+		news.YXStat1 = CH14.Checked ? 1 : 0;
+		news.YXStat2 = CH16.Checked ? 1 : 0;
+		news.YXStat3 = CH15.Checked ? 1 : 0;
+		news.addnews();
 		DrabeTra_fc.Show_Msg("操作成功！", "YX_News.aspx?YX_FS=Admin&ChannelID=" + ChannelID);
 	}
 }

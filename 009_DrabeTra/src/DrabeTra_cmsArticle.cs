@@ -58,11 +58,23 @@ public class DrabeTra_cmsArticle
 	/// <summary>用各属性更新编号为 id 的文章</summary>
 	public void updatenews(int id)
 	{
+		Save("update YX_CmsArticle set YX_NewsTitle=@title,YX_newsClass=@class,YX_ChannelID=@channel,YX_Content=@content,YX_NewsSH=@sh,YX_PicUrl=@pic,YX_ShowPic=@showpic,YX_Stat1=@stat1,YX_Stat2=@stat2,YX_Stat3=@stat3,YX_Addtime=@addtime where YX_ID=@id", id);
+	}
+
+	/// <summary>用各属性添加一篇文章</summary>
+	public void addnews()
+	{
+		Save("insert into YX_CmsArticle (YX_NewsTitle,YX_newsClass,YX_ChannelID,YX_Content,YX_NewsSH,YX_PicUrl,YX_ShowPic,YX_Stat1,YX_Stat2,YX_Stat3,YX_Addtime) values (@title,@class,@channel,@content,@sh,@pic,@showpic,@stat1,@stat2,@stat3,@addtime)", 0);
+	}
+
+	/// <summary>以各属性为参数执行 sql（id 为 @id）</summary>
+	private void Save(string sql, int id)
+	{
 		YX_sql exsql = new YX_sql();
 		exsql.Open();
 		try
 		{
-			SqlCommand cmd = new SqlCommand("update YX_CmsArticle set YX_NewsTitle=@title,YX_newsClass=@class,YX_ChannelID=@channel,YX_Content=@content,YX_NewsSH=@sh,YX_PicUrl=@pic,YX_ShowPic=@showpic,YX_Stat1=@stat1,YX_Stat2=@stat2,YX_Stat3=@stat3,YX_Addtime=@addtime where YX_ID=@id", exsql.con);
+			SqlCommand cmd = new SqlCommand(sql, exsql.con);
 			cmd.Parameters.AddWithValue("@title", YXnestitle ?? "");
 			cmd.Parameters.AddWithValue("@class", YXnewsclass);
 			cmd.Parameters.AddWithValue("@channel", YXChannelID);
