@@ -197,3 +197,9 @@ SELECT N'OrderSearch', N'0', N'订单查询', N'<html>
 </html>', YX_ID, 0
 FROM YX_Template WHERE YX_ID = (SELECT MIN(YX_ID) FROM YX_Template WHERE YX_Template_SelectedFlag = 1)
 GO
+
+-- 配送方式 YX_Matches（OrderOk 的 2_rid；Yx_VipOder.IsPay 认 1 EMS、2 平邮、3 快递）：首重（公斤）、首重价格、续重每公斤价格
+INSERT INTO YX_Matches (YX_DowryType, YX_QdWeight, YX_Qdprice, YX_XFDW) VALUES (N'EMS', 1, 20, 10)
+INSERT INTO YX_Matches (YX_DowryType, YX_QdWeight, YX_Qdprice, YX_XFDW) VALUES (N'平邮', 1, 8, 3)
+INSERT INTO YX_Matches (YX_DowryType, YX_QdWeight, YX_Qdprice, YX_XFDW) VALUES (N'快递', 1, 12, 5)
+GO

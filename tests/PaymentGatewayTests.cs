@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Web;
 using Xunit;
 
@@ -21,13 +22,14 @@ public class PaymentGatewayTests
     static int Member(string name) =>
         Convert.ToInt32(Sql.Scalar("insert into yx_userinfo (yx_user, yx_userpasswd, yx_she, yx_useremail) values (@p0, @p1, 1, @p0 || '@example.com') returning yx_userid", name, Md5("pw123456")));
 
-    // A buyer logs in and orders two pieces at 10 (post, freight 12) from the seller through the storefront; returns the order's YX_ID.
-    static int Order(int seller)
+    // A buyer logs in (in b) and orders two pieces at 10 (post, freight 12) of a product sold for the payment
+    // yx_jyfs from the seller through the storefront; returns the order's YX_ID.
+    static int Order(int seller, Browser b = null, int jyfs = 0)
     {
         var buyer = Unique("payer");
         var buyerId = Member(buyer);
-        var product = Convert.ToInt32(Sql.Scalar("insert into yx_product (yx_productname, yx_userid, yx_proprice, yx_kcnum, yx_gmcount, yx_yhdyf, yx_py, yx_kd, yx_ems, yx_progmfs, yx_veri, yx_zt, yx_addtime, yx_proyxq) values (@p0, @p1, 10, 5, 0, 2, 8, 12, 20, 0, 1, 0, @p2, 30) returning yx_id", Unique("支付商品"), seller, DateTime.Now));
-        var b = new Browser();
+        var product = Convert.ToInt32(Sql.Scalar("insert into yx_product (yx_productname, yx_userid, yx_proprice, yx_kcnum, yx_gmcount, yx_yhdyf, yx_py, yx_kd, yx_ems, yx_progmfs, yx_veri, yx_zt, yx_addtime, yx_proyxq, yx_jyfs) values (@p0, @p1, 10, 5, 0, 2, 8, 12, 20, 0, 1, 0, @p2, 30, @p3) returning yx_id", Unique("支付商品"), seller, DateTime.Now, jyfs));
+        b ??= new Browser();
         b.Get("Yx_VipLogin.aspx");
         b.Post(new Dictionary<string, string> { ["Yx_vipName"] = buyer, ["Yx_vipPassword"] = "pw123456" });
         b.Get("Basket.aspx?YX_ID=" + product);
@@ -50,16 +52,24 @@ public class PaymentGatewayTests
         return new Browser().Get("payonline/tenpay_med/" + page + "?" + string.Join("&", fields.Select(f => f.Item1 + "=" + Uri.EscapeDataString(f.Item2))) + "&sign=" + sign);
     }
 
+    // The seller's switched-on Tenpay account (QQ) and a product sold through Tenpay (yx_jyfs 6), with the
+    // sellers' own accounts in use (YX_GuaOpen 1): the order page links the escrow payment.
     [Fact]
-    public void TenpayPayBuildsTheSignedEscrowRequestAndTheNotificationMarksTheOrderPaid()
+    public void TenpayPayFromTheOrderPageBuildsTheSignedEscrowRequestAndTheNotificationMarksTheOrderPaid()
     {
         var seller = Member(Unique("tseller"));
         var account = Unique("qq");
-        Sql.Exec("insert into yx_onlinepayment (yx_hankname, yx_userid, yx_caifutongzh) values ('支付宝', @p0, @p1)", seller, account);
-        var order = Order(seller);
-
+        Sql.Exec("insert into yx_onlinepayment (yx_hankname, yx_hankok, yx_userid, yx_caifutongzh) values ('支付宝', 1, @p0, @p1)", seller, account);
+        Sql.Exec("update yx_webinfo set yx_guaopen=1");
         var b = new Browser();
-        b.Get("payonline/tenpay_med/md5_pay.aspx?type=1&id=" + order);
+        int order;
+        try
+        {
+            order = Order(seller, b, 6);
+            b.Get(Regex.Match(b.Html, "location.href='([^']*)'").Groups[1].Value);
+            b.Click(Regex.Match(b.Html, "href=([^ ]*md5_pay.aspx[^ ]*) target=_blank title=\"[(]中介担保[)]\">财付通").Groups[1].Value);
+        }
+        finally { Sql.Exec("update yx_webinfo set yx_guaopen=0"); }
         b.Post(new Dictionary<string, string>(), "btPay");
         Assert.StartsWith("http://127.0.0.1:8080/payonline/gateway/tenpay?", b.Address.ToString());
         var q = HttpUtility.ParseQueryString(b.Address.Query);

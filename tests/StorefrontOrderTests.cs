@@ -151,15 +151,19 @@ public class StorefrontOrderTests
         Assert.Contains("VipUser/Yx_OderSearch.aspx", new Browser().Get("orderSearch.aspx"));
     }
 
+    // The admin switches the site's 网银在线 account on (admin/Matches/YX_OnlineHK.aspx); the delivery
+    // types are db/'s: 快递 is id 3 (first kg 12, each further kg 5).
     [Fact]
-    public void AMemberFillsTheBasketFromTwoProductPagesChecksOutAndSeesTheOrderWithBothLines()
+    public void AMemberFillsTheBasketFromTwoProductPagesChecksOutWithADeliveryTypeAndSeesTheOrderWithBothLines()
     {
-        Sql.Exec("update yx_onlinepayment set yx_hankok=1 where yx_id=2");
-        var delivery = Convert.ToInt32(Sql.Scalar("insert into yx_matches (yx_dowrytype, yx_qdweight, yx_qdprice, yx_xfdw) values ('快递', 10, 15, 2) returning yx_id"));
+        var admin = AdminLogin.As();
+        admin.Get("admin/Matches/YX_OnlineHK.aspx");
+        admin.Post(new Dictionary<string, string> { ["CheckBox2"] = "on" }, "Button2");
         var buyer = Unique("cart");
         Member(buyer);
         var seller = Member(Unique("seller"));
         int first = Product(Unique("篮甲"), seller, 12, 5), second = Product(Unique("篮乙"), seller, 3.5, 9);
+        Sql.Exec("update yx_product set yx_proweight=2 where yx_id in (@p0, @p1)", first, second);
         var b = LogIn(buyer);
         foreach (var product in new[] { first, second })
         {
@@ -171,10 +175,13 @@ public class StorefrontOrderTests
         b.Post(new Dictionary<string, string> { ["num_" + first] = "3" });
         Assert.Contains("name=\"num_" + first + "\" value=\"3\"", b.Html);
         Assert.Contains("商品总价：43元", b.Html);
-        b.Post(new Dictionary<string, string> { ["shr"] = "李雷", ["Post"] = "200000", ["Email"] = "l@example.com", ["Tel"] = "021-1234", ["addr"] = "南京路9号", ["BZ"] = "", ["1_rid"] = "网银在线", ["2_rid"] = delivery.ToString() }, formIndex: 1);
-        Assert.Contains("<td>总费用：</td><td>58元</td>", b.Html);
+        Assert.Contains("name=\"1_rid\" value=\"网银在线\"", b.Html);
+        Assert.Contains("name=\"2_rid\" value=\"3\">快递", b.Html);
+        b.Post(new Dictionary<string, string> { ["shr"] = "李雷", ["Post"] = "200000", ["Email"] = "l@example.com", ["Tel"] = "021-1234", ["addr"] = "南京路9号", ["BZ"] = "", ["1_rid"] = "网银在线", ["2_rid"] = "3" }, formIndex: 1);
+        Assert.Contains("快递(27元)", b.Html);
+        Assert.Contains("<td>总费用：</td><td>70元</td>", b.Html);
         b.Post(new Dictionary<string, string>());
-        Assert.Contains("payonline/chinabank/Send.aspx?v_amount=58", b.Html);
+        Assert.Contains("payonline/chinabank/Send.aspx?v_amount=70", b.Html);
 
         var order = (string)Sql.Scalar("select yx_orderformid from yx_orderform where yx_orderuser=@p0", buyer);
         Assert.Equal("3,2", Sql.Scalar("select string_agg(yx_orderpronum::text, ',' order by yx_proid) from yx_shoping where yx_orderid=@p0", order));
@@ -183,8 +190,22 @@ public class StorefrontOrderTests
         var search = b.Click("Yx_OderSearch.aspx?type=1&id=" + order);
         Assert.Contains(Sql.Scalar("select yx_productname from yx_product where yx_id=@p0", first).ToString(), search);
         Assert.Contains(Sql.Scalar("select yx_productname from yx_product where yx_id=@p0", second).ToString(), search);
-        // The basket is empty after the order: OrderOk refuses to save it again.
-        Assert.Contains("请选择商品", b.Get("OrderOk.aspx?flag=SaveOrder"));
         Sql.Exec("update yx_onlinepayment set yx_hankok=0 where yx_id=2");
+    }
+
+    // After a saved order the session still holds the checkout's figures (TempArr) but no basket.
+    [Fact]
+    public void SavingTheOrderAgainAfterItWasSavedIsRefusedAndWritesNoOrder()
+    {
+        var buyer = Unique("again");
+        Member(buyer);
+        var product = Product(Unique("再甲"), Member(Unique("seller")), 9, 5);
+        var b = LogIn(buyer);
+        b.Get("ShoppingCart.aspx?Action=Add&YX_ID=" + product + "&num=1");
+        b.Post(new Dictionary<string, string> { ["shr"] = "韩梅", ["Post"] = "200000", ["Email"] = "h@example.com", ["Tel"] = "021-1", ["addr"] = "南京路1号", ["BZ"] = "", ["1_rid"] = "网银在线", ["2_rid"] = "2" }, formIndex: 1);
+        b.Post(new Dictionary<string, string>());
+        Assert.Contains("OkOrderSave.aspx", b.Address.ToString());
+        for (var i = 0; i < 10; i++) Assert.Contains("请选择商品", b.Get("OrderOk.aspx?flag=SaveOrder"));
+        Assert.Equal(1L, Sql.Scalar("select count(*) from yx_orderform where yx_orderuser=@p0", buyer));
     }
 }

@@ -362,7 +362,7 @@ public partial class OrderOk : System.Web.UI.Page
             }
 
         }
-        catch (Exception ex)
+        catch (Exception ex) when (!(ex is System.Threading.ThreadAbortException))
         {
             Response.Write(ex.Message);
         }

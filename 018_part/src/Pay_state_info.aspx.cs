@@ -1102,7 +1102,7 @@ public partial class Vipuser_Pay_state_info : System.Web.UI.Page
     }
     private cfttype PayType()
     {
-        string sql = "Select * from YX_Onlinepayment where YX_HankOk=1 and YX_userid=(select YX_userid from YX_OrderForm where YX_ID=" + pro_id + ")";
+        string sql = "Select * from YX_Onlinepayment where YX_HankOk=1 and YX_userid=(select YX_userid from YX_OrderForm where YX_ID=" + orderid + ")";
         SqlDataReader dr = Exsql.Re_dr(sql);
         string FacePayCode = "";
         string FacePayPassword = "";
