@@ -396,6 +396,17 @@ public class MemberShopTests
         Assert.Contains("执行成功", b.Html);
         Assert.Equal("友店" + other, Sql.Scalar("select l.yx_webname from yx_link l join yx_userinfo u on u.yx_userid=l.yx_linkuserid where l.yx_userid=@p0 and u.yx_user=@p1", id, other));
         Assert.Contains("友店" + other, new Browser().Get("showshop.aspx?uin=" + name));
+        // A second link, then the first one's 删除 (the form's __EVENTVALIDATION passes the request filter).
+        string third = Unique("friend");
+        Shop(Seller(third), "友店" + third);
+        b.Get("VipUser/YX_ShopBasis.aspx?Action=5");
+        b.Post(new Dictionary<string, string> { ["shopusername"] = third }, "Button4");
+        Assert.Contains("执行成功", b.Html);
+        b.Get("VipUser/YX_ShopBasis.aspx?Action=5");
+        Assert.Contains("已有 <span id=\"Label1\">2</span> 个", b.Html);
+        b.Post(new Dictionary<string, string>(), Regex.Match(b.Html, "友店" + other + "[^<]*<a[^>]*__doPostBack\\(&#39;([^&]*)&#39;").Groups[1].Value, eventTarget: true);
+        Assert.Contains("执行成功", b.Html);
+        Assert.Equal("友店" + third, Sql.Scalar("select string_agg(yx_webname, ',') from yx_link where yx_userid=@p0", id));
     }
 
     [Fact]

@@ -34,12 +34,12 @@ public class ShopPagesTests
     {
         string user = Name("shop"), buyerUser = Name("buyer"), shop = Name("小店");
         int seller = Member(user, "店主" + user), buyer = Member(buyerUser, "买家" + buyerUser);
-        Shop(seller, user, shop);
+        int shopId = Shop(seller, user, shop);
         int cls = Convert.ToInt32(Sql.Scalar("insert into yx_shopclass (yx_shopname, yx_userid) values (@p0, @p1) returning yx_shopclassid", "分类" + user, seller));
         int product = Product(seller, "推荐" + user, cls, 1);
         Product(seller, "普通" + user, cls, 0);
         Sql.Exec("insert into yx_link (yx_webname, yx_userid, yx_setusername) values (@p0, @p1, @p2)", "链接" + user, seller, buyerUser);
-        Sql.Exec("insert into yx_vote (yx_selluser, yx_maiuser, yx_votecontent, yx_proid, yx_voidtype) values (@p0, @p1, @p2, 1, 0)", seller, buyer, "留言" + user);
+        Sql.Exec("insert into yx_vote (yx_selluser, yx_maiuser, yx_votecontent, yx_proid, yx_voidtype) values (@p0, @p1, @p2, @p3, 0)", seller, buyer, "留言" + user, shopId);
         Rate(buyer, seller, product, 2, "好评", 1, "好货一");
         Rate(buyer, seller, product, 2, "好评", 10, "好货二");
         Rate(buyer, seller, product, 2, "好评", 100, "好货三");
@@ -67,15 +67,18 @@ public class ShopPagesTests
     }
 
     [Fact]
-    public void FavouritingAShopSavesItInTheFavourites()
+    public void FavouritingAShopSavesItInTheVisitorsFavourites()
     {
         var s = ShopWithRatings();
         var b = new Browser();
         b.Get("showShop.aspx?uin=" + s.user);
         var link = Regex.Match(b.Html, "href=\"([^\"]*Action=CollOk[^\"]*)\"").Groups[1].Value;
+        Assert.Contains("你还没有登陆", b.Get(link));
+        LogIn(b, s.buyer, s.buyerUser);
         b.Get(link);
         Assert.Contains("恭喜收藏成功", b.Html);
-        Assert.Equal(1L, Sql.Scalar("select count(*) from yx_collection where yx_collname=@p0 and yx_typeclass=1", s.shop));
+        Assert.Equal(s.buyerUser, Sql.Scalar("select string_agg(yx_colluser, ',') from yx_collection where yx_collname=@p0 and yx_typeclass=1", s.shop));
+        Assert.Contains(s.shop, b.Get("VipUser/my_collect_list.aspx?iDepotType=2"));
     }
 
     [Fact]
@@ -135,22 +138,25 @@ public class ShopPagesTests
     }
 
     [Fact]
-    public void ShopOwnerRepliesToAMessageAndOthersMayNot()
+    public void ShopOwnerRepliesToAMessageFromHisMessageListAndOthersMayNot()
     {
         var s = ShopWithRatings();
         int vote = Convert.ToInt32(Sql.Scalar("select yx_id from yx_vote where yx_selluser=@p0", s.seller));
         var other = new Browser();
         other.Cookies.Add(new Uri(SiteFixture.Url), new Cookie("CHP_UserLogin", "CH_userid=" + s.buyer));
-        Assert.Contains("参数错误3", other.Get("YX_ShopVotere.aspx?proid=1&voteid=" + vote));
-
         var b = new Browser();
         LogIn(b, s.seller, s.user);
-        b.Get("YX_ShopVotere.aspx?proid=1&voteid=" + vote);
+        b.Get("VipUser/leavingmsg_seller.aspx");
+        b.Post(new Dictionary<string, string>(), "LinkButton4", eventTarget: true);
+        var reply = WebUtility.HtmlDecode(Regex.Match(b.Html, "href='([^']*YX_ShopVotere.aspx[^']*)'>等我回复").Groups[1].Value);
+        Assert.Contains("参数错误3", other.Get(new Uri(b.Address, reply).ToString()));
+        b.Click(reply);
         Assert.Contains("留言" + s.user, b.Html);
         // The reply form posts to ?Action=OK.
-        b.Post(new Dictionary<string, string> { ["replycontent"] = "有货", ["Action"] = "OK" });
+        b.Post(new Dictionary<string, string> { ["replycontent"] = "有货" + s.user, ["Action"] = "OK" });
         Assert.Contains("回复成功", b.Html);
-        Assert.Equal("有货", Sql.Scalar("select yx_hfcontent::text from yx_vote where yx_id=@p0", vote));
+        Assert.Equal("有货" + s.user, Sql.Scalar("select yx_hfcontent::text from yx_vote where yx_id=@p0", vote));
+        Assert.Contains("有货" + s.user, new Browser().Get("showShop.aspx?uin=" + s.user));
     }
 
     static (int id, int cls, string name, string buyerUser) Offer(string prefix)
@@ -245,6 +251,11 @@ public class ShopPagesTests
         Assert.Equal("小王", Sql.Scalar("select yx_username::text from yx_pinglun where yx_mid=@p0", s.product.ToString()));
         var html = b.Get("Pinglun.aspx?YX_MID=" + s.product);
         Assert.Contains("评论" + s.user + "&nbsp;&nbsp;&nbsp;&nbsp;Email：w@example.com&nbsp;&nbsp;&nbsp;&nbsp;评分：4分", html);
+        // The page after the first comment names no product in its address; the second keeps the name.
+        form = Browser.FormFields(Regex.Match(html, "<form action=\"[^\"]*Pinglun.aspx\" method=\"get\">.*?</form>", RegexOptions.Singleline).Value);
+        form["pname"] = "小李"; form["pcontent"] = "再评" + s.user;
+        b.Get("Pinglun.aspx?" + string.Join("&", form.Select(f => f.Key + "=" + WebUtility.UrlEncode(f.Value))));
+        Assert.Equal("推荐" + s.user + ",推荐" + s.user, Sql.Scalar("select string_agg(yx_proname::text, ',') from yx_pinglun where yx_mid=@p0", s.product.ToString()));
     }
 
     [Fact]

@@ -26,6 +26,7 @@ public partial class Pinglun : System.Web.UI.Page
             // value is echoed HTML-encoded.
             if (Request.QueryString["flag"] == "Add")
             {
+                BindProName(id);
                 InsertPingLun(id);
             }
             Response.Write(HttpUtility.HtmlEncode(Request.QueryString["flag"]));
@@ -45,7 +46,7 @@ public partial class Pinglun : System.Web.UI.Page
             stem = YX_CMS.GetUserTag(stem);
             stem = YX_CMS.ReplaceHtmlTag(stem);
             stem = YX_CMS.GetStaticTag(stem);
-            stem = stem.Replace("{$Hope_Show_ProName$}", HttpUtility.HtmlEncode(System.Web.HttpContext.Current.Request.QueryString["YX_ProName"]));
+            stem = stem.Replace("{$Hope_Show_ProName$}", HttpUtility.HtmlEncode(proname));
             // BindPingLun runs a second time here because its first call's return value is
             // discarded; each call opens and closes the connection.
             stem = stem.Replace("{$Hope_ProPingLun$}", BindPingLun(id));
@@ -207,7 +208,7 @@ public partial class Pinglun : System.Web.UI.Page
         insertcmd.Parameters[2].Value = Request["pnumber"];
         insertcmd.Parameters[3].Value = Request["pcontent"];
         insertcmd.Parameters[4].Value = Request["YX_MID"];
-        insertcmd.Parameters[5].Value = Request["YX_ProName"];
+        insertcmd.Parameters[5].Value = proname;
         #endregion
         #region  执行添加存储过程错误捕获
         try

@@ -30,7 +30,12 @@ public partial class showShop : System.Web.UI.Page
                 string name=DrabeTra.DrabeTra_fc.newstr(Request["Shopname"]);
                 string SqlStr = "insert into YX_Collection (YX_CollUser,YX_CollName,YX_CollID,YX_TypeClass) values (@YX_CollUser,@YX_CollName,@YX_CollID,1)";
                 SqlCommand collCommand = new SqlCommand(SqlStr, Exsql.con);
-                collCommand.Parameters.AddWithValue("@YX_CollUser", uin);
+                HttpCookie member = Request.Cookies[CHP.ProductPages.ProductCMS.GetCookieName()];
+                if (member == null)
+                {
+                    DrabeTra.DrabeTra_fc.Show_Msg("你还没有登陆，请登陆！", "Default.aspx");
+                }
+                collCommand.Parameters.AddWithValue("@YX_CollUser", CHP.ProductPages.ProductCMS.Decrypt(member.Values["CH_username"]));
                 collCommand.Parameters.AddWithValue("@YX_CollName", name ?? "");
                 collCommand.Parameters.AddWithValue("@YX_CollID", goodid);
                 try

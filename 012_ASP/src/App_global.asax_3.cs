@@ -116,7 +116,7 @@ namespace ASP {
                         for (int i = 0; i < System.Web.HttpContext.Current.Request.Form.Count; i++)
                         {
                             getkey = System.Web.HttpContext.Current.Request.Form.Keys[i];
-                            if (getkey == "__VIEWSTATE") //防止提交编辑器内容出错
+                            if (getkey == "__VIEWSTATE" || getkey == "__EVENTVALIDATION") //防止提交编辑器内容出错
                             {
 
                             }

@@ -36,7 +36,7 @@
 <asp:BoundColumn DataField="yx_user" HeaderText="留言人" />
 <asp:BoundColumn DataField="yx_votecontent" HeaderText="留言内容" />
 <asp:BoundColumn DataField="yx_votetiem" HeaderText="留言时间" />
-<asp:TemplateColumn HeaderText="状态"><ItemTemplate><%# diszt(Convert.ToString(DataBinder.Eval(Container.DataItem, "yx_hfcontent"))) %></ItemTemplate></asp:TemplateColumn>
+<asp:TemplateColumn HeaderText="状态"><ItemTemplate><a href='../YX_ShopVotere.aspx?proid=<%# Eval("yx_proid") %>&amp;voteid=<%# Eval("yx_id") %>'><%# diszt(Convert.ToString(DataBinder.Eval(Container.DataItem, "yx_hfcontent"))) %></a></ItemTemplate></asp:TemplateColumn>
 </Columns>
 </asp:DataGrid>
 <cc1:WebPager ID="WebPager2" runat="server" PageSize="10" OnPageChanged="WebPager2_PageChanged" />
