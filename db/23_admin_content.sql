@@ -29,3 +29,27 @@ UPDATE YX_CMSModel SET YX_CMSContent = REPLACE(CAST(YX_CMSContent AS nvarchar(ma
 </body>')
 WHERE YX_CMSModelName = N'HelpCenter' AND CAST(YX_CMSContent AS nvarchar(max)) NOT LIKE N'%Hope_WebHelp%'
 GO
+
+-- 一个文章频道（后台菜单由 GetMentList 按所选模板方案列出）：静态文章页写在 Html/，YX_ChannelDir 是频道目录名
+INSERT INTO YX_Channel (YX_ChannelName, YX_ChannelDir, YX_ChannelMode, YX_ChannelType, YX_ChannelOpen, YX_TemplateType)
+SELECT N'新闻中心', N'News', 1, 1, 1, YX_ID
+FROM YX_Template WHERE YX_ID = (SELECT MIN(YX_ID) FROM YX_Template WHERE YX_Template_SelectedFlag = 1)
+GO
+
+-- 该频道的文章静态页模板 ArticleContent（频道模板）：YX_EditNews 与 YX_GetNewsHtml 替换的标签
+INSERT INTO YX_CMSModel (YX_CMSModelName, YX_CMSType, YX_CMSSM, YX_CMSContent, YX_TemplateType, ChannelID)
+SELECT N'ArticleContent', N'1', N'文章页', N'<html>
+<head>
+<meta http-equiv="Content-Type" content="text/html; charset=utf-8">
+<title>{$News_title$}</title>
+</head>
+<body>
+<h1>{$News_title$}</h1>
+<p>栏目：{$News_newtitle$} 时间：{$News_Addtime$} 阅读：{$News_ReadNums$}</p>
+<div>{$News_Content$}</div>
+<p>{$Show_PrvTitle$}</p>
+<p>{$Show_NextTitle$}</p>
+</body>
+</html>', c.YX_TemplateType, c.YX_ID
+FROM YX_Channel c WHERE c.YX_ChannelDir = N'News'
+GO

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using Xunit;
 
@@ -29,16 +30,23 @@ public class AdminShellTests
         Assert.Contains("channel/YX_AddArticleClass.aspx?YX_SF=Manage&ChannelID=" + id, html);
     }
 
+    // Every page of web/admin/ but the login (index.aspx), its picture and Logout carries YX_CheckLogin,
+    // which sends a browser without the admin cookie to the login before the page's own Load acts.
     [Fact]
-    public void PagesOfTheBackOfficeSendAVisitorWithoutTheCookieToTheLogin()
+    public void EveryBackOfficePageSendsAVisitorWithoutTheCookieToTheLogin()
     {
-        var b = new Browser();
-        b.Get("admin/Default.aspx");
-        Assert.EndsWith("/admin/index.aspx", b.Address.AbsolutePath);
-        b.Get("admin/YX_AdminTop.aspx");   // carries YX_CheckLogin
-        Assert.Contains("登录超时", b.Html);
-        Assert.Contains("/admin/index.aspx", b.Html);
-        Assert.DoesNotContain("退出登录", b.Html);
+        var admin = Path.Combine(SiteFixture.Root, "web", "admin");
+        var pages = Directory.GetFiles(admin, "*.aspx", SearchOption.AllDirectories).Select(f => Path.GetRelativePath(admin, f).Replace('\\', '/'))
+            .Where(p => p != "index.aspx" && p != "Image.aspx" && p != "Logout.aspx").ToList();
+        Assert.True(pages.Count > 70);
+        foreach (var page in pages)
+        {
+            var html = new Browser().Get("admin/" + page);
+            Assert.True(html.Contains("登录超时") && html.Contains("/admin/index.aspx"), page);
+        }
+        var product = Sql.Scalar("insert into yx_product (yx_productname, yx_kcnum) values ('未登录删除', 3) returning yx_id");
+        new Browser().Get("admin/YX_Product/Edit_Num.aspx?YX_FS=Del&YX_MID=" + product);
+        Assert.Equal(1L, Sql.Scalar("select count(*) from yx_product where yx_id=@p0", product));
         Assert.Contains("退出登录", AdminLogin.As().Get("admin/YX_AdminTop.aspx"));
     }
 

@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Net;
+using System.Text.RegularExpressions;
 using Xunit;
 
 // Back office admin/channel/: channels (YX_AdminChannel), their article classes (YX_AddArticleClass, YX_UDClass),
@@ -89,12 +91,30 @@ public class ChannelAdminTests
         Assert.Equal("<div>{$News_Content$}</div>", Sql.Scalar("select yx_cmscontent from yx_cmsmodel where yx_id=@p0", id));
     }
 
+    // The storefront's News.aspx links an article's static page Html/<add time ssmmhhddMM><id>.htm.
+    static string FromTheNews(string title)
+    {
+        var news = new Browser();
+        news.Get("News.aspx");
+        var html = news.Click(Regex.Match(news.Html, "href='([^']*Html/[^']*)' target=_blank title='" + title + "'").Groups[1].Value);
+        Assert.Equal(HttpStatusCode.OK, news.Response.StatusCode);
+        return html;
+    }
+
     [Fact]
-    public void ArticlesAddedFromTheChannelMenuAreListedEditedAndShownOnTheStorefrontsNews()
+    public void TheSeededChannelsMenuAddsAClassASubClassAndArticlesWhosePagesOpenFromTheNewsAtOnce()
     {
         var b = AdminLogin.As();
-        var channel = Channel("频道" + Tag());
-        var cls = AddClass(b, channel, "栏目" + Tag());
+        var channel = Regex.Match(b.Get("admin/Default.aspx"), "YX_AdminChannel.aspx[?]YX_ID=(\\d+)\" target=\"mainFrame\">新闻中心管理").Groups[1].Value;
+        string parentName = "栏目" + Tag(), childName = "子栏目" + Tag();
+        b.Click("channel/YX_AddArticleClass.aspx?ChannelID=" + channel);
+        b.Post(new() { ["ClassName"] = parentName }, "Button1");
+        var parent = (int)Sql.Scalar("select yx_id from yx_article_cmsclass where yx_classname=@p0 and yx_parentid=0", parentName);
+        b.Get("admin/Default.aspx");
+        b.Click("channel/YX_AddArticleClass.aspx?ChannelID=" + channel);
+        b.Post(new() { ["classroot"] = parent.ToString(), ["ClassName"] = childName }, "Button1");
+        var cls = (int)Sql.Scalar("select yx_id from yx_article_cmsclass where yx_classname=@p0 and yx_parentid=@p1 and yx_depath=1", childName, parent);
+
         string first = "第一篇" + Tag(), second = "第二篇" + Tag(), edited = "改过的" + Tag();
         foreach (var title in new[] { first, second })
         {
@@ -102,21 +122,26 @@ public class ChannelAdminTests
             b.Click("channel/YX_News.aspx?ChannelID=" + channel);
             b.Post(new() { ["classroot"] = cls.ToString(), ["CH2"] = title, ["FreeTextBox1"] = "<p>内容" + title + "</p>", ["CH14"] = "on" }, "Button1");
             Assert.Contains("操作成功", b.Html);
+            b.Click(Regex.Match(b.Html, "location.href='([^']*)'").Groups[1].Value);
+            Assert.Contains("<h1>" + title + "</h1>", FromTheNews(title));
+            Assert.Contains("<div><p>内容" + title + "</p></div>", FromTheNews(title));
         }
-        Assert.Equal(2L, Sql.Scalar("select count(*) from yx_cmsarticle where yx_channelid=@p0 and yx_newsclass=@p1 and yx_newssh=1 and yx_stat1=1 and yx_content like '<p>内容%'", channel, cls));
+        Assert.Equal(2L, Sql.Scalar("select count(*) from yx_cmsarticle where yx_channelid=@p0 and yx_newsclass=@p1 and yx_newssh=1 and yx_stat1=1", int.Parse(channel), cls));
 
         b.Get("admin/Default.aspx");
         b.Click("channel/YX_News.aspx?YX_FS=Admin&ChannelID=" + channel);
         Assert.Contains(second, b.Html);
         var id = Sql.Scalar("select yx_id from yx_cmsarticle where yx_newstitle=@p0", first);
         b.Click($"YX_EditNews.aspx?YX_MID={id}&ChannelID={channel}");
-        b.Post(new() { ["classroot"] = cls.ToString(), ["CH2"] = edited }, "Button1");
+        b.Post(new() { ["classroot"] = cls.ToString(), ["CH2"] = edited, ["FreeTextBox1"] = "<p>改后" + edited + "</p>" }, "Button1");
         Assert.Contains("操作成功", b.Html);
+        var page = FromTheNews(edited);
+        Assert.Contains("<div><p>改后" + edited + "</p></div>", page);
+        Assert.DoesNotContain(first, new Browser().Get("News.aspx"));
 
-        var news = new Browser().Get("News.aspx");
-        Assert.Contains(edited, news);
-        Assert.Contains(second, news);
-        Assert.DoesNotContain(first, news);
+        b.Get("admin/Default.aspx");
+        b.Click("YX_GetNewsHtml.aspx?ChannelID=" + channel + "&actionstring=all");
+        Assert.Equal(page, FromTheNews(edited));
     }
 
     [Fact]

@@ -5,7 +5,7 @@ using DrabeTra;
 
 /// <summary>
 /// 后台频道文章 admin/channel/YX_News.aspx（频道菜单的“文章列表管理”“添加”）：
-/// YX_FS=Admin 列出频道 ChannelID 的文章，各带修改链接（YX_EditNews.aspx）；否则为向该频道添加文章（YX_CmsArticle）的表单。
+/// YX_FS=Admin 列出频道 ChannelID 的文章，各带修改链接（YX_EditNews.aspx）；否则为向该频道添加文章（YX_CmsArticle）的表单，添加后转到 YX_GetNewsHtml 生成该频道的静态文章页。
 /// </summary>
 public partial class Admin_channel_YX_News : System.Web.UI.Page
 {
@@ -58,6 +58,7 @@ public partial class Admin_channel_YX_News : System.Web.UI.Page
 		news.YXStat2 = CH16.Checked ? 1 : 0;
 		news.YXStat3 = CH15.Checked ? 1 : 0;
 		news.addnews();
-		DrabeTra_fc.Show_Msg("操作成功！", "YX_News.aspx?YX_FS=Admin&ChannelID=" + ChannelID);
+		//新文章的静态页由 YX_GetNewsHtml 的“全部生成”写出
+		DrabeTra_fc.Show_Msg("操作成功！", "../YX_GetNewsHtml.aspx?ChannelID=" + ChannelID + "&actionstring=all");
 	}
 }

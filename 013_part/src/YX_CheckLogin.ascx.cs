@@ -18,7 +18,7 @@ public partial class Admin_YX_CheckLogin : System.Web.UI.UserControl
         set { Column = value; }
 
     }
-    protected void Page_Load(object sender, EventArgs e)
+    protected void Page_Init(object sender, EventArgs e)
     {
         try
         {

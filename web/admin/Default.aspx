@@ -1,4 +1,5 @@
 <%@ Page Language="C#" AutoEventWireup="true" Inherits="Admin_Default" %>
+<%@ Register Src="~/admin/YX_CheckLogin.ascx" TagName="YX_CheckLogin" TagPrefix="uc1" %>
 <html>
 <head id="Head1" runat="server">
 <title></title>
@@ -9,6 +10,7 @@ function collapse(id) { var e = document.getElementById(id); if (e) e.style.disp
 </script>
 </head>
 <body>
+<uc1:YX_CheckLogin ID="chk1" runat="server" />
 <form id="form1" runat="server">
 <table width="139" cellpadding="0" cellspacing="0">
 <tr><td onclick="collapse('g_10')"><b>系统管理</b></td></tr>

@@ -1,4 +1,6 @@
 <%@ Page Language="C#" AutoEventWireup="true" Inherits="Admin_YX_AdminWeb" %>
+<%@ Register Src="~/admin/YX_CheckLogin.ascx" TagName="YX_CheckLogin" TagPrefix="uc1" %>
+<uc1:YX_CheckLogin ID="chk1" runat="server" />
 <html>
 <head><title>后台管理</title></head>
 <frameset rows="40,*" frameborder="0">

@@ -1,5 +1,7 @@
 <%@ Page Language="C#" AutoEventWireup="true" Inherits="Admin_YX_Setstat" %>
+<%@ Register Src="~/admin/YX_CheckLogin.ascx" TagName="YX_CheckLogin" TagPrefix="uc1" %>
 <html>
 <head runat="server"><title></title></head>
-<body><form id="form1" runat="server"></form></body>
+<body>
+<uc1:YX_CheckLogin ID="chk1" runat="server" /><form id="form1" runat="server"></form></body>
 </html>

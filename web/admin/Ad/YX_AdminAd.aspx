@@ -1,7 +1,9 @@
 <%@ Page Language="C#" AutoEventWireup="true" Inherits="Admin_Ad_YX_AdminAd" %>
+<%@ Register Src="~/admin/YX_CheckLogin.ascx" TagName="YX_CheckLogin" TagPrefix="uc1" %>
 <html>
 <head runat="server"><title>广告管理</title></head>
 <body>
+<uc1:YX_CheckLogin ID="chk1" runat="server" />
 <form id="form1" runat="server">
 <p><a href="YX_AdminAd.aspx">广告列表</a> | <a href="YX_AdminAd.aspx?YX_FS=Add">添加图片/Flash/漂浮广告</a> | <a href="YX_AdminAd.aspx?YX_FS=Slide">添加幻灯片广告</a> | <a href="YX_AdminAd.aspx?YX_FS=dob">添加对联广告</a> | <a href="YX_CreateJS.aspx">生成广告JS</a></p>
 <asp:Panel ID="Panel1" runat="server">

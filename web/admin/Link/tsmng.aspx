@@ -1,7 +1,9 @@
 <%@ Page Language="C#" AutoEventWireup="true" Inherits="Admin_Link_tsmng" %>
+<%@ Register Src="~/admin/YX_CheckLogin.ascx" TagName="YX_CheckLogin" TagPrefix="uc1" %>
 <html>
 <head><meta http-equiv="Content-Type" content="text/html; charset=utf-8"><title>投诉举报</title></head>
 <body>
+<uc1:YX_CheckLogin ID="chk1" runat="server" />
 <form id="form1" runat="server">
 <a href="tsmng.aspx?type=ts">商品投诉</a> | <a href="tsmng.aspx?type=jb">用户举报</a>
 <asp:Panel ID="Panel1" runat="server">

@@ -1,7 +1,9 @@
 <%@ Page Language="C#" AutoEventWireup="true" Inherits="Admin_WebInfo_Announce" %>
+<%@ Register Src="~/admin/YX_CheckLogin.ascx" TagName="YX_CheckLogin" TagPrefix="uc1" %>
 <html>
 <head><meta http-equiv="Content-Type" content="text/html; charset=utf-8"><title>网站公告</title></head>
 <body>
+<uc1:YX_CheckLogin ID="chk1" runat="server" />
 <form id="form1" runat="server">
 <a href="Announce.aspx">公告列表</a> | <a href="Announce.aspx?YX_FS=Add">添加公告</a>
 <asp:Panel ID="Panel1" runat="server">

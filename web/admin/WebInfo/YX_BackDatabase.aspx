@@ -1,7 +1,9 @@
 <%@ Page Language="C#" AutoEventWireup="true" Inherits="Admin_WebInfo_YX_BackDatabase" %>
+<%@ Register Src="~/admin/YX_CheckLogin.ascx" TagName="YX_CheckLogin" TagPrefix="uc1" %>
 <html>
 <head><meta http-equiv="Content-Type" content="text/html; charset=utf-8"><title>数据库备份</title></head>
 <body>
+<uc1:YX_CheckLogin ID="chk1" runat="server" />
 <form id="form1" runat="server">
 <a href="YX_BackDatabase.aspx">备份数据库</a> | <a href="YX_BackDatabase.aspx?YX_FS=HF">恢复数据库</a>
 <asp:Panel ID="Panel2" runat="server">

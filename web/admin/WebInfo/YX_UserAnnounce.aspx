@@ -1,7 +1,9 @@
 <%@ Page Language="C#" AutoEventWireup="true" Inherits="Admin_WebInfo_YX_UserContent" %>
+<%@ Register Src="~/admin/YX_CheckLogin.ascx" TagName="YX_CheckLogin" TagPrefix="uc1" %>
 <html>
 <head><meta http-equiv="Content-Type" content="text/html; charset=utf-8"><title>留言管理</title></head>
 <body>
+<uc1:YX_CheckLogin ID="chk1" runat="server" />
 <form id="form1" runat="server">
 <a href="YX_UserAnnounce.aspx?YX_FS=0">全部留言</a> | <a href="YX_UserAnnounce.aspx?YX_FS=1">未回复</a> | <a href="YX_UserAnnounce.aspx?YX_FS=2">已回复</a>
 <asp:Panel ID="Panel1" runat="server">

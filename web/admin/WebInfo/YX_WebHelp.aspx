@@ -1,7 +1,9 @@
 <%@ Page Language="C#" AutoEventWireup="true" Inherits="Admin_WebInfo_YX_WebHelp" %>
+<%@ Register Src="~/admin/YX_CheckLogin.ascx" TagName="YX_CheckLogin" TagPrefix="uc1" %>
 <html>
 <head><meta http-equiv="Content-Type" content="text/html; charset=utf-8"><title>帮助信息</title></head>
 <body>
+<uc1:YX_CheckLogin ID="chk1" runat="server" />
 <form id="form1" runat="server">
 <a href="YX_WebHelp.aspx">帮助列表</a> | <a href="YX_WebHelp.aspx?YX_FS=Add">添加帮助</a>
 <asp:Panel ID="Panel1" runat="server">

@@ -1,7 +1,9 @@
 <%@ Page Language="C#" AutoEventWireup="true" Inherits="Admin_YX_SitModel_YX_Admin_SitCMS" %>
+<%@ Register Src="~/admin/YX_CheckLogin.ascx" TagName="YX_CheckLogin" TagPrefix="uc1" %>
 <html>
 <head runat="server"><meta http-equiv="Content-Type" content="text/html; charset=utf-8"><title>自定义标签</title></head>
 <body>
+<uc1:YX_CheckLogin ID="chk1" runat="server" />
 <form id="form1" runat="server">
 <asp:Panel ID="Panel1" runat="server">
 <p>全局标签</p>

@@ -1,7 +1,9 @@
 <%@ Page Language="C#" AutoEventWireup="true" Inherits="Admin_YX_SitModel_YX_Module" %>
+<%@ Register Src="~/admin/YX_CheckLogin.ascx" TagName="YX_CheckLogin" TagPrefix="uc1" %>
 <html>
 <head runat="server"><meta http-equiv="Content-Type" content="text/html; charset=utf-8"><title>模块管理</title></head>
 <body>
+<uc1:YX_CheckLogin ID="chk1" runat="server" />
 <form id="form1" runat="server">
 <p><asp:HyperLink ID="HyperLink1" runat="server">模块管理</asp:HyperLink> | <asp:HyperLink ID="HyperLink2" runat="server">添加模块</asp:HyperLink></p>
 <asp:Panel ID="Panel1" runat="server">

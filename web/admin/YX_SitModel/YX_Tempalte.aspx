@@ -1,7 +1,9 @@
 <%@ Page Language="C#" AutoEventWireup="true" Inherits="Admin_YX_SitModel_YX_Tempalte" %>
+<%@ Register Src="~/admin/YX_CheckLogin.ascx" TagName="YX_CheckLogin" TagPrefix="uc1" %>
 <html>
 <head runat="server"><meta http-equiv="Content-Type" content="text/html; charset=utf-8"><title>模板方案</title></head>
 <body>
+<uc1:YX_CheckLogin ID="chk1" runat="server" />
 <form id="form1" runat="server">
 <p><a href="YX_Tempalte.aspx?Flag=Admin">模板方案管理</a> | <a href="YX_Tempalte.aspx?Flag=Add">添加模板方案</a></p>
 <asp:Panel ID="Panel1" runat="server">

@@ -1,7 +1,9 @@
 <%@ Page Language="C#" AutoEventWireup="true" Inherits="Admin_YX_labe_Yx_edit" %>
+<%@ Register Src="~/admin/YX_CheckLogin.ascx" TagName="YX_CheckLogin" TagPrefix="uc1" %>
 <html>
 <head runat="server"><meta http-equiv="Content-Type" content="text/html; charset=utf-8"><title>修改标签</title></head>
 <body>
+<uc1:YX_CheckLogin ID="chk1" runat="server" />
 <form id="form1" runat="server">
 <p><a href="yx_labeview.aspx">标签列表</a></p>
 <p>标签：<asp:DropDownList ID="DropDown_name" runat="server" AutoPostBack="true" OnSelectedIndexChanged="DropDown_name_SelectedIndexChanged" /><br>

@@ -1,7 +1,9 @@
 <%@ Page Language="C#" AutoEventWireup="true" Inherits="Admin_YX_labe_yx_labeview" %>
+<%@ Register Src="~/admin/YX_CheckLogin.ascx" TagName="YX_CheckLogin" TagPrefix="uc1" %>
 <html>
 <head runat="server"><meta http-equiv="Content-Type" content="text/html; charset=utf-8"><title>标签管理</title></head>
 <body>
+<uc1:YX_CheckLogin ID="chk1" runat="server" />
 <form id="form1" runat="server">
 <p><a href="yx_labeview.aspx">标签列表</a> | <a href="../../YX_labe/Yx_labeadd.aspx">添加标签</a> | <a href="Yx_edit.aspx">修改标签</a> | <a href="../../YX_labe/Yx_labewrite.aspx">生成标签代码</a></p>
 <asp:Panel ID="Panel1" runat="server">

@@ -1,7 +1,9 @@
 <%@ Page Language="C#" AutoEventWireup="true" Inherits="Admin_YX_user_YX_UserCollection" %>
+<%@ Register Src="~/admin/YX_CheckLogin.ascx" TagName="YX_CheckLogin" TagPrefix="uc1" %>
 <html>
 <head runat="server"><title>会员收藏</title></head>
 <body>
+<uc1:YX_CheckLogin ID="chk1" runat="server" />
 <form id="form1" runat="server">
 <asp:DataGrid ID="dg1" runat="server" AutoGenerateColumns="false" OnItemDataBound="dg1_ItemDataBound">
 <Columns>

@@ -1,12 +1,15 @@
 <%@ Page Language="C#" AutoEventWireup="true" Inherits="Admin_channel_YX_AddArticleClass" %>
+<%@ Register Src="~/admin/NewsClass.ascx" TagName="NewsClass" TagPrefix="uc1" %>
+<%@ Register Src="~/admin/YX_CheckLogin.ascx" TagName="YX_CheckLogin" TagPrefix="uc1" %>
 <html>
 <head runat="server"><meta http-equiv="Content-Type" content="text/html; charset=utf-8"><title></title></head>
 <body>
+<uc1:YX_CheckLogin ID="chk1" runat="server" _Column="5" />
 <form id="form1" runat="server">
 <a href="YX_AddArticleClass.aspx?ChannelID=<%= Server.UrlEncode(Request["ChannelID"]) %>">添加栏目</a> | <a href="YX_AddArticleClass.aspx?YX_SF=Manage&ChannelID=<%= Server.UrlEncode(Request["ChannelID"]) %>">栏目管理</a>
 <asp:HiddenField ID="HiddenField1" runat="server" />
 <asp:Panel ID="Panel1" runat="server">
-上级栏目：<select name="classroot"><option value="0">作为一级栏目</option></select><br>
+上级栏目：<uc1:NewsClass ID="news" runat="server" /><br>
 栏目名称：<asp:TextBox ID="ClassName" runat="server" /><br>
 关键字：<asp:TextBox ID="Keys_Words" runat="server" /><br>
 <asp:CheckBox ID="CheckBox1" runat="server" Text="单页栏目" /><br>

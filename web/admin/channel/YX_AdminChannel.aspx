@@ -1,7 +1,9 @@
 <%@ Page Language="C#" AutoEventWireup="true" Inherits="Admin_channel_YX_AdminChannel" %>
+<%@ Register Src="~/admin/YX_CheckLogin.ascx" TagName="YX_CheckLogin" TagPrefix="uc1" %>
 <html>
 <head><meta http-equiv="Content-Type" content="text/html; charset=utf-8"><title>频道管理</title></head>
 <body>
+<uc1:YX_CheckLogin ID="chk1" runat="server" _Column="5" />
 <form id="form1" runat="server">
 <asp:DataGrid ID="dg1" runat="server" AutoGenerateColumns="False">
 <Columns>

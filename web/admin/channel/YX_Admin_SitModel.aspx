@@ -1,7 +1,9 @@
 <%@ Page Language="C#" AutoEventWireup="true" Inherits="Admin_YX_SitModel_YX_channel_SitModel" %>
+<%@ Register Src="~/admin/YX_CheckLogin.ascx" TagName="YX_CheckLogin" TagPrefix="uc1" %>
 <html>
 <head><meta http-equiv="Content-Type" content="text/html; charset=utf-8"><title>频道模板</title></head>
 <body>
+<uc1:YX_CheckLogin ID="chk1" runat="server" _Column="5" />
 <form id="form1" runat="server">
 <asp:HyperLink ID="HyperLink1" runat="server">模板列表</asp:HyperLink> | <asp:HyperLink ID="HyperLink2" runat="server">添加模板</asp:HyperLink>
 <asp:HiddenField ID="HiddenField1" runat="server" />

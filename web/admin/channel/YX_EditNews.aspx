@@ -1,9 +1,11 @@
 <%@ Page Language="C#" AutoEventWireup="true" Inherits="Admin_channel_YX_EditNews" %>
+<%@ Register Src="~/admin/YX_CheckLogin.ascx" TagName="YX_CheckLogin" TagPrefix="uc1" %>
 <%@ Register Assembly="FreeTextBox" Namespace="FreeTextBoxControls" TagPrefix="FTB" %>
 <%@ Register TagPrefix="uc1" TagName="NewsClass" Src="~/admin/NewsClass.ascx" %>
 <html>
 <head><meta http-equiv="Content-Type" content="text/html; charset=utf-8"><title>修改文章</title></head>
 <body>
+<uc1:YX_CheckLogin ID="chk1" runat="server" _Column="5" />
 <form id="form1" runat="server">
 <asp:HyperLink ID="HyperLink1" runat="server">文章管理</asp:HyperLink> | <asp:HyperLink ID="HyperLink2" runat="server">文章列表</asp:HyperLink><br>
 栏目：<uc1:NewsClass ID="news" runat="server" /><br>
