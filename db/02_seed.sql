@@ -4,13 +4,15 @@
 USE YX
 GO
 -- Site settings. yx_weburl is the site's address with the trailing slash (Application_Start
--- compares yx_weburl + "admin/YX_AdminWeb.aspx"). The switches YX_ShopOpen, YX_ComsOpen and
--- YX_GuaOpen are on at 0; the forum (YX_BBSOpen) is off at 0; YX_Send 0 sends no mail on
--- registration. YX_Top/YX_Foot name the YX_ModCMS rows of the member centre's header and footer
+-- compares yx_weburl + "admin/YX_AdminWeb.aspx"). The switches YX_ShopOpen and YX_ComsOpen are on
+-- at 0. YX_GuaOpen is what the order page (VipUser/Pay_state_info) offers: 0 only 官方担保 (the site's
+-- escrow from the balance), 1 the product's own way (the seller's 支付宝, 网银在线 or 财付通 account)
+-- beside 官方担保, 2 the product's own way alone. The forum (YX_BBSOpen) is off at 0; YX_Send 0 sends
+-- no mail on registration. YX_Top/YX_Foot name the YX_ModCMS rows of the member centre's header and footer
 -- (set by 05_templates.sql).
 SET IDENTITY_INSERT YX_WebInfo ON
 GO
-INSERT INTO YX_WebInfo (YX_ID, YX_WebName, YX_WebUrl, YX_Edition, YX_Ratio, YX_ShopOpen, YX_Rui, YX_ComsOpen, YX_GuaOpen, YX_JackClose, YX_Email, YX_Email_Server, YX_Email_User, YX_Email_Pwd, YX_Send, YX_RegMail, YX_BuyMail, YX_SellMail, YX_BBSOpen, YX_Top, YX_Foot) VALUES (1, N'网上商城', N'http://127.0.0.1:8080/', N'V2008_2.2', 5, 0, 100, 0, 0, 0, N'shop@example.com', N'127.0.0.1', N'shop@example.com', N'', 0, N'', N'', N'', 0, 0, 0)
+INSERT INTO YX_WebInfo (YX_ID, YX_WebName, YX_WebUrl, YX_Edition, YX_Ratio, YX_ShopOpen, YX_Rui, YX_ComsOpen, YX_GuaOpen, YX_JackClose, YX_Email, YX_Email_Server, YX_Email_User, YX_Email_Pwd, YX_Send, YX_RegMail, YX_BuyMail, YX_SellMail, YX_BBSOpen, YX_Top, YX_Foot) VALUES (1, N'网上商城', N'http://127.0.0.1:8080/', N'V2008_2.2', 5, 0, 100, 0, 1, 0, N'shop@example.com', N'127.0.0.1', N'shop@example.com', N'', 0, N'', N'', N'', 0, 0, 0)
 GO
 SET IDENTITY_INSERT YX_WebInfo OFF
 GO

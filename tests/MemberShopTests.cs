@@ -18,7 +18,7 @@ public class MemberShopTests
     static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N").Substring(0, 8);
 
     // A member whose shop verification went through (YX_Authentication=1), with a balance.
-    static int Seller(string name, double money = 0) =>
+    internal static int Seller(string name, double money = 0) =>
         Convert.ToInt32(Sql.Scalar("insert into yx_userinfo (yx_user, yx_userpasswd, yx_she, yx_useremail, yx_authentication, yx_money) values (@p0, @p1, 1, @p0 || '@example.com', 1, @p2) returning yx_userid",
             name, Convert.ToHexString(MD5.HashData(Encoding.UTF8.GetBytes("pw123456"))), money));
 
@@ -26,10 +26,10 @@ public class MemberShopTests
         Convert.ToInt32(Sql.Scalar("insert into yx_shop (yx_shopuserid, yx_shopuser, yx_shopname, yx_shopclass) select @p0, yx_user, @p1, 1 from yx_userinfo where yx_userid=@p0 returning yx_shopid", seller, name));
 
     // A top-level product class.
-    static int Class(string name) =>
+    internal static int Class(string name) =>
         Convert.ToInt32(Sql.Scalar("insert into yx_productclass (yx_id, yx_classname, yx_parentid, yx_parentpath, yx_depath, yx_rootid) select coalesce(max(yx_id), 0) + 1, @p0, 0, '0', 0, coalesce(max(yx_id), 0) + 1 from yx_productclass returning yx_id", name));
 
-    static Browser LogIn(string name)
+    internal static Browser LogIn(string name)
     {
         var b = new Browser();
         b.Get("Yx_VipLogin.aspx");
@@ -38,7 +38,7 @@ public class MemberShopTests
     }
 
     // YX_sell_type: choose the class, then fill the form (cSellType 1 = fixed price, 2 = auction); returns the form.
-    static string Sell(Browser b, int sellType, int cls, Dictionary<string, string> fields, bool picture = false)
+    internal static string Sell(Browser b, int sellType, int cls, Dictionary<string, string> fields, bool picture = false)
     {
         b.Get("VipUser/YX_sell_type.aspx?cSellType=" + sellType);
         var form = b.Post(new Dictionary<string, string> { ["classroot"] = cls.ToString() }, "nextID");

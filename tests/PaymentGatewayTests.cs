@@ -22,13 +22,16 @@ public class PaymentGatewayTests
     static int Member(string name) =>
         Convert.ToInt32(Sql.Scalar("insert into yx_userinfo (yx_user, yx_userpasswd, yx_she, yx_useremail) values (@p0, @p1, 1, @p0 || '@example.com') returning yx_userid", name, Md5("pw123456")));
 
-    // A buyer logs in (in b) and orders two pieces at 10 (post, freight 12) of a product sold for the payment
-    // yx_jyfs from the seller through the storefront; returns the order's YX_ID.
-    static int Order(int seller, Browser b = null, int jyfs = 0)
+    // A product of the seller at 10 (post 8, express 12, EMS 20).
+    static int Product(int seller) =>
+        Convert.ToInt32(Sql.Scalar("insert into yx_product (yx_productname, yx_userid, yx_proprice, yx_kcnum, yx_gmcount, yx_yhdyf, yx_py, yx_kd, yx_ems, yx_progmfs, yx_veri, yx_zt, yx_addtime, yx_proyxq, yx_jyfs) values (@p0, @p1, 10, 5, 0, 2, 8, 12, 20, 0, 1, 0, @p2, 30, 0) returning yx_id", Unique("支付商品"), seller, DateTime.Now));
+
+    // A new buyer logs in (in b) and orders two pieces of the product by express (freight 12) through the
+    // storefront; returns the order's YX_ID.
+    static int Order(int product, Browser b = null)
     {
         var buyer = Unique("payer");
         var buyerId = Member(buyer);
-        var product = Convert.ToInt32(Sql.Scalar("insert into yx_product (yx_productname, yx_userid, yx_proprice, yx_kcnum, yx_gmcount, yx_yhdyf, yx_py, yx_kd, yx_ems, yx_progmfs, yx_veri, yx_zt, yx_addtime, yx_proyxq, yx_jyfs) values (@p0, @p1, 10, 5, 0, 2, 8, 12, 20, 0, 1, 0, @p2, 30, @p3) returning yx_id", Unique("支付商品"), seller, DateTime.Now, jyfs));
         b ??= new Browser();
         b.Get("Yx_VipLogin.aspx");
         b.Post(new Dictionary<string, string> { ["Yx_vipName"] = buyer, ["Yx_vipPassword"] = "pw123456" });
@@ -42,6 +45,9 @@ public class PaymentGatewayTests
         return Convert.ToInt32(Sql.Scalar("select yx_id from yx_orderform where yx_reuserid=@p0", buyerId));
     }
 
+    // The buyer of Order goes on from "订购成功" to the order page (VipUser/Pay_state_info).
+    static string OrderPage(Browser b) => b.Get(Regex.Match(b.Html, "location.href='([^']*)'").Groups[1].Value);
+
     static int OrderState(int order) => Convert.ToInt32(Sql.Scalar("select yx_orderstart from yx_orderform where yx_id=@p0", order));
 
     // Tenpay's reply (notify or return): the fields in the signed order, then sign.
@@ -52,24 +58,34 @@ public class PaymentGatewayTests
         return new Browser().Get("payonline/tenpay_med/" + page + "?" + string.Join("&", fields.Select(f => f.Item1 + "=" + Uri.EscapeDataString(f.Item2))) + "&sign=" + sign);
     }
 
-    // The seller's switched-on Tenpay account (QQ) and a product sold through Tenpay (yx_jyfs 6), with the
-    // sellers' own accounts in use (YX_GuaOpen 1): the order page links the escrow payment.
+    // A seller enters his Tenpay (QQ) and 网银在线 accounts in the member centre and sells a product through
+    // 财付通: with the shipped YX_GuaOpen (1) the order page links the escrow payment beside 官方担保, which
+    // pays a second order from the balance; his product sold through 网银支付 links ChinaBank's signed form.
     [Fact]
     public void TenpayPayFromTheOrderPageBuildsTheSignedEscrowRequestAndTheNotificationMarksTheOrderPaid()
     {
-        var seller = Member(Unique("tseller"));
-        var account = Unique("qq");
-        Sql.Exec("insert into yx_onlinepayment (yx_hankname, yx_hankok, yx_userid, yx_caifutongzh) values ('支付宝', 1, @p0, @p1)", seller, account);
-        Sql.Exec("update yx_webinfo set yx_guaopen=1");
-        var b = new Browser();
-        int order;
-        try
+        var name = Unique("tseller");
+        var seller = MemberShopTests.Seller(name);
+        var cls = MemberShopTests.Class(Unique("类"));
+        var account = new Random().Next(10000, 99999999).ToString();
+        var s = MemberShopTests.LogIn(name);
+        s.Get("VipUser/YX_alipay.aspx");
+        s.Post(new Dictionary<string, string> { ["TextBox3"] = account, ["Text_key"] = "cb-" + account, ["Text_partner"] = "20001", ["CheckBox1"] = "on" }, "Button1");
+        int Sold(string way)
         {
-            order = Order(seller, b, 6);
-            b.Get(Regex.Match(b.Html, "location.href='([^']*)'").Groups[1].Value);
-            b.Click(Regex.Match(b.Html, "href=([^ ]*md5_pay.aspx[^ ]*) target=_blank title=\"[(]中介担保[)]\">财付通").Groups[1].Value);
+            var title = Unique("支付商品");
+            Assert.Contains("value = " + way + "  name=cSendType", MemberShopTests.Sell(s, 1, cls, new Dictionary<string, string> { ["stitle"] = title, ["content"] = "说明", ["dwNum"] = "5", ["dwPrice_bin"] = "10", ["cTransportType"] = "2", ["dwNormalMailPrice"] = "8", ["dwExpressMailPrice"] = "12", ["dwEMSMailPrice"] = "20", ["cSendType"] = way }));
+            Assert.Contains("商品发布成功", s.Html);
+            return Convert.ToInt32(Sql.Scalar("select yx_id from yx_product where yx_productname=@p0", title));
         }
-        finally { Sql.Exec("update yx_webinfo set yx_guaopen=0"); }
+        var product = Sold("6");
+
+        var b = new Browser();
+        var order = Order(product, b);
+        OrderPage(b);
+        Assert.Contains("财付通支付&nbsp;&nbsp;&nbsp;<font color=red>官方担保</font>", b.Html);
+        Assert.Contains(">官方担保</a>", b.Html);
+        b.Click(Regex.Match(b.Html, "href=([^ ]*md5_pay.aspx[^ ]*) target=_blank title=\"[(]中介担保[)]\">财付通").Groups[1].Value);
         b.Post(new Dictionary<string, string>(), "btPay");
         Assert.StartsWith("http://127.0.0.1:8080/payonline/gateway/tenpay?", b.Address.ToString());
         var q = HttpUtility.ParseQueryString(b.Address.Query);
@@ -80,13 +96,27 @@ public class PaymentGatewayTests
 
         Assert.Contains("retcode:0", TenpayReply("paynotify.aspx", account, order, TenpayKey));
         Assert.Equal(2, OrderState(order));
+
+        var second = new Browser();
+        var secondOrder = Order(product, second);
+        Sql.Exec("update yx_userinfo set yx_money=50 where yx_userid=(select yx_reuserid from yx_orderform where yx_id=@p0)", secondOrder);
+        OrderPage(second);
+        Assert.Contains("通过官方担保支付成功", second.Click(Regex.Match(second.Html, "<a href=(\\?falg=guarantee[^>]*)>官方担保</a>").Groups[1].Value));
+        Assert.Equal(2, OrderState(secondOrder));
+
+        var bank = new Browser();
+        var bankOrder = Order(Sold("5"), bank);
+        OrderPage(bank);
+        var form = Browser.FormFields(bank.Click(Regex.Match(bank.Html, "href=([^ ]*chinabank/Send.aspx[^ ]*) target=_blank>网银在线").Groups[1].Value));
+        Assert.Equal(("20001", bankOrder.ToString(), "20"), (form["v_mid"], form["v_oid"], form["v_amount"]));
+        Assert.Equal(Md5("20CNY" + bankOrder + "20001" + form["v_url"] + "cb-" + account), form["v_md5info"]);
     }
 
     [Fact]
     public void TenpayRepliesWithAWrongSignChangeNothingAndTheReturnPageShowsAPaidOrder()
     {
         var seller = Member(Unique("tseller"));
-        var order = Order(seller);
+        var order = Order(Product(seller));
         Assert.Contains("认证签名失败", TenpayReply("payshow.aspx", "123", order, "not-the-key"));
         Assert.DoesNotContain("retcode:", TenpayReply("paynotify.aspx", "123", order, "not-the-key"));
         Assert.Equal(0, OrderState(order));
@@ -104,7 +134,7 @@ public class PaymentGatewayTests
         var seller = Member(Unique("cseller"));
         var key = Unique("cbkey");
         Sql.Exec("insert into yx_onlinepayment (yx_hankname, yx_hankuser, yx_hankxx, yx_userid) values ('支付宝', @p0, '20001', @p1)", key, seller);
-        var order = Order(seller);
+        var order = Order(Product(seller));
 
         var form = Browser.FormFields(new Browser().Get("payonline/chinabank/Send.aspx?falg=user&v_oid=" + order));
         Assert.Equal(("20001", order.ToString(), "20", "CNY"), (form["v_mid"], form["v_oid"], form["v_amount"], form["v_moneytype"]));
