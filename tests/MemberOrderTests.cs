@@ -33,18 +33,13 @@ public class MemberOrderTests
     // follows the page BasketNext sends him to; the seller logs in too.
     static Deal Ordered()
     {
-        string buyer = Unique("obuyer"), seller = Unique("oseller");
-        int buyerId = Member(buyer), sellerId = Member(seller);
-        var product = Convert.ToInt32(Sql.Scalar("insert into yx_product (yx_productname, yx_userid, yx_proprice, yx_kcnum, yx_gmcount, yx_yhdyf, yx_py, yx_kd, yx_ems, yx_progmfs, yx_veri, yx_zt, yx_addtime, yx_proyxq) values (@p0, @p1, 10, 5, 0, 2, 8, 12, 20, 0, 1, 0, @p2, 30) returning yx_id", Unique("订单商品"), sellerId, DateTime.Now));
-        var b = LogIn(buyer);
-        b.Get("Basket.aspx?YX_ID=" + product);
-        b.Post(new Dictionary<string, string>
-        {
-            ["yx_id"] = product.ToString(), ["dwnum"] = "2", ["yx_yhdyf"] = "2", ["yhfs"] = "2", ["news"] = "0",
-            ["yx_userproname"] = "张三", ["yx_userprotel"] = "010-12345678", ["yx_userproaddress"] = "北京路1号", ["yx_userpropost"] = "100000", ["yx_userpromoble"] = "13800000000",
-        });
-        b.Get(Regex.Match(b.Html, "location.href='([^']*)'").Groups[1].Value);
-        var order = Convert.ToInt32(Sql.Scalar("select yx_id from yx_orderform where yx_reuserid=@p0", buyerId));
+        var seller = Unique("oseller");
+        var sellerId = Member(seller);
+        var product = PaymentGatewayTests.Product(sellerId);
+        var b = new Browser();
+        var order = PaymentGatewayTests.Order(product, b);
+        PaymentGatewayTests.OrderPage(b);
+        var buyerId = Convert.ToInt32(Sql.Scalar("select yx_reuserid from yx_orderform where yx_id=@p0", order));
         return new Deal(b, LogIn(seller), buyerId, sellerId, product, order);
     }
 

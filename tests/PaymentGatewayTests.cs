@@ -23,12 +23,12 @@ public class PaymentGatewayTests
         Convert.ToInt32(Sql.Scalar("insert into yx_userinfo (yx_user, yx_userpasswd, yx_she, yx_useremail) values (@p0, @p1, 1, @p0 || '@example.com') returning yx_userid", name, Md5("pw123456")));
 
     // A product of the seller at 10 (post 8, express 12, EMS 20).
-    static int Product(int seller) =>
+    internal static int Product(int seller) =>
         Convert.ToInt32(Sql.Scalar("insert into yx_product (yx_productname, yx_userid, yx_proprice, yx_kcnum, yx_gmcount, yx_yhdyf, yx_py, yx_kd, yx_ems, yx_progmfs, yx_veri, yx_zt, yx_addtime, yx_proyxq, yx_jyfs) values (@p0, @p1, 10, 5, 0, 2, 8, 12, 20, 0, 1, 0, @p2, 30, 0) returning yx_id", Unique("支付商品"), seller, DateTime.Now));
 
     // A new buyer logs in (in b) and orders two pieces of the product by express (freight 12) through the
     // storefront; returns the order's YX_ID.
-    static int Order(int product, Browser b = null)
+    internal static int Order(int product, Browser b = null)
     {
         var buyer = Unique("payer");
         var buyerId = Member(buyer);
@@ -46,7 +46,7 @@ public class PaymentGatewayTests
     }
 
     // The buyer of Order goes on from "订购成功" to the order page (VipUser/Pay_state_info).
-    static string OrderPage(Browser b) => b.Get(Regex.Match(b.Html, "location.href='([^']*)'").Groups[1].Value);
+    internal static string OrderPage(Browser b) => b.Get(Regex.Match(b.Html, "location.href='([^']*)'").Groups[1].Value);
 
     static int OrderState(int order) => Convert.ToInt32(Sql.Scalar("select yx_orderstart from yx_orderform where yx_id=@p0", order));
 
