@@ -112,6 +112,35 @@ public class PaymentGatewayTests
         Assert.Equal(Md5("20CNY" + bankOrder + "20001" + form["v_url"] + "cb-" + account), form["v_md5info"]);
     }
 
+    // The sell form offers each way a seller's accounts allow once, then the offline ways once: a seller with
+    // only a Tenpay QQ account sells through 财付通, whose order page links the escrow payment; one with only
+    // an Alipay account gets 支付宝.
+    [Fact]
+    public void ASellerWithOnlyAQqOrAlipayAccountIsOfferedItOnceBesideTheOfflineWays()
+    {
+        var cls = MemberShopTests.Class(Unique("类"));
+        var title = Unique("支付商品");
+        string[] Ways(string field, string way)
+        {
+            var name = Unique("wseller");
+            MemberShopTests.Seller(name);
+            var s = MemberShopTests.LogIn(name);
+            s.Get("VipUser/YX_alipay.aspx");
+            Assert.Contains("操作成功", s.Post(new Dictionary<string, string> { [field] = new Random().Next(10000, 99999999).ToString(), ["CheckBox1"] = "on" }, "Button1"));
+            var form = MemberShopTests.Sell(s, 1, cls, new Dictionary<string, string> { ["stitle"] = title + field, ["content"] = "说明", ["dwNum"] = "5", ["dwPrice_bin"] = "10", ["cTransportType"] = "2", ["dwNormalMailPrice"] = "8", ["dwExpressMailPrice"] = "12", ["dwEMSMailPrice"] = "20", ["cSendType"] = way });
+            return Regex.Matches(form, "value = (\\d) +name=cSendType").Select(m => m.Groups[1].Value).ToArray();
+        }
+        Assert.Equal(new[] { "4", "1", "2", "3" }, Ways("TextBox7", "4"));
+        Assert.Equal(new[] { "6", "1", "2", "3" }, Ways("TextBox3", "6"));
+        var product = Convert.ToInt32(Sql.Scalar("select yx_id from yx_product where yx_productname=@p0 and yx_jyfs=6", title + "TextBox3"));
+
+        var b = new Browser();
+        var order = Order(product, b);
+        OrderPage(b);
+        Assert.Contains("btPay", b.Click(Regex.Match(b.Html, "href=([^ ]*md5_pay.aspx[^ ]*) target=_blank title=\"[(]中介担保[)]\">财付通").Groups[1].Value));
+        Assert.EndsWith("payonline/tenpay_med/md5_pay.aspx?type=1&id=" + order, b.Address.ToString());
+    }
+
     [Fact]
     public void TenpayRepliesWithAWrongSignChangeNothingAndTheReturnPageShowsAPaidOrder()
     {

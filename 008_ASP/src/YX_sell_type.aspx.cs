@@ -766,21 +766,6 @@ public partial class VipUser_YX_sell_type : System.Web.UI.Page
                 {
                     yx_zffs += "<input type=radio value = 5  name=cSendType >网银支付<br>";
                 }
-                else
-                {
-                    yx_zffs = "<input type=radio value = 1 name=cSendType checked>款到发货&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;（支持银行转帐、邮局汇款等）<br />";
-                    yx_zffs += "<input type=radio value = 2  name=cSendType>货到付款&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;&nbsp; （支持物流公司代收货款）<br />";
-
-                    yx_zffs += "<input type=radio value = 3 name=cSendType>见商品详情描述<br />";
-                    if (yx_zfsqldr["YX_AdiUser"].ToString() != "")
-                    {
-                        yx_zffs += "<input type=radio value = 4  name=cSendType >支付宝支付<br>";
-                    }
-                    if (yx_zfsqldr["YX_HanKUser"].ToString() != "" && yx_zfsqldr["YX_HankXX"].ToString() != "")
-                    {
-                        yx_zffs += "<input type=radio value = 5  name=cSendType >网银支付<br>";
-                    }
-                }
             }
             yx_zffs += "<input type=radio value = 1 name=cSendType >款到发货&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;（支持银行转帐、邮局汇款等）<br /><input type=radio value = 2  name=cSendType>货到付款&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;&nbsp; （支持物流公司代收货款）<br />";
 
