@@ -48,6 +48,14 @@ public class PaymentGatewayTests
     // The buyer of Order goes on from "订购成功" to the order page (VipUser/Pay_state_info).
     internal static string OrderPage(Browser b) => b.Get(Regex.Match(b.Html, "location.href='([^']*)'").Groups[1].Value);
 
+    // The order page's 财付通 (中介担保) link to payonline/tenpay_med/md5_pay.aspx.
+    const string EscrowLink = "href=([^ ]*md5_pay.aspx[^ ]*) target=_blank title=\"[(]中介担保[)]\">财付通";
+
+    // The logged-in seller sells a fixed-price product at 10 (post 8, express 12, EMS 20) in the class through
+    // the given way (cSendType) on YX_sell_type; returns the form that offered the ways.
+    static string Sell(Browser s, int cls, string title, string way) =>
+        MemberShopTests.Sell(s, 1, cls, new Dictionary<string, string> { ["stitle"] = title, ["content"] = "说明", ["dwNum"] = "5", ["dwPrice_bin"] = "10", ["cTransportType"] = "2", ["dwNormalMailPrice"] = "8", ["dwExpressMailPrice"] = "12", ["dwEMSMailPrice"] = "20", ["cSendType"] = way });
+
     static int OrderState(int order) => Convert.ToInt32(Sql.Scalar("select yx_orderstart from yx_orderform where yx_id=@p0", order));
 
     // Tenpay's reply (notify or return): the fields in the signed order, then sign.
@@ -74,7 +82,7 @@ public class PaymentGatewayTests
         int Sold(string way)
         {
             var title = Unique("支付商品");
-            Assert.Contains("value = " + way + "  name=cSendType", MemberShopTests.Sell(s, 1, cls, new Dictionary<string, string> { ["stitle"] = title, ["content"] = "说明", ["dwNum"] = "5", ["dwPrice_bin"] = "10", ["cTransportType"] = "2", ["dwNormalMailPrice"] = "8", ["dwExpressMailPrice"] = "12", ["dwEMSMailPrice"] = "20", ["cSendType"] = way }));
+            Assert.Contains("value = " + way + "  name=cSendType", Sell(s, cls, title, way));
             Assert.Contains("商品发布成功", s.Html);
             return Convert.ToInt32(Sql.Scalar("select yx_id from yx_product where yx_productname=@p0", title));
         }
@@ -85,7 +93,7 @@ public class PaymentGatewayTests
         OrderPage(b);
         Assert.Contains("财付通支付&nbsp;&nbsp;&nbsp;<font color=red>官方担保</font>", b.Html);
         Assert.Contains(">官方担保</a>", b.Html);
-        b.Click(Regex.Match(b.Html, "href=([^ ]*md5_pay.aspx[^ ]*) target=_blank title=\"[(]中介担保[)]\">财付通").Groups[1].Value);
+        b.Click(Regex.Match(b.Html, EscrowLink).Groups[1].Value);
         b.Post(new Dictionary<string, string>(), "btPay");
         Assert.StartsWith("http://127.0.0.1:8080/payonline/gateway/tenpay?", b.Address.ToString());
         var q = HttpUtility.ParseQueryString(b.Address.Query);
@@ -127,7 +135,7 @@ public class PaymentGatewayTests
             var s = MemberShopTests.LogIn(name);
             s.Get("VipUser/YX_alipay.aspx");
             Assert.Contains("操作成功", s.Post(new Dictionary<string, string> { [field] = new Random().Next(10000, 99999999).ToString(), ["CheckBox1"] = "on" }, "Button1"));
-            var form = MemberShopTests.Sell(s, 1, cls, new Dictionary<string, string> { ["stitle"] = title + field, ["content"] = "说明", ["dwNum"] = "5", ["dwPrice_bin"] = "10", ["cTransportType"] = "2", ["dwNormalMailPrice"] = "8", ["dwExpressMailPrice"] = "12", ["dwEMSMailPrice"] = "20", ["cSendType"] = way });
+            var form = Sell(s, cls, title + field, way);
             return Regex.Matches(form, "value = (\\d) +name=cSendType").Select(m => m.Groups[1].Value).ToArray();
         }
         Assert.Equal(new[] { "4", "1", "2", "3" }, Ways("TextBox7", "4"));
@@ -137,7 +145,7 @@ public class PaymentGatewayTests
         var b = new Browser();
         var order = Order(product, b);
         OrderPage(b);
-        Assert.Contains("btPay", b.Click(Regex.Match(b.Html, "href=([^ ]*md5_pay.aspx[^ ]*) target=_blank title=\"[(]中介担保[)]\">财付通").Groups[1].Value));
+        Assert.Contains("btPay", b.Click(Regex.Match(b.Html, EscrowLink).Groups[1].Value));
         Assert.EndsWith("payonline/tenpay_med/md5_pay.aspx?type=1&id=" + order, b.Address.ToString());
     }
 
