@@ -104,6 +104,10 @@ public partial class VipUser_YX_ShopBasis : System.Web.UI.Page
         if (dr.Read())
         {
             TextBox1.Text = dr[1].ToString();
+            if (DropDownList1.Items.FindByValue(dr["YX_ShopClass"].ToString()) == null)
+            {
+                DropDownList1.Items.Add(new ListItem("请选择分类", dr["YX_ShopClass"].ToString()));
+            }
             DropDownList1.SelectedValue = dr["YX_ShopClass"].ToString();
             if (Convert.ToInt32(dr["YX_ADdisplay"]) == 0)
             {
@@ -153,6 +157,7 @@ public partial class VipUser_YX_ShopBasis : System.Web.UI.Page
         }
         else
         {
+            dr.Close(); dr.Dispose();
             pinpaibind(0);
 
 
@@ -456,6 +461,7 @@ public partial class VipUser_YX_ShopBasis : System.Web.UI.Page
         if (shopusername.Text.CompareTo(top_vip1._username) == 0)
         {
             DrabeTra.DrabeTra_fc.Show_Msg("不能添加自己");
+            return;
         }
         DrabeTra.YX_sql d = new DrabeTra.YX_sql();
         string safeName = shopusername.Text.Replace("'", "''");
@@ -744,7 +750,10 @@ public partial class VipUser_YX_ShopBasis : System.Web.UI.Page
                 li.Selected = true;
                 shopclass.Items.Add(li);
             }
-            shopclass.SelectedValue = id.ToString();
+            if (shopclass.Items.FindByValue(id.ToString()) != null)
+            {
+                shopclass.SelectedValue = id.ToString();
+            }
             d.Close();
         }
     }
