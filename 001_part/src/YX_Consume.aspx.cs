@@ -104,6 +104,7 @@ public partial class VipUser_YX_Consume : System.Web.UI.Page,IRequiresSessionSta
         else
         {
             DrabeTra_fc.Show_Msg("尚未开通店铺");
+            gaustart=-1;
         }
         dr.Close();
         //未加入且未提交
