@@ -193,12 +193,12 @@ public class VipUser_YX_editsell_type : System.Web.UI.Page, System.Web.SessionSt
 
             dwPrice_auc.Text = dr["YX_ProPrice"].ToString();
             dwPriceToAdd.Text = dr["YX_projjfd"].ToString();
-            if (dr["yx_shopclassid"] != null || dr["yx_shopclassid"] != "")
+            if (dr["yx_shopclassid"] != DBNull.Value && dr["yx_shopclassid"].ToString() != "")
             {
                 Shopclass1.checkid = System.Convert.ToInt32(dr["yx_shopclassid"]);
-                hidpic.Value = dr["yx_spic"].ToString();
-                Label1.Text = dr["yx_num"].ToString();
             }
+            hidpic.Value = dr["yx_spic"].ToString();
+            Label1.Text = dr["yx_num"].ToString();
             yhdyf = System.Convert.ToInt32(dr["yx_yhdyf"]);
             Shopclass1.userid = top_vip1.user_id;
 
@@ -657,8 +657,14 @@ public class VipUser_YX_editsell_type : System.Web.UI.Page, System.Web.SessionSt
             try
             {
                 string webRoot = Server.MapPath("~");
-                string oldPic = Path.GetFullPath(webRoot + Request["hidpic"].ToString());
-                if (IsInsideFolder(oldPic, webRoot))
+                SqlCommand picCmd = new SqlCommand("select yx_spic from yx_product where yx_id=@yx_id and yx_userid=@userid", Exc_sql.con);
+                picCmd.Parameters.AddWithValue("@yx_id", yx_id);
+                picCmd.Parameters.AddWithValue("@userid", userid);
+                Exc_sql.Open();
+                string storedPic = Convert.ToString(picCmd.ExecuteScalar());
+                Exc_sql.Close();
+                string oldPic = Path.GetFullPath(Path.Combine(webRoot, storedPic));
+                if (storedPic != "" && IsInsideFolder(oldPic, Path.Combine(webRoot, "YX_UpFile/Small")))
                 {
                     File.Delete(oldPic);
                 }
