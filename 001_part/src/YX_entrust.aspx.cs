@@ -261,6 +261,7 @@ public partial class VipUser_YX_Entrust : System.Web.UI.Page
             if (Exc_sql.YX_Execint(sql) != 0)
             {
                 DrabeTra_fc.Show_Msg ("此功能尚未开启");
+                return;
             }
             sql = "select yx_shopdj,yx_endtime from YX_Shop where yx_shopuserid  =" + userid + "";
             SqlDataReader dr = Exc_sql.Re_dr(sql);
@@ -272,6 +273,8 @@ public partial class VipUser_YX_Entrust : System.Web.UI.Page
             else
             {
                 DrabeTra_fc.Show_Msg("您未开店不能开通此功能");
+                dr.Close();
+                return;
             }
             dr.Close();
             if (shopdj == Convert.ToInt32(this.DropDdj.SelectedValue.ToString()) && endtime < DateTime.Now)
@@ -368,6 +371,7 @@ public partial class VipUser_YX_Entrust : System.Web.UI.Page
             if (yx_bankmny == null || yx_bankmny == "")
             {
                 DrabeTra_fc.Show_Msg("提现帐户尚未数值", "yx_alipay.aspx");
+                return;
             }
             sql = "select YX_Rui from YX_WebInfo";
             double ruim = Convert.ToDouble(Exc_sql.YX_GetObj(sql).ToString());//最小提现金额
@@ -381,11 +385,17 @@ public partial class VipUser_YX_Entrust : System.Web.UI.Page
                 double tt_money = Convert.ToDouble(Exc_sql.YX_GetObj(sql).ToString());//读取余额数量
                 if (rui <= tt_money)   //如果满足提取金额则可以提取 
                 {
-                    sql = "insert into yx_rui (yx_userid,yx_money,yx_time) values(" + userid + "," + rui + ",'" + DateTime.Now + "') ";
-                    Exc_sql.YX_ExecSql(sql);
-                    sql = "update YX_UserInfo set yx_money=yx_money-" + rui + " where yx_userid=" + userid + "";
-                    Exc_sql.YX_ExecSql(sql);
-                    DrabeTra_fc.Show_Msg("提现成功，等到官方入帐", "?");
+                    sql = "update YX_UserInfo set yx_money=yx_money-" + rui + " where yx_userid=" + userid + " and yx_money>=" + rui + "";
+                    if (new SqlCommand(sql, Exc_sql.con).ExecuteNonQuery() == 1)
+                    {
+                        sql = "insert into yx_rui (yx_userid,yx_money,yx_time) values(" + userid + "," + rui + ",'" + DateTime.Now + "') ";
+                        Exc_sql.YX_ExecSql(sql);
+                        DrabeTra_fc.Show_Msg("提现成功，等到官方入帐", "?");
+                    }
+                    else
+                    {
+                        DrabeTra_fc.Show_Msg("余额不满足提现金额");
+                    }
                 }
                 else 
                 {
