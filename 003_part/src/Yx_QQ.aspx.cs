@@ -13,6 +13,7 @@ using System.Data.SqlClient;
 public partial class Admin_QQ_Yx_QQ : System.Web.UI.Page
 {
     DrabeTra.YX_sql Exc_sql = new DrabeTra.YX_sql();
+    private bool qqInserted;
 
 
     protected void Page_Load(object sender, EventArgs e)
@@ -109,6 +110,7 @@ public partial class Admin_QQ_Yx_QQ : System.Web.UI.Page
             try
             {
                 cmd.ExecuteNonQuery();
+                qqInserted = true;
             }
             catch (Exception ex)
             {
@@ -191,7 +193,8 @@ public partial class Admin_QQ_Yx_QQ : System.Web.UI.Page
         else
         {
             InsertQQ();
-            Response.Write("<script>alert('在线服务QQ添加成功！');location.href='Yx_QQ.aspx';</script>");
+            if (qqInserted)
+                Response.Write("<script>alert('在线服务QQ添加成功！');location.href='Yx_QQ.aspx';</script>");
             Response.End();
         }
     }
