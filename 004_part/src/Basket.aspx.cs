@@ -54,7 +54,7 @@ public partial class Basket : System.Web.UI.Page
 
                 while (yx_dr0.Read())
                 {
-                    yx_shdz = yx_shdz + "<div style='color:#808080;font-size:14px'><input type=radio onclick=document.getElementById('xs').style.display='none';document.getElementById('news').value='1'; checked name=dz value=" + Convert.ToInt32(yx_dr0["yx_id"]) + ">" + Convert.ToString(yx_dr0["yx_userproname"]) + ";" + yx_dr0["yx_userpromoble"].ToString() + "/" + yx_dr0["yx_userprotel"].ToString() + ";" + yx_dr0["yx_userproaddress"].ToString() + ";(" + yx_dr0["yx_userpropost"].ToString() + ")</div>";
+                    yx_shdz = yx_shdz + "<div style='color:#808080;font-size:14px'><input type=radio onclick=document.getElementById('xs').style.display='none';document.getElementById('news').value='1'; checked name=dz value=" + Convert.ToInt32(yx_dr0["yx_id"]) + ">" + HttpUtility.HtmlEncode(Convert.ToString(yx_dr0["yx_userproname"])) + ";" + HttpUtility.HtmlEncode(yx_dr0["yx_userpromoble"].ToString()) + "/" + HttpUtility.HtmlEncode(yx_dr0["yx_userprotel"].ToString()) + ";" + HttpUtility.HtmlEncode(yx_dr0["yx_userproaddress"].ToString()) + ";(" + HttpUtility.HtmlEncode(yx_dr0["yx_userpropost"].ToString()) + ")</div>";
                     
                     yx_userproname=Convert.ToString(yx_dr0["yx_userproname"]);
                     yx_userpromoble=Convert.ToString(yx_dr0["yx_userpromoble"]);
@@ -129,7 +129,7 @@ public partial class Basket : System.Web.UI.Page
 
 
 
-            yx_shdz = yx_shdz + "<td align=left class=desc><div style=color:#808080><input type=checkbox value=1 name=checkd />保存为常用地址</div></td></tr></table></div></td></tr><input type=hidden value='" + id + "' name=yx_id>";
+            yx_shdz = yx_shdz + "<td align=left class=desc><div style=color:#808080><input type=checkbox value=1 name=checkd />保存为常用地址</div></td></tr></table></div></td></tr><input type=hidden value='" + HttpUtility.HtmlEncode(Convert.ToString(id)).Replace("'", "&#39;") + "' name=yx_id>";
 
             yx_dr0.Close();
             yx_dr0.Dispose();
