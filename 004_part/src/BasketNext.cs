@@ -56,6 +56,11 @@ public class BasketNext : System.Web.UI.Page
             if (Request["dwnum"] != null && Request["dwnum"] != "")
             {
                 dwNum = Convert.ToInt32(Request["dwNum"]);
+                if (dwNum <= 0)
+                {
+                    DrabeTra.DrabeTra_fc.Show_Msg("请输入正确的数量");
+                    Response.End();
+                }
             }
             else
             {
@@ -129,7 +134,7 @@ public class BasketNext : System.Web.UI.Page
             }
             else
             {
-                sql = "select * from yx_promanger where yx_id="+dz+"";
+                sql = "select * from yx_promanger where yx_id="+dz+" and yx_userid=" + userid + "";
                 SqlDataReader drAddr;
                 drAddr=Exsql.Re_dr(sql);
                 if (drAddr.Read())
@@ -306,7 +311,7 @@ public class BasketNext : System.Web.UI.Page
             cs.sendmail(smtp_username, sendemail_addr, smtp_userpass, sendemail_to, msg_title, msg_nr);
             Exsql.Open();
 
-            sql = "select yx_id from yx_orderform where yx_orderformid='" + ordersql + "'";
+            sql = "select yx_id from yx_orderform where yx_orderformid='" + ordersql + "' and yx_reuserid=" + userid + "";
             int ordersqlid = Exsql.YX_Execint(sql);
             DrabeTra.DrabeTra_fc.Show_Msg("订购成功!", "vipuser/Pay_state_info.aspx?orderid=" + ordersqlid + "&YX_proID=" + yx_id + "");
             Response.End();
@@ -325,12 +330,14 @@ public class BasketNext : System.Web.UI.Page
             if (Convert.ToInt32(dr[0]) < num)
             {
                 DrabeTra.DrabeTra_fc.Show_Msg("当前只有" + Convert.ToInt32(dr[0]) + "件库存,请返回修改购卖量");
+                Response.End();
             }
             if (Convert.ToInt32(dr[1]) != 0)//如果存在不等于0，则根据参数设置购买量
             {
                 if (Convert.ToInt32(dr[1]) < num)
                 {
                     DrabeTra.DrabeTra_fc.Show_Msg("此商品限制了购卖数量为"+Convert.ToInt32(dr[1])+"件,请返回修改购卖量");
+                    Response.End();
                 }
             }
         }
