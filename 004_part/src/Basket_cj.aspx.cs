@@ -47,7 +47,7 @@ public partial class Basket_cj : System.Web.UI.Page
                 sr_dz = "<tr><td width=18% align=right valign=top >选择收货地址：</td><td align=left class=desc><img onclick=document.getElementById('xs').style.display='';document.getElementById('news').value='0'; src=images/new_address.gif>";
                 while (dr_sr_dz.Read())
                 {
-                    sr_dz += "<div style='color:#808080;font-size:14px'><input type=radio onclick=document.getElementById('xs').style.display='none';document.getElementById('news').value='1'; checked name=dz value=" + Convert.ToInt32(dr_sr_dz["yx_id"]) + ">" + Convert.ToString(dr_sr_dz["yx_userproname"]) + ";" + dr_sr_dz["yx_userpromoble"].ToString() + "/" + dr_sr_dz["yx_userprotel"].ToString() + ";" + dr_sr_dz["yx_userproaddress"].ToString() + ";(" + dr_sr_dz["yx_userpropost"].ToString() + ")</div>";
+                    sr_dz += "<div style='color:#808080;font-size:14px'><input type=radio onclick=document.getElementById('xs').style.display='none';document.getElementById('news').value='1'; checked name=dz value=" + Convert.ToInt32(dr_sr_dz["yx_id"]) + ">" + HttpUtility.HtmlEncode(Convert.ToString(dr_sr_dz["yx_userproname"])) + ";" + HttpUtility.HtmlEncode(dr_sr_dz["yx_userpromoble"].ToString()) + "/" + HttpUtility.HtmlEncode(dr_sr_dz["yx_userprotel"].ToString()) + ";" + HttpUtility.HtmlEncode(dr_sr_dz["yx_userproaddress"].ToString()) + ";(" + HttpUtility.HtmlEncode(dr_sr_dz["yx_userpropost"].ToString()) + ")</div>";
                 }
                 sr_dz += "</td></tr>";
                 sr_dz += "<tr><td colspan=2><div id=xs style='display:none'><table><tr><td width=18% align=right valign=top>收货人姓名：</td><td align=left class=desc>";
@@ -129,13 +129,13 @@ public partial class Basket_cj : System.Web.UI.Page
             MyPageTemplate = DrabeTra.ReplaceHtmlTag(MyPageTemplate);
             MyPageTemplate = DrabeTra.GetStaticTag(MyPageTemplate);
             MyPageTemplate = MyPageTemplate.Replace("{$yx_basket_shdz$}", sr_dz);
-            MyPageTemplate = MyPageTemplate.Replace("{$yx_basket_buy$}", buyname);
-            MyPageTemplate = MyPageTemplate.Replace("{$yx_basket_proname$}", proname);
+            MyPageTemplate = MyPageTemplate.Replace("{$yx_basket_buy$}", HttpUtility.HtmlEncode(buyname));
+            MyPageTemplate = MyPageTemplate.Replace("{$yx_basket_proname$}", HttpUtility.HtmlEncode(proname));
             MyPageTemplate = MyPageTemplate.Replace("{$yx_basket_price$}", curr_jg.ToString());
             MyPageTemplate = MyPageTemplate.Replace("{$yx_basket_jjprice$}", jjfd.ToString());
             MyPageTemplate = MyPageTemplate.Replace("{$yx_basket_cjprice$}", cjprice.ToString()+proj_jg.ToString());
             MyPageTemplate = MyPageTemplate.Replace("{$yx_basket_yhfs$}", yunfei);
-            MyPageTemplate = MyPageTemplate.Replace("{$yx_id$}", id);
+            MyPageTemplate = MyPageTemplate.Replace("{$yx_id$}", HttpUtility.HtmlEncode(id));
             sb.Append(MyPageTemplate);
             sb.Replace("{$Hope_Context$}", "");
             sb.Replace("{$Hope_Brand$}", "");
