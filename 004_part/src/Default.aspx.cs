@@ -25,6 +25,7 @@ public partial class _Default : System.Web.UI.Page
         if (Request.Params["Flag"] == "LoginOut" && Request.Cookies[CHP.ProductPages.ProductCMS.GetCookieName()] != null)
         {
             DrabeTra_CMS chinit = new DrabeTra_CMS();
+            string userid = Request.Cookies[CHP.ProductPages.ProductCMS.GetCookieName()].Values["CH_userid"];
             HttpCookie cookie = new HttpCookie(CHP.ProductPages.ProductCMS.GetCookieName());
             cookie.Values.Clear();
             cookie.Expires = DateTime.Now.AddYears(-1);
@@ -32,8 +33,8 @@ public partial class _Default : System.Web.UI.Page
             int bbsopen = chinit.bbsopen;
             if (bbsopen == 1)
             {
-                Users.UpdateOnlineTime(Convert.ToInt32(Request.Cookies[CHP.ProductPages.ProductCMS.GetCookieName()].Values["CH_userid"]));
-                OnlineUsers.DeleteRows(Convert.ToInt32(Request.Cookies[CHP.ProductPages.ProductCMS.GetCookieName()].Values["CH_userid"]));
+                Users.UpdateOnlineTime(Convert.ToInt32(userid));
+                OnlineUsers.DeleteRows(Convert.ToInt32(userid));
                 ForumUtils.ClearUserCookie();
             }
         }
