@@ -15,16 +15,23 @@ public partial class Erro : System.Web.UI.Page
     protected void Page_Load(object sender, EventArgs e)
     {
         this.Exsql.Open();
-        string Strreturn = "";
-        StringBuilder strTemp = new StringBuilder();
-        DrabeTra_CMS cms = new DrabeTra_CMS();
-        Strreturn = cms.GetAllTag("Erro");
-        Strreturn = cms.GetUserTag(Strreturn);
-        Strreturn = cms.ReplaceHtmlTag(Strreturn);
-        Strreturn = cms.GetStaticTag(Strreturn);
-        Strreturn = cms.ReplaceHtmlTag(Strreturn);
-        strTemp.Append(Strreturn);
-        strTemp.Replace("{$Hope_Skin$}", cms.SitSkinName());
-        Response.Write(strTemp.ToString());
+        try
+        {
+            string Strreturn = "";
+            StringBuilder strTemp = new StringBuilder();
+            DrabeTra_CMS cms = new DrabeTra_CMS();
+            Strreturn = cms.GetAllTag("Erro");
+            Strreturn = cms.GetUserTag(Strreturn);
+            Strreturn = cms.ReplaceHtmlTag(Strreturn);
+            Strreturn = cms.GetStaticTag(Strreturn);
+            Strreturn = cms.ReplaceHtmlTag(Strreturn);
+            strTemp.Append(Strreturn);
+            strTemp.Replace("{$Hope_Skin$}", cms.SitSkinName());
+            Response.Write(strTemp.ToString());
+        }
+        finally
+        {
+            this.Exsql.Close();
+        }
     }
 }
