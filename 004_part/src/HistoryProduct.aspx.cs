@@ -31,7 +31,7 @@ public partial class HistoryProduct : System.Web.UI.Page
      */
     public string ReplaceHtmlTag(string temp)
     {
-        string pat = @"{#(.*)#}";
+        string pat = @"{#(.*?)#}";
         StringBuilder builder = new StringBuilder();
         StringBuilder TagList=new StringBuilder();
         string str = "";
