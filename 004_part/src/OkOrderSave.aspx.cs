@@ -32,11 +32,11 @@ public partial class OkOrderSave : System.Web.UI.Page
         string Pay = "";
         if (Request["Alipay"] == "支付宝")
         {
-            Pay = "<a href=payonline/Alipay/StandardPay.aspx?proPrice=" + Request["SumPri"] + "&proName=" + Request["Order"] + "&proPost=" + YX_NPost + "><img src=\"{$Hope_SitUrl$}{$Hope_Skin$}images/Alipay1.gif\" border=0></a>";
+            Pay = "<a href=payonline/Alipay/StandardPay.aspx?proPrice=" + HttpUtility.UrlEncode(Request["SumPri"]) + "&proName=" + HttpUtility.UrlEncode(Request["Order"]) + "&proPost=" + YX_NPost + "><img src=\"{$Hope_SitUrl$}{$Hope_Skin$}images/Alipay1.gif\" border=0></a>";
         }
         else if (Request["Alipay"] == "网银在线")
         {
-            Pay = "<a href=payonline/chinabank/Send.aspx?v_amount=" + Request["SumPri"] + "&v_oid=" + Request["Order"] + "><img src=\"{$Hope_SitUrl$}{$Hope_Skin$}images/12060.gif\" border=0></a>";
+            Pay = "<a href=payonline/chinabank/Send.aspx?v_amount=" + HttpUtility.UrlEncode(Request["SumPri"]) + "&v_oid=" + HttpUtility.UrlEncode(Request["Order"]) + "><img src=\"{$Hope_SitUrl$}{$Hope_Skin$}images/12060.gif\" border=0></a>";
         }
         else
         {
@@ -58,8 +58,8 @@ public partial class OkOrderSave : System.Web.UI.Page
         temp = cms.GetStaticTag(temp);
 
         builder.Append(temp);
-        builder.Replace("{$Hope_SumPrice$}", Request["SumPri"]);
-        builder.Replace("{$Hope_OrderID$}", Request["Order"]);
+        builder.Replace("{$Hope_SumPrice$}", HttpUtility.HtmlEncode(Request["SumPri"]));
+        builder.Replace("{$Hope_OrderID$}", HttpUtility.HtmlEncode(Request["Order"]));
         builder.Replace("{$Hope_Skin$}", cms.SitSkinName());
         #endregion
 
