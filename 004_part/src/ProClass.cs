@@ -50,7 +50,7 @@ public partial class ProClass : System.Web.UI.Page
 
         if (isChild != 0)
         {
-            SqlDataReader Dr = Exsql.Re_dr("select YX_ID from YX_ProductClass where YX_ParentPath like '" + ParentPath + "%'");
+            SqlDataReader Dr = Exsql.Re_dr("select YX_ID from YX_ProductClass where YX_ParentPath='" + ParentPath + "' or YX_ParentPath like '" + ParentPath + ",%'");
             while (Dr.Read())
             {
                 childIdList = childIdList + Dr["YX_ID"].ToString() + ",";
@@ -66,6 +66,7 @@ public partial class ProClass : System.Web.UI.Page
         else
         {
             childIdList = YX_ID.ToString();
+            Exsql.Close();
         }
 
         return childIdList;
