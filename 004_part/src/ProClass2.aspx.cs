@@ -63,6 +63,7 @@ public partial class ProClass2 : System.Web.UI.Page
         else
         {
             str = YX_ID.ToString();
+            Exsql.Close();
         }
             
         return str;
