@@ -126,7 +126,7 @@ public partial class Basket_cjNext : System.Web.UI.Page
             }
             else
             {
-                string cc = "select * from yx_promanger where yx_id="+dz+"";
+                string cc = "select * from yx_promanger where yx_id="+dz+" and yx_userid="+userid+"";
                 
                 SqlDataReader ccd = Exsql.Re_dr(cc);
                 if (ccd.Read())
@@ -222,6 +222,10 @@ public partial class Basket_cjNext : System.Web.UI.Page
             catch(Exception ex)
             {
                 throw new Exception(ex.Message);
+            }
+            finally
+            {
+                Exsql.Close();
             }
             cmd.Dispose();
             DrabeTra.DrabeTra_fc.Show_Msg("出价成功!", "ShowProduct.aspx?YX_MID=" + yx_id + "");
