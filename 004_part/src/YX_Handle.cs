@@ -94,7 +94,7 @@ public class YX_Handle : System.Web.UI.Page
                     int proid;
                     int.TryParse(pharse, out proid);
                     string sql3 = "select top 5 yx_id,yx_maiuser,yx_votecontent,yx_hfContent,yx_user,yx_votetiem,yx_voidhftime from yx_vote inner join yx_userinfo on yx_vote.yx_maiuser=yx_userinfo.yx_userid where yx_proid=" + proid + " and yx_voidtype=1 ";
-                    if (user_ID == uid)
+                    if (user_ID != 0 && user_ID == uid)
                     {
                         sql3 = sql3 + " order by yx_voidhftime desc";
                     }
@@ -116,24 +116,24 @@ public class YX_Handle : System.Web.UI.Page
                             else
                                 BgColor = "#F8F8F8";
                             strTable.Append("<table width=100% border=0 bgcolor=" + BgColor + "><tr><td align=left><a href=../infouser.aspx?uin=" + myreader["yx_user"] + ">" + myreader["yx_user"] + "</a></td><td width=130>");
-                            if (user_ID == uid)
+                            if (user_ID != 0 && user_ID == uid)
                             {
                                 if (myreader["yx_hfContent"].ToString() == "")
                                 {
-                                    strTable.Append("<a href=../yx_provotere.aspx?proid=" + pharse + "&voteid=" + Convert.ToInt32(myreader["yx_id"]) + "><img border=0 src=../images/comm_btn_reply.gif></a>&nbsp;<a href=../yx_provotere.aspx?Action=del&proid=" + pharse + "&voteid=" + Convert.ToInt32(myreader["yx_id"]) + " ><img src=../images/comm_btn_delete.gif border=0></a>");
+                                    strTable.Append("<a href=../yx_provotere.aspx?proid=" + proid + "&voteid=" + Convert.ToInt32(myreader["yx_id"]) + "><img border=0 src=../images/comm_btn_reply.gif></a>&nbsp;<a href=../yx_provotere.aspx?Action=del&proid=" + proid + "&voteid=" + Convert.ToInt32(myreader["yx_id"]) + " ><img src=../images/comm_btn_delete.gif border=0></a>");
 
                                 }
                                 else
                                 {
-                                    strTable.Append("<a href=../yx_provotere.aspx?Action=del&proid=" + pharse + "&voteid=" + Convert.ToInt32(myreader["yx_id"]) + " ><img src=../images/comm_btn_delete.gif></a>");
+                                    strTable.Append("<a href=../yx_provotere.aspx?Action=del&proid=" + proid + "&voteid=" + Convert.ToInt32(myreader["yx_id"]) + " ><img src=../images/comm_btn_delete.gif></a>");
                                 }
                             }
-                            strTable.Append("</td></tr><tr><td align=left><img src=../images/comm_btn_question.gif align=center>&nbsp;&nbsp;" + myreader["yx_votecontent"] + "</td><td width=130 style=color:#959595>[" + myreader["yx_votetiem"] + "]</td></tr>");
-                            strTable.Append("<tr><td align=left><img src=../images/comm_btn_answer.gif align=center>&nbsp;&nbsp;" + myreader["yx_hfContent"] + "</td><td width=130 style=color:#959595>[" + myreader["yx_voidhftime"] + "]</td></tr></table>");
+                            strTable.Append("</td></tr><tr><td align=left><img src=../images/comm_btn_question.gif align=center>&nbsp;&nbsp;" + HttpUtility.HtmlEncode(myreader["yx_votecontent"].ToString()) + "</td><td width=130 style=color:#959595>[" + myreader["yx_votetiem"] + "]</td></tr>");
+                            strTable.Append("<tr><td align=left><img src=../images/comm_btn_answer.gif align=center>&nbsp;&nbsp;" + HttpUtility.HtmlEncode(myreader["yx_hfContent"].ToString()) + "</td><td width=130 style=color:#959595>[" + myreader["yx_voidhftime"] + "]</td></tr></table>");
                             i += 1;
 
                         }
-                        if (user_ID != uid)
+                        if (user_ID != uid || user_ID == 0)
                         {
                             if (user_ID == 0)
                             {
@@ -141,7 +141,7 @@ public class YX_Handle : System.Web.UI.Page
                             }
                             else
                             {
-                                strTable.Append("<form action=../ShowProduct.aspx method=post><input type=hidden name=YX_MID value=" + pharse + "><input type=hidden name=yx_user value=" + uid + "><input type=hidden value=ly name=action><TABLE cellSpacing=0 cellPadding=0 align=center border=0><TBODY><TR>");
+                                strTable.Append("<form action=../ShowProduct.aspx method=post><input type=hidden name=YX_MID value=" + proid + "><input type=hidden name=yx_user value=" + uid + "><input type=hidden value=ly name=action><TABLE cellSpacing=0 cellPadding=0 align=center border=0><TBODY><TR>");
                                 strTable.Append("<TD align=left><IMG height=11 src=../images/logo_question.gif width=16>咨询或评论：（字数在2~120之间）</TD><TD align=right></TD></TR><TR><TD align=middle colSpan=2><DIV id=hide_msg></DIV><TEXTAREA id=leavemsgarea  name=leavemsgarea rows=7 cols=80></TEXTAREA></TD></TR><TR><TD height=24 colspan=2 align=center><INPUT type=submit value= 确　定  name=Submit><INPUT type=reset value= 清　空  name=Submit></TD></TR></TBODY></TABLE></Form>");
                             }
                         }
@@ -156,7 +156,7 @@ public class YX_Handle : System.Web.UI.Page
                         myreader.Close();
                         myreader.Dispose();
                     }
-                    Response.Write("document.write('" + strTable.ToString() + "')");
+                    Response.Write("document.write('" + strTable.ToString().Replace("\\", "\\\\").Replace("'", "\\'").Replace("\r", "\\r").Replace("\n", "\\n") + "')");
 
                 }
                 else if (falg == "{$Hope_xxjl$}") //销售记录
@@ -258,7 +258,7 @@ public class YX_Handle : System.Web.UI.Page
                         myreaderj.Close();
                         myreaderj.Dispose();
                         Hope_xxjl = strTable1.ToString();
-                        Response.Write("document.write('" + Hope_xxjl.ToString() + "')");
+                        Response.Write("document.write('" + Hope_xxjl.ToString().Replace("\\", "\\\\").Replace("'", "\\'").Replace("\r", "\\r").Replace("\n", "\\n") + "')");
                     }
                     else
                     {
@@ -315,7 +315,7 @@ public class YX_Handle : System.Web.UI.Page
                         myreaderp.Dispose();
                         exsql.Close();
                         Hope_xxjl = strTable1.ToString();
-                        Response.Write("document.write('" + Hope_xxjl.ToString() + "')");
+                        Response.Write("document.write('" + Hope_xxjl.ToString().Replace("\\", "\\\\").Replace("'", "\\'").Replace("\r", "\\r").Replace("\n", "\\n") + "')");
                     }
                 }
             }
