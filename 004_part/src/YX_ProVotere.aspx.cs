@@ -142,14 +142,14 @@ public partial class YX_ProVotere : System.Web.UI.Page
             }
             else
             {
-                string yx_hfcontent = DRshow["yx_hfcontent"].ToString();
+                string yx_hfcontent = HttpUtility.HtmlEncode(DRshow["yx_hfcontent"].ToString());
 
                 bulider.Append("<FORM name=formddd method=post action='?Action=OK" + buyproifstr + "' target=_top onsubmit=\"return Validator.Validate(document.getElementById('formddd'),2)\"><TABLE cellSpacing=0 cellPadding=5 width=100% border=0>");
                 bulider.Append("<input type=hidden value=" + proid + " name=proid>");
                 bulider.Append("<input type=hidden value=" + voteid + " name=voteid>");
-                bulider.Append("\r\n  <TBODY>\r\n  <TR>\r\n    <TD class=line_dashed2 align=right width=80 height=30><B>提问者：</B></TD>\r\n    <TD class=line_dashed2>" + DRshow["yx_user"] + "</TD></TR>");
+                bulider.Append("\r\n  <TBODY>\r\n  <TR>\r\n    <TD class=line_dashed2 align=right width=80 height=30><B>提问者：</B></TD>\r\n    <TD class=line_dashed2>" + HttpUtility.HtmlEncode(Convert.ToString(DRshow["yx_user"])) + "</TD></TR>");
                 bulider.Append("\r\n  <TR>\r\n    <TD class=line_dashed2 align=right height=25><B>日　期</B>：</TD>\r\n    <TD class=line_dashed2>" + DRshow["yx_votetiem"] + "</TD></TR>");
-                bulider.Append("\r\n  <TR>\r\n    <TD class=line_dashed2 align=right height=25><B>问　题：</B></TD>\r\n    <TD class=line_dashed2>" + DRshow["yx_votecontent"] + "</TD></TR>");
+                bulider.Append("\r\n  <TR>\r\n    <TD class=line_dashed2 align=right height=25><B>问　题：</B></TD>\r\n    <TD class=line_dashed2>" + HttpUtility.HtmlEncode(Convert.ToString(DRshow["yx_votecontent"])) + "</TD></TR>");
                 bulider.Append("\r\n  <TR>\r\n    <TD vAlign=top align=right><B>回　复：</B></TD>\r\n    <TD><TEXTAREA name=replycontent rows=6 cols=40 require='true' datatype='LimitB' min='3' max='100'  msg='回复最少3字,最多100字'>" + yx_hfcontent + "</TEXTAREA></TD></TR>");
                 bulider.Append("\r\n  <TR>\r\n    <TD>&nbsp;</TD>\r\n    <TD>回复最多100字 <INPUT type=submit value= 确定 style='width:50px'> <INPUT type=reset value= 清空  style='width:50px' name=重置></TD></TR></TBODY></TABLE>\t</FORM>");
             }
@@ -160,7 +160,7 @@ public partial class YX_ProVotere : System.Web.UI.Page
         temp = cms.GetAllTag("YX_ProVotere");
 
         temp = temp.Replace("{$Hope_ShowWriteVote$}", bulider.ToString());
-        temp = temp.Replace("{$Hope_SiteUser$}", Request["vipstr"]);
+        temp = temp.Replace("{$Hope_SiteUser$}", HttpUtility.HtmlEncode(Request["vipstr"]));
         Response.Write(temp);
 
 
