@@ -154,10 +154,10 @@ public partial class YX_ShopVotere : System.Web.UI.Page
                 stb.Append("<input type=hidden value=" + yx_proid + " name=proid>");
                 stb.Append("<input type=hidden value=" + yx_voteid + " name=voteid>");
                 stb.Append("" +
-                          "\r\n  <TBODY>\r\n  <TR>\r\n    <TD class=line_dashed2 align=right width=80 height=30><B>提问者：</B></TD>\r\n    <TD class=line_dashed2>" + dr["yx_user"] + "</TD></TR>"
+                          "\r\n  <TBODY>\r\n  <TR>\r\n    <TD class=line_dashed2 align=right width=80 height=30><B>提问者：</B></TD>\r\n    <TD class=line_dashed2>" + HttpUtility.HtmlEncode(dr["yx_user"].ToString()) + "</TD></TR>"
                           + "\r\n  <TR>\r\n    <TD class=line_dashed2 align=right height=25><B>日　期</B>：</TD>\r\n    <TD class=line_dashed2>" + dr["yx_votetiem"] + "</TD></TR>"
-            + "\r\n  <TR>\r\n    <TD class=line_dashed2 align=right height=25><B>问　题：</B></TD>\r\n    <TD class=line_dashed2>" + dr["yx_votecontent"] + "</TD></TR>"
-                + "\r\n  <TR>\r\n    <TD vAlign=top align=right><B>回　复：</B></TD>\r\n    <TD><TEXTAREA name=replycontent rows=6 cols=40 require='true' datatype='LimitB' min='3' max='100'  msg='回复最少3字,最多100字'>" + yx_hfcontent + "</TEXTAREA></TD></TR>"
+            + "\r\n  <TR>\r\n    <TD class=line_dashed2 align=right height=25><B>问　题：</B></TD>\r\n    <TD class=line_dashed2>" + HttpUtility.HtmlEncode(dr["yx_votecontent"].ToString()) + "</TD></TR>"
+                + "\r\n  <TR>\r\n    <TD vAlign=top align=right><B>回　复：</B></TD>\r\n    <TD><TEXTAREA name=replycontent rows=6 cols=40 require='true' datatype='LimitB' min='3' max='100'  msg='回复最少3字,最多100字'>" + HttpUtility.HtmlEncode(yx_hfcontent) + "</TEXTAREA></TD></TR>"
                 + "\r\n  <TR>\r\n    <TD>&nbsp;</TD>\r\n    <TD>回复最多100字 <INPUT type=submit value= 确定 style='width:50px'> <INPUT type=reset value= 清空  style='width:50px' name=重置></TD></TR></TBODY></TABLE>\t</FORM>");
             }
         }
@@ -172,7 +172,7 @@ public partial class YX_ShopVotere : System.Web.UI.Page
         resoult = Str.ReplaceHtmlTag(resoult);
         resoult = Str.GetStaticTag(resoult);
         resoult = resoult.Replace("{$Hope_ShowWriteVote$}", stb.ToString());
-        resoult = resoult.Replace("{$Hope_SiteUser$}", Request["vipstr"]);
+        resoult = resoult.Replace("{$Hope_SiteUser$}", HttpUtility.HtmlEncode(Request["vipstr"]));
         resoult = resoult.Replace("{$Hope_Skin$}", Str.SitSkinName());
         Response.Write(resoult);
     }
