@@ -105,7 +105,7 @@ public partial class login : System.Web.UI.Page
                     if (Request.Cookies["url"] != null)
                     {
                         if (!Request.Cookies["url"].Value.Contains("Login_Stat.aspx"))
-                            Response.Redirect(Request.Cookies["url"].Value);//jump to the login'page
+                            Response.Redirect(IsLocalUrl(Request.Cookies["url"].Value) ? Request.Cookies["url"].Value : cmsprodhome.Hope_SitUrl + "vipuser/default_vip.aspx");//jump to the login'page
                         else 
                         {
                             if(Request.Cookies["reg"]!=null )
@@ -284,6 +284,13 @@ public partial class login : System.Web.UI.Page
       Response.Cookies.Add(cookie);
       cookie.Expires = dt;
       Response.Redirect("~/Default.aspx");
+  }
+  private bool IsLocalUrl(string url)
+  {
+      Uri target;
+      return Uri.TryCreate(Request.Url, url, out target)
+          && (target.Scheme == Uri.UriSchemeHttp || target.Scheme == Uri.UriSchemeHttps)
+          && string.Equals(target.Host, Request.Url.Host, StringComparison.OrdinalIgnoreCase);
   }
   public static bool IsValidDomain(string host)
   {
