@@ -22,7 +22,7 @@ public partial class serch : System.Web.UI.Page
             str.Append("<tr>");
             for (int i = 0; Myrsadd.Read(); i++)
             {
-                str.Append("<td width='60%'>" + Myrsadd["yx_productname"] + "</td>"); 
+                str.Append("<td width='60%'>" + Server.HtmlEncode(Convert.ToString(Myrsadd["yx_productname"])) + "</td>"); 
                 string proname = "select Count(*) as ll from YX_Product inner join yx_userinfo on yx_product.yx_userid=yx_userinfo.yx_userid where YX_Veri=1 and YX_zt=0 and yx_addtime + yx_proyxq > getdate()  and yx_productname like @proname";
                 SqlConnection Connname = new SqlConnection(ConfigurationSettings.AppSettings["YXPath"]);//定义连接正式产品库
                 Connname.Open();
