@@ -51,6 +51,7 @@ public partial class Admin_YX_Link : System.Web.UI.Page
                         YX_fcurl.Text = sdr[3].ToString();
                         HiddenField1.Value = sdr[0].ToString();
                     }
+                    sdr.Close();
 
                 }
                 else
@@ -258,9 +259,8 @@ public partial class Admin_YX_Link : System.Web.UI.Page
             sql = "delete from YX_Link where YX_ID in (" + ids.ToString() + ")";
             Exc_sql.YX_ExecSql(sql);
         }
-        Response.Redirect("YX_Link.aspx");
-
         Exc_sql.Close(); 
+        Response.Redirect("YX_Link.aspx");
     }
     protected void Button1_Click(object sender, EventArgs e)
     {
