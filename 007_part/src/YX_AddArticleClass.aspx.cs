@@ -110,7 +110,14 @@ public partial class Admin_channel_YX_AddArticleClass : System.Web.UI.Page
         string sql = "select * from YX_Article_CMSClass where YX_ID=" + YX_ID;
         System.Data.SqlClient.SqlDataAdapter objDA = new System.Data.SqlClient.SqlDataAdapter(sql, SQLhelp.con);
         DataSet objds = new DataSet();
-        objDA.Fill(objds, "NewClass");
+        try
+        {
+            objDA.Fill(objds, "NewClass");
+        }
+        finally
+        {
+            SQLhelp.Close();
+        }
         DataTable dtable = objds.Tables["NewClass"];
         // Rows[0] is read before the count check, so an id with no row throws here and the empty
         // branch below is never reached.
@@ -166,6 +173,7 @@ public partial class Admin_channel_YX_AddArticleClass : System.Web.UI.Page
         if (Child != 0)
         {
             Response.Write("<script>alert(\"不能删除该栏目,要删除改栏目请删除该栏目下的自栏目！\");history.back();</script>");
+            SQLhelp.Close();
             Response.End();
         }
         else
@@ -208,8 +216,7 @@ public partial class Admin_channel_YX_AddArticleClass : System.Web.UI.Page
             System.Data.SqlClient.SqlCommand objcmdp1 = new System.Data.SqlClient.SqlCommand(sql, SQLhelp.con);
             objcmdp1.ExecuteNonQuery();
 
-            // Redirect ends the response, so the Close below is reached only on the refusal path
-            // after Response.End is not hit; in practice it is skipped either way.
+            SQLhelp.Close();
             Response.Redirect("YX_AddArticleClass.aspx?YX_SF=Manage&ChannelID=" + Request["ChannelId"]);
         }
         SQLhelp.Close();
