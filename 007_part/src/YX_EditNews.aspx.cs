@@ -252,6 +252,7 @@ public partial class Admin_channel_YX_EditNews : System.Web.UI.Page
         }
         catch
         {
+            throw;
         }
         finally
         {
