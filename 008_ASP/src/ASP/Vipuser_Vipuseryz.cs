@@ -77,7 +77,10 @@ namespace ASP {
                 Response.End();
             }
             if (DrabeTra.YX_Save.shopkd(user_id,true) == 0)
+            {
                 DrabeTra.DrabeTra_fc.Show_Msg("你已经是认证会员");
+                Response.End();
+            }
             DrabeTra.YX_sql sql = new DrabeTra.YX_sql();
             string sSql;
             string username;
@@ -151,6 +154,7 @@ namespace ASP {
             if (shuiji != 0)
             {
                 DrabeTra.DrabeTra_fc.Show_Msg("此身份证已被使用,请填写正确的的身份证!");
+                Response.End();
             }
         }
     }
