@@ -140,7 +140,7 @@ namespace ASP {
             int aa = Exsql.YX_Execint("select count(*) from YX_Onlinepayment where  yx_hankname='支付宝'and yx_userid=" + top_vip1.user_id + "");
             if (aa > 0)
             {
-                sSql1 = "Update YX_Onlinepayment set YX_AdiUser='" + TextBox12 + "',YX_HankOk=" + iHankOk + ",YX_HankUser='" + Text_key1 + "',YX_HankXX='" + Text_partner1 + "',YX_CaiFuTongUser='" + TextBox11 + "',YX_CaiFuTongKey='" + TextBox21 + "', YX_CaiFuTongZH='" + TextBox31 + "' where yx_userid=" + top_vip1.user_id + "";
+                sSql1 = "Update YX_Onlinepayment set YX_AdiUser='" + TextBox12 + "',YX_HankOk=" + iHankOk + ",YX_HankUser='" + Text_key1 + "',YX_HankXX='" + Text_partner1 + "',YX_CaiFuTongUser='" + TextBox11 + "',YX_CaiFuTongKey='" + TextBox21 + "', YX_CaiFuTongZH='" + TextBox31 + "' where yx_hankname='支付宝' and yx_userid=" + top_vip1.user_id + "";
             }
             else
             {
