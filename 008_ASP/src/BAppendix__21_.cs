@@ -132,7 +132,7 @@ public class VipUser_yx_cerdpj : System.Web.UI.Page, System.Web.SessionState.IRe
 			{
 				tyb=tyb+"<input type=hidden value="+dr["yx_id"].ToString()+" name=yx_orderid><input type=hidden value="+dr["yx_userid"].ToString()+" name=yx_userid><input type=hidden value="+dr["yx_proid"].ToString()+" name=YX_proid><input type=hidden value="+dr["yx_userid"].ToString()+" name=yx_id>";
 				user_id=Convert.ToInt32(dr["yx_userid"].ToString());
-				Label2.Text="<a href=../showProduct.aspx?YX_MID="+dr["yx_proid"]+" target=_blank>"+dr["yx_proname"].ToString()+"</a>";
+				Label2.Text="<a href=../showProduct.aspx?YX_MID="+dr["yx_proid"]+" target=_blank>"+HttpUtility.HtmlEncode(dr["yx_proname"].ToString())+"</a>";
 			}
 			dr.Close();
 			dr.Dispose();
@@ -174,7 +174,7 @@ public class VipUser_yx_cerdpj : System.Web.UI.Page, System.Web.SessionState.IRe
 			{
 				tyb=tyb+"<input type=hidden value="+dr["yx_id"].ToString()+" name=yx_orderid><input type=hidden value="+dr["yx_reuserid"].ToString()+" name=yx_userid><input type=hidden value="+dr["yx_proid"].ToString()+" name=YX_proid><input type=hidden value="+dr["yx_reuserid"].ToString()+" name=yx_id>";
 				Label3.Text=dr["yx_reuserid"].ToString();
-				Label4.Text="<a href=../showProduct.aspx?YX_MID="+dr["yx_proid"]+" target=_blank>"+dr["yx_proname"].ToString()+"</a>";
+				Label4.Text="<a href=../showProduct.aspx?YX_MID="+dr["yx_proid"]+" target=_blank>"+HttpUtility.HtmlEncode(dr["yx_proname"].ToString())+"</a>";
 			}
 			dr.Close();
 			dr.Dispose();
@@ -329,6 +329,16 @@ public class VipUser_yx_cerdpj : System.Web.UI.Page, System.Web.SessionState.IRe
 		sb.Append(" values(");
 	
 		sb.Append("@YX_userid,@YX_proid,@YX_selluserid,@YX_sellcontent,@YX_selltype,@YX_pjtype,@yx_lxfs,@yx_fhsj,@yx_xfcd,@yx_ddzt,@yx_thfw)");
+		SqlCommand check=new SqlCommand("select count(yx_id) from yx_orderform where yx_id=@yx_id and yx_reuserid=@me and yx_userid=@other and yx_ispj<>1", Exc_sql.con);
+		check.Parameters.AddWithValue("@yx_id", yx_id);
+		check.Parameters.AddWithValue("@me", top_vip1.user_id);
+		check.Parameters.AddWithValue("@other", YX_selluserid);
+		if(Convert.ToInt32(check.ExecuteScalar())==0)
+		{
+			Exc_sql.Close();
+			DrabeTra_fc.Show_Msg("参数错误");
+			return;
+		}
 		SqlCommand cmd = new SqlCommand(sb.ToString(), Exc_sql.con);
 		
 		cmd.Parameters.Add(new SqlParameter("@YX_userid", SqlDbType.Int));
@@ -434,6 +444,16 @@ public class VipUser_yx_cerdpj : System.Web.UI.Page, System.Web.SessionState.IRe
 		sb.Append(" values(");
 	
 		sb.Append("@YX_userid,@YX_proid,@YX_selluserid,@YX_sellcontent,@YX_selltype,@YX_pjtype,@yx_lxfs,@yx_fhsj)");
+		SqlCommand check=new SqlCommand("select count(yx_id) from yx_orderform where yx_id=@yx_id and yx_userid=@me and yx_reuserid=@other and yx_ispj2<>1", Exc_sql.con);
+		check.Parameters.AddWithValue("@yx_id", yx_id);
+		check.Parameters.AddWithValue("@me", top_vip1.user_id);
+		check.Parameters.AddWithValue("@other", YX_selluserid);
+		if(Convert.ToInt32(check.ExecuteScalar())==0)
+		{
+			Exc_sql.Close();
+			DrabeTra_fc.Show_Msg("参数错误");
+			return;
+		}
 		SqlCommand cmd = new SqlCommand(sb.ToString(), Exc_sql.con);
 		
 		cmd.Parameters.Add(new SqlParameter("@YX_userid", SqlDbType.Int));
@@ -528,13 +548,13 @@ public class VipUser_YX_edittype : System.Web.UI.Page, System.Web.SessionState.I
 			SqlDataReader dr=Exc_sql.Re_dr(sqlstr);
 			if(dr.Read ())
 			{
-				Label1.Text=dr["YX_productName"].ToString();
+				Label1.Text=HttpUtility.HtmlEncode(dr["YX_productName"].ToString());
 				typeid=Convert.ToInt32(dr["YX_Class"].ToString());
 				TextBox1.Text=dr["YX_ProPrice"].ToString();
 				userid=dr["YX_Userid"].ToString();
 				HiddenField1.Value=YX_ID;
 				Image1.ImageUrl="../"+dr["YX_Spic"].ToString();
-				Label3.Text="<br><br>商品名称："+dr["YX_productName"].ToString()+"<br>商品价格："+dr["YX_ProPrice"].ToString()+"<br>商品数量："+dr["YX_Kcnum"].ToString()+"";
+				Label3.Text="<br><br>商品名称："+HttpUtility.HtmlEncode(dr["YX_productName"].ToString())+"<br>商品价格："+dr["YX_ProPrice"].ToString()+"<br>商品数量："+dr["YX_Kcnum"].ToString()+"";
 			}
 			dr.Close();
 			Label2.Text=display_root(typeid);
@@ -627,6 +647,10 @@ public class VipUser_YX_edittype : System.Web.UI.Page, System.Web.SessionState.I
 		catch(Exception)
 		{
 			Response.Write("<script>alert('网页过期');document.location.href='selling_commodity.aspx';</script>");
+		}
+		finally
+		{
+			Exc_sql.Close();
 		}
 	}
 
