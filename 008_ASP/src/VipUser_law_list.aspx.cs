@@ -1000,10 +1000,16 @@ public partial class VipUser_law_list : System.Web.UI.Page
             {
                 int yx_userid = Exsql.YX_Execint("select yx_userid from YX_UserInfo where yx_user='" + Textname.Text.ToString().Replace("'", "''") + "'");
 				if (yx_userid == 0)
+				{
 					DrabeTra_fc.Show_Msg("无此用户");
+					return;
+				}
                 sql = "select yx_id from yx_ts where yx_tsuserid=" + yx_userid + " and yx_userid=" + id + "";
                 if (Exsql.YX_Execint(sql) != 0)
+                {
                     DrabeTra_fc.Show_Msg("已经投诉");
+                    return;
+                }
                 sql = "insert into YX_ts(yx_userid,yx_tsuserid,yx_tscontent,yx_tstype)values(" + id + "," + yx_userid + ",'" + text.Text.ToString().Replace("'", "''") + "','" + Hidd_type.Value.ToString().Replace("'", "''") + "')";
                 Exsql.YX_ExecSql(sql);
                 DrabeTra_fc.Show_Msg("操作成功");
@@ -1012,7 +1018,10 @@ public partial class VipUser_law_list : System.Web.UI.Page
             {
                 sql = "select yx_id from yx_ts where yx_proid=" + Convert.ToInt32(Hid_proid.Value.ToString()) + " and yx_userid=" + id + "";
                 if (Exsql.YX_Execint(sql) != 0)
+                {
                     DrabeTra_fc.Show_Msg("已经投诉");
+                    return;
+                }
                 int yx_id = 0;
                 if (string.IsNullOrEmpty(Request.QueryString["userid"]) || Request.QueryString["userid"] == "")
                 {
@@ -1022,9 +1031,11 @@ public partial class VipUser_law_list : System.Web.UI.Page
                 else
                     yx_id = int.Parse(Request.QueryString["userid"]);
                 if (id == yx_id)
+                {
                     DrabeTra_fc.Show_Msg("不能投诉自己");
+                    return;
+                }
                 sql = "insert into YX_ts(yx_userid,yx_proid,YX_tsuserid,yx_tscontent,yx_tstype)values(" + id + "," + Convert.ToInt32(Hid_proid.Value.ToString()) + "," + yx_id + ",'" + text.Text.ToString().Replace("'", "''") + "','" + Hidd_type.Value.ToString().Replace("'", "''") + "')";
-                Response.Write(sql);
                 Exsql.YX_ExecSql(sql);
                 DrabeTra_fc.Show_Msg("操作成功");
             }
