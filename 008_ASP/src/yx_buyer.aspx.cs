@@ -152,15 +152,17 @@ public partial class VipUser_yx_buyer : System.Web.UI.Page
         int txt_num = 0;
         TextBox TextBox1 = (TextBox)e.Item.FindControl("TextBox1");
 
-        if (TextBox1.Text == "")
+        if (TextBox1.Text == "" || !int.TryParse(TextBox1.Text, out txt_num))
         {
             DrabeTra_fc.Show_Msg("请输入数正确的数量");
+            return;
         }
         txt_num = Convert.ToInt32(TextBox1.Text);
 
         if (txt_num == 0)
         {
             DrabeTra_fc.Show_Msg("数量不能为0,请填写正确");
+            return;
         }
 
         int id = Convert.ToInt32(((DataBoundLiteralControl)e.Item.Cells[1].Controls[0]).Text);
@@ -202,6 +204,7 @@ public partial class VipUser_yx_buyer : System.Web.UI.Page
         if (Request.Form["YX_CH"] == null)
         {
             DrabeTra_fc.Show_Msg("请选择要删除的商品");
+            return;
         }
 
         string fid = Request.Form["YX_CH"];
