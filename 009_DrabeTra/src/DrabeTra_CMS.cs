@@ -161,7 +161,7 @@ namespace DrabeTra
 							else
 							{
 								sqlprocount+=" and YX_Class in ("+listPath+") and yx_addtime+yx_proyxq>getdate()";
-								sqlcount=" and YX_Class in ("+listPath+") and yx_addtime+yx_proyxq>getdate()";
+								sqlcount+=" and YX_Class in ("+listPath+") and yx_addtime+yx_proyxq>getdate()";
 							}
 
 							if ( HttpContext.Current.Request["OrderStyle"]!=null && HttpContext.Current.Request["OrderStyle"]!="")
@@ -252,16 +252,18 @@ namespace DrabeTra
 								{
 									if(w==0)
 									{
-										sqlprocount=sqlprocount+"and yx_productname like '%"+kw[w]+"%'";
-										sqlcount=sqlcount+" and yx_productname<='%"+kw[w]+"%'";
+										sqlprocount=sqlprocount+" and (yx_productname like '%"+kw[w]+"%'";
+										sqlcount=sqlcount+" and (yx_productname like '%"+kw[w]+"%'";
 									}
 									else
 										if(kw[w] !="")
 									{
 										sqlprocount=sqlprocount+" or yx_productname like '%"+kw[w]+"%'";
-										sqlcount=sqlcount+" and yx_productname<='%"+kw[w]+"%'";
+										sqlcount=sqlcount+" or yx_productname like '%"+kw[w]+"%'";
 									}
 								}
+								sqlprocount+=")";
+								sqlcount+=")";
 							}
 
 
@@ -273,6 +275,7 @@ namespace DrabeTra
 							if (yx_prosxid!="")
 							{
 								sqlprocount+=yx_prosxid;
+								sqlcount+=yx_prosxid;
 								
 							}
 							switch (OrderStyle)
@@ -397,7 +400,7 @@ namespace DrabeTra
 							else
 							{
 								sqlprocount+=" and p.YX_Class in ("+listPath+") and p.yx_addtime+p.yx_proyxq>getdate()";
-								sqlcount=" and p.YX_Class in ("+listPath+") and p.yx_addtime+p.yx_proyxq>getdate()";
+								sqlcount+=" and p.YX_Class in ("+listPath+") and p.yx_addtime+p.yx_proyxq>getdate()";
 							}
 
 							if ( HttpContext.Current.Request["OrderStyle"]!=null && HttpContext.Current.Request["OrderStyle"]!="")
@@ -418,8 +421,8 @@ namespace DrabeTra
 							}
 							else if (distype==4)
 							{
-								sqlprocount+=" and u.yx_userRank=-1";
-								sqlcount+=" and u.yx_userRank=-1";
+								sqlprocount+=" and u.yx_userRank=1";
+								sqlcount+=" and u.yx_userRank=1";
 							}
 							else if (distype==5)
 							{
@@ -488,16 +491,18 @@ namespace DrabeTra
 								{
 									if(w==0)
 									{
-										sqlprocount=sqlprocount+"and yx_productname like '%"+kw[w]+"%'";
-										sqlcount=sqlcount+" and yx_productname<='%"+kw[w]+"%'";
+										sqlprocount=sqlprocount+" and (yx_productname like '%"+kw[w]+"%'";
+										sqlcount=sqlcount+" and (yx_productname like '%"+kw[w]+"%'";
 									}
 									else
 										if(kw[w] !="")
 									{
 										sqlprocount=sqlprocount+" or yx_productname like '%"+kw[w]+"%'";
-										sqlcount=sqlcount+" and yx_productname<='%"+kw[w]+"%'";
+										sqlcount=sqlcount+" or yx_productname like '%"+kw[w]+"%'";
 									}
 								}
+								sqlprocount+=")";
+								sqlcount+=")";
 							}
 							if (PayType!=0)
 							{
@@ -507,6 +512,7 @@ namespace DrabeTra
 							if (yx_prosxid!="")
 							{
 								sqlprocount+=yx_prosxid;
+								sqlcount+=yx_prosxid;
 								
 							}
 							switch (OrderStyle)
@@ -618,14 +624,14 @@ namespace DrabeTra
 						
 					V_n.Append("<tr>");
 					V_n.Append( "<td align='middle'><input type=checkbox value="+System.Convert.ToInt32(drow["yx_id"])+" name=yx_id></td><td valign=middle><a href='"+url+"'>"
-						+" <IMG height=80 src='"+drow["YX_Spic"].ToString()+"' alt='"+drow["YX_ProductName"].ToString()+"' width=80 border=0></a>  </td>");
+						+" <IMG height=80 src='"+drow["YX_Spic"].ToString()+"' alt='"+HttpUtility.HtmlEncode(drow["YX_ProductName"].ToString())+"' width=80 border=0></a>  </td>");
 					V_n.Append("</tr></table></td>");
 					
 					
 					V_n.Append("<td width='46%' valign='top' style='line-height:22px;padding-left:10px;' align=left>");
-					V_n.Append("<a class="+Tstyle+" href='"+url+"'>"+newstr(drow["YX_ProductName"].ToString(),Tnum)+"</a>\n");
+					V_n.Append("<a class="+Tstyle+" href='"+url+"'>"+HttpUtility.HtmlEncode(newstr(drow["YX_ProductName"].ToString(),Tnum))+"</a>\n");
 					V_n.Append( "&nbsp;&nbsp;&nbsp;&nbsp;<br>");
-					V_n.Append( "<span class="+Cstyle+">店主:<a href=../infouser.aspx?uin="+HttpContext.Current.Server.UrlEncode( System.Convert.ToString(drow["YX_user"]))+">"+System.Convert.ToString(drow["YX_user"])+"</a></span><br>");
+					V_n.Append( "<span class="+Cstyle+">店主:<a href=../infouser.aspx?uin="+HttpContext.Current.Server.UrlEncode( System.Convert.ToString(drow["YX_user"]))+">"+HttpUtility.HtmlEncode(System.Convert.ToString(drow["YX_user"]))+"</a></span><br>");
 					V_n.Append( "<span  class="+Cstyle+">信用:"+credit(System.Convert.ToInt32(drow["YX_credit"]))+"</span><br>");
 					V_n.Append( "<span  class="+Cstyle+">"+chp.dis_userQQ(System.Convert.ToInt32(drow["yx_userqq"]))+"</span>");
 					V_n.Append("<td width=70 align=center><span>");
@@ -698,7 +704,7 @@ namespace DrabeTra
 					+"\t\t"
 					+"<td align=center valign='top'>");
 					V_n.Append("<div class=imgListShow><a href='"+url+"'><br>");
-					V_n.Append("<IMG height=100 src='"+drow["YX_Spic"].ToString()+"' alt='"+drow["YX_ProductName"].ToString()+"' width=100 border=0></a></div><br>");
+					V_n.Append("<IMG height=100 src='"+drow["YX_Spic"].ToString()+"' alt='"+HttpUtility.HtmlEncode(drow["YX_ProductName"].ToString())+"' width=100 border=0></a></div><br>");
 					if (System.Convert.ToInt32(drow["yx_progmfs"])==0)
 					{
 						if (drow["yx_comity"].ToString().Trim()=="团购")
@@ -716,7 +722,7 @@ namespace DrabeTra
 						V_n.Append("拍卖价:<span class='font14'>"+drow["YX_ProPrice"].ToString());
 					}
 					V_n.Append("</span>元</span>");
-					V_n.Append("<br><input type=checkbox value="+System.Convert.ToInt32(drow["yx_id"])+" name=yx_id><a href='"+url+"  class="+Tstyle+" '> "+ newstr(drow["YX_ProductName"].ToString(),Tnum)+"</a>\n");
+					V_n.Append("<br><input type=checkbox value="+System.Convert.ToInt32(drow["yx_id"])+" name=yx_id><a href='"+url+"' class="+Tstyle+"> "+ HttpUtility.HtmlEncode(newstr(drow["YX_ProductName"].ToString(),Tnum))+"</a>\n");
 					V_n.Append( "&nbsp;&nbsp;&nbsp;&nbsp;<br>");
 					V_n.Append("<span>剩余时间:"+sj(drow["YX_addtime"],System.Convert.ToInt32(drow["YX_Proyxq"]))+"</td>");
 					V_n.Append("</tr></table></td>");
@@ -735,6 +741,10 @@ namespace DrabeTra
 			}
 			Exsql.Open();
 			SqlCommand comd= new SqlCommand(sqlcount,Exsql.con);
+			for(int w=0;w<prosxValues.Count;w++)
+			{
+				comd.Parameters.AddWithValue("@prosx"+w,prosxValues[w]);
+			}
 			PageNum= System.Convert.ToInt32( comd.ExecuteScalar());
 			if (n>PageNum-1)
 			{
