@@ -17,6 +17,8 @@ public partial class Admin_YX_Product_YX_UDClass : System.Web.UI.Page
     protected void Page_Load(object sender, EventArgs e)
     {
         Exsql.Open();
+        try
+        {
         //取得站点名称
         this.Page.Title = Application["http"].ToString();
         string YX_dic = Request.QueryString["Dic"];
@@ -251,6 +253,11 @@ public partial class Admin_YX_Product_YX_UDClass : System.Web.UI.Page
             }
 
 
+        }
+        }
+        finally
+        {
+            Exsql.Close();
         }
     }
 
