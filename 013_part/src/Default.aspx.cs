@@ -30,6 +30,9 @@ public partial class Admin_Default : System.Web.UI.Page
         string ListStr = "";
         YX_sql exsql = new YX_sql();
         exsql.Open();
+        DataSet MyDS;
+        try
+        {
 
         DrabeTra_CMS yx_cms = new DrabeTra_CMS();
 
@@ -43,7 +46,12 @@ public partial class Admin_Default : System.Web.UI.Page
         A_par[0].L_pdDirection = ParameterDirection.Input;
         A_par[0].L_strPName = "@TempID";
 
-        DataSet MyDS = exsql.YX_PROCEDURE_DataSet("GetMentList", A_par); //取值放于MyDS
+        MyDS = exsql.YX_PROCEDURE_DataSet("GetMentList", A_par); //取值放于MyDS
+        }
+        finally
+        {
+            exsql.Close();
+        }
         //开始数据读取
         DataTable lvTable;
 
