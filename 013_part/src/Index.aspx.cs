@@ -42,6 +42,7 @@ public partial class Admin_index : System.Web.UI.Page
                 LoginFlag = 1;
             else
                 DrabeTra_fc.Show_Msg("验证码不正确！");
+            Session["CheckCode"] = null;
         }
         else
         {
