@@ -108,6 +108,8 @@ public partial class Admin_Messages_Yx_SendVip : System.Web.UI.Page
                 catch (Exception ex)
                 {
                     Response.Write("添加在线信息时出错！<br>" + ex.Message);
+                    Exsql.Close();
+                    return;
                 }
                 Exsql.Close();
                 Response.Write("<script>alert('发送成功！');location.href='Yx_SendVip.aspx';</script>");
