@@ -190,11 +190,13 @@ public partial class Admin_YX_user_YX_UserCollection : System.Web.UI.Page
         string strs = Request.Form["YX_CH"];
         string sql = "";
 
-        sql = "delete from YX_Collection where YX_ID in (" + SafeIdList(strs) + ")";
+        string ids = SafeIdList(strs);
+        sql = "delete from YX_Collection where YX_ID in (" + ids + ")";
         
-        Exc_sql.YX_ExecSql(sql);
-        Response.Redirect("YX_UserCollection.aspx");
+        if (ids.Length > 0)
+            Exc_sql.YX_ExecSql(sql);
         Exc_sql.Close();
+        Response.Redirect("YX_UserCollection.aspx");
 
     }
     /// <summary>
