@@ -48,8 +48,8 @@ public partial class Admin_YX_Shop_YX_AdminShop : System.Web.UI.Page
                 DateTime Expires = System.DateTime.Now.AddDays(1);
                 cookie.Expires = Expires;
                 Response.AppendCookie(cookie);
-                // Response.Redirect ends the response by default, so the Close below is reached
-                // only when no user row was found.
+                // Response.Redirect ends the response by default, so the reader is closed first.
+                sqlreader_login.Close();
                 Response.Redirect("~/vipuser/default_vip.aspx");
                 Response.End();
             }
@@ -211,16 +211,16 @@ public partial class Admin_YX_Shop_YX_AdminShop : System.Web.UI.Page
         Label2.Text = "共有" + pds.DataSourceCount + "条记录　" + pds.PageSize + "/页";
         if (!pds.IsFirstPage)  //ispage为真，页数为第一页。
         {
-            prev.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + Convert.ToInt32((CurPage - 1).ToString()) + "&Stat=" + Request["Stat"];
+            prev.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + Convert.ToInt32((CurPage - 1).ToString()) + "&Stat=" + Request["Stat"] + "&keyword=" + Server.UrlEncode(keyword) + "&searchtype=" + Server.UrlEncode(searchtype);
         }
-        start.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=1&Stat=" + Request["Stat"];
+        start.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=1&Stat=" + Request["Stat"] + "&keyword=" + Server.UrlEncode(keyword) + "&searchtype=" + Server.UrlEncode(searchtype);
         if (!pds.IsLastPage)
         {
             // The parameter is spelled "ipage" here, and it still works because Request[...]
             // lookups ignore case.
-            next.NavigateUrl = Request.CurrentExecutionFilePath + "?ipage=" + Convert.ToInt32((CurPage + 1).ToString()) + "&Stat=" + Request["Stat"];
+            next.NavigateUrl = Request.CurrentExecutionFilePath + "?ipage=" + Convert.ToInt32((CurPage + 1).ToString()) + "&Stat=" + Request["Stat"] + "&keyword=" + Server.UrlEncode(keyword) + "&searchtype=" + Server.UrlEncode(searchtype);
         }
-        max.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + pds.PageCount.ToString() + "&Stat=" + Request["Stat"];
+        max.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + pds.PageCount.ToString() + "&Stat=" + Request["Stat"] + "&keyword=" + Server.UrlEncode(keyword) + "&searchtype=" + Server.UrlEncode(searchtype);
         // The page list is filled only on first load; postbacks keep the items restored from view
         // state.
         if (!IsPostBack)
@@ -236,16 +236,33 @@ public partial class Admin_YX_Shop_YX_AdminShop : System.Web.UI.Page
     protected void sic(object sender, EventArgs e)
     {
         string strSQL = "";
+        string sqlKey = "";
+        if (keyword != "")
+        {
+            switch (searchtype)
+            {
+                case "1":
+                    int keyId;
+                    sqlKey = " and yx_shopid=" + (int.TryParse(keyword, out keyId) ? keyId : 0);
+                    break;
+                case "2":
+                    sqlKey = " and yx_shopuser like '%" + keyword.Replace("'", "''") + "%'";
+                    break;
+                case "3":
+                    sqlKey = " and yx_shopname like '%" + keyword.Replace("'", "''") + "%'";
+                    break;
+            }
+        }
         switch (Request["Stat"])
         {
             case "reging":
-                strSQL = "select * from YX_Shop where YX_shoptj=0 and yx_shopname<>'' order by YX_ShopID desc";
+                strSQL = "select * from YX_Shop where YX_shoptj=0 and yx_shopname<>''" + sqlKey + " order by YX_ShopID desc";
                 break;
             case "regOk":
-                strSQL = "select * from YX_Shop where YX_shoptj=1 and yx_shopname<>'' order by YX_ShopID desc";
+                strSQL = "select * from YX_Shop where YX_shoptj=1 and yx_shopname<>''" + sqlKey + " order by YX_ShopID desc";
                 break;
             default:
-                strSQL = "select * from YX_Shop where yx_shopname<>'' order by YX_shopid desc";
+                strSQL = "select * from YX_Shop where yx_shopname<>''" + sqlKey + " order by YX_shopid desc";
                 break;
         }
 
@@ -256,8 +273,8 @@ public partial class Admin_YX_Shop_YX_AdminShop : System.Web.UI.Page
         pds.AllowPaging = true;
         pds.PageSize = 20;
         int CurPage;
-        // Paging on a postback takes the page from the dropdown rather than the query string. No
-        // keyword filter is applied here.
+        // Paging on a postback takes the page from the dropdown rather than the query string. The
+        // keyword filter is applied as in bind.
         if (iPage.SelectedValue != null)
             CurPage = Convert.ToInt32(iPage.SelectedValue);  //已经打开页
         else
@@ -267,14 +284,14 @@ public partial class Admin_YX_Shop_YX_AdminShop : System.Web.UI.Page
         Label2.Text = "共有" + pds.DataSourceCount + "条记录　" + pds.PageSize + "/页";
         if (!pds.IsFirstPage)  //ispage为真，页数为第一页。
         {
-            prev.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + Convert.ToInt32((CurPage - 1).ToString()) + "&Stat=" + Request["Stat"];
+            prev.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + Convert.ToInt32((CurPage - 1).ToString()) + "&Stat=" + Request["Stat"] + "&keyword=" + Server.UrlEncode(keyword) + "&searchtype=" + Server.UrlEncode(searchtype);
         }
-        start.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=1&Stat=" + Request["Stat"];
+        start.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=1&Stat=" + Request["Stat"] + "&keyword=" + Server.UrlEncode(keyword) + "&searchtype=" + Server.UrlEncode(searchtype);
         if (!pds.IsLastPage)
         {
-            next.NavigateUrl = Request.CurrentExecutionFilePath + "?ipage=" + Convert.ToInt32((CurPage + 1).ToString()) + "&Stat=" + Request["Stat"];
+            next.NavigateUrl = Request.CurrentExecutionFilePath + "?ipage=" + Convert.ToInt32((CurPage + 1).ToString()) + "&Stat=" + Request["Stat"] + "&keyword=" + Server.UrlEncode(keyword) + "&searchtype=" + Server.UrlEncode(searchtype);
         }
-        max.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + pds.PageCount.ToString() + "&Stat=" + Request["Stat"];
+        max.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + pds.PageCount.ToString() + "&Stat=" + Request["Stat"] + "&keyword=" + Server.UrlEncode(keyword) + "&searchtype=" + Server.UrlEncode(searchtype);
         if (!IsPostBack)
         {
             int i;
@@ -356,8 +373,8 @@ public partial class Admin_YX_Shop_YX_AdminShop : System.Web.UI.Page
         }
         // bi_sql stays empty when the selected option does not match the branch taken.
         Exc_sql.YX_ExecSql(bi_sql);
-        Response.Redirect("YX_AdminShop.aspx");
         Exc_sql.Close();
+        Response.Redirect("YX_AdminShop.aspx");
     }
     public string SelRank(int id)
     {
