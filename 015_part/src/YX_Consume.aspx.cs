@@ -91,7 +91,7 @@ public class Admin_YX_shop_YX_Consume : System.Web.UI.Page
                 P1.Visible = true;
                 P2.Visible = false;
                 P3.Visible = false;
-                Label5.Text = Context.Request["YX_MID"];
+                Label5.Text = HttpUtility.HtmlEncode(Context.Request["YX_MID"]);
                 Text_name.Text = Context.Request["names"];
                 Text_moeny.Text = Context.Request["moneys"];
 
@@ -310,6 +310,11 @@ public class Admin_YX_shop_YX_Consume : System.Web.UI.Page
         return HttpUtility.UrlEncode(var);
     }
 
+    private string ShopQuery()
+    {
+        return "&falg=shop&Stat=" + urltran(Request["Stat"]) + "&keyword=" + urltran(keyword) + "&searchtype=" + urltran(searchtype);
+    }
+
     public void binds()
     {
         string wheresql = "";
@@ -444,14 +449,14 @@ public class Admin_YX_shop_YX_Consume : System.Web.UI.Page
         Label4.Text = "共有   " + ds.DataSourceCount + "   记录　" + ds.PageSize + "/页";//设置标签提示信息
         if (!ds.IsFirstPage)
         {
-            prevs.NavigateUrl = Request.CurrentExecutionFilePath + "?iPages=" + Convert.ToInt32(iPage - 1);
+            prevs.NavigateUrl = Request.CurrentExecutionFilePath + "?iPages=" + Convert.ToInt32(iPage - 1) + ShopQuery();
         }
-        starts.NavigateUrl = Request.CurrentExecutionFilePath + "?iPages=" + 1;
+        starts.NavigateUrl = Request.CurrentExecutionFilePath + "?iPages=" + 1 + ShopQuery();
         if (!ds.IsLastPage)
         {
-            nexts.NavigateUrl = Request.CurrentExecutionFilePath + "?ipages=" + Convert.ToInt32(iPage + 1);
+            nexts.NavigateUrl = Request.CurrentExecutionFilePath + "?ipages=" + Convert.ToInt32(iPage + 1) + ShopQuery();
         }
-        maxs.NavigateUrl = Request.CurrentExecutionFilePath + "?iPages=" + ds.PageCount;
+        maxs.NavigateUrl = Request.CurrentExecutionFilePath + "?iPages=" + ds.PageCount + ShopQuery();
         //绑定下拉列表索引
         for (int k = 1; k < ds.PageCount + 1; k++)
         {
@@ -545,14 +550,14 @@ public class Admin_YX_shop_YX_Consume : System.Web.UI.Page
         Label4.Text = "共有   " + SIC.DataSourceCount + "   记录　" + SIC.PageSize + "/页";
         if (!SIC.IsFirstPage)
         {
-            prevs.NavigateUrl = Request.CurrentExecutionFilePath + "?iPages=" + Convert.ToInt32(curpage - 1);
+            prevs.NavigateUrl = Request.CurrentExecutionFilePath + "?iPages=" + Convert.ToInt32(curpage - 1) + ShopQuery();
         }
-        starts.NavigateUrl = Request.CurrentExecutionFilePath + "?iPages=" + 1;
+        starts.NavigateUrl = Request.CurrentExecutionFilePath + "?iPages=" + 1 + ShopQuery();
         if (!SIC.IsLastPage)
         {
-            nexts.NavigateUrl = Request.CurrentExecutionFilePath + "?ipages=" + Convert.ToInt32(curpage + 1);
+            nexts.NavigateUrl = Request.CurrentExecutionFilePath + "?ipages=" + Convert.ToInt32(curpage + 1) + ShopQuery();
         }
-        maxs.NavigateUrl = Request.CurrentExecutionFilePath + "?iPages=" + SIC.PageCount;
+        maxs.NavigateUrl = Request.CurrentExecutionFilePath + "?iPages=" + SIC.PageCount + ShopQuery();
         if (IsPostBack == false)
         {
             for (int k = 1; k < SIC.PageCount; k++)
