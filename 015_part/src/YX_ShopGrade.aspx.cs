@@ -36,11 +36,18 @@ public partial class Admin_YX_shop_YX_ShopGrade : System.Web.UI.Page
     {
         string sql = "Select YX_ID,YX_Name from YX_Store";
         SqlDataReader dr = Exc_sql.Re_dr(sql);
-        // The reader is bound directly and is not closed here.
-        rblShopGrade.DataSource = dr;
-        rblShopGrade.DataTextField = "YX_Name";
-        rblShopGrade.DataValueField = "YX_ID";
-        rblShopGrade.DataBind();
+        // The reader is bound directly and is closed once binding is done.
+        try
+        {
+            rblShopGrade.DataSource = dr;
+            rblShopGrade.DataTextField = "YX_Name";
+            rblShopGrade.DataValueField = "YX_ID";
+            rblShopGrade.DataBind();
+        }
+        finally
+        {
+            dr.Close();
+        }
     }
 
     private int GetShopGrade()
