@@ -299,8 +299,8 @@ public partial class Admin_Ad_YX_AdminAd : System.Web.UI.Page
     }
     /// <summary>
     /// Handler for choosing a page from the drop-down. It repeats the query and paging from bind
-    /// and datalistbind, but takes the page from the selected item instead of the request. Only
-    /// filters 0 to 4 get SQL here.
+    /// and datalistbind, but takes the page from the selected item instead of the request. Filters
+    /// 0 to 5 get SQL here, as in bind.
     /// </summary>
     protected void sic(object sender, EventArgs e)
     {
@@ -313,6 +313,7 @@ public partial class Admin_Ad_YX_AdminAd : System.Web.UI.Page
             case 2: sql = "select * from YX_Ad where YX_AdType=2 "; break;
             case 3: sql = "select * from YX_Ad where YX_AdType=3 "; break;
             case 4: sql = "select * from YX_Ad where YX_AdType=4 "; break;
+            case 5: sql = "select * from YX_Ad where YX_AdType=5 "; break;
         }
         SolsaLio_DB db = new SolsaLio_DB();
         DataSet ds = db.Db_ds(sql, "loginfo");
@@ -403,6 +404,10 @@ public partial class Admin_Ad_YX_AdminAd : System.Web.UI.Page
     {
         //获取CheckBox选择的值
         string mystr = SafeIdList(Request.Form["YX_CH"]);
+        if (string.IsNullOrEmpty(mystr))
+        {
+            return;
+        }
         // The files must be removed first. delJS finds the file names by reading the rows, and
         // they are gone once the delete below runs.
         delJS(mystr);
@@ -723,8 +728,8 @@ public partial class Admin_Ad_YX_AdminAd : System.Web.UI.Page
         sqy.Parameters["@YX_AdType"].Value = Types;
         sqy.Parameters.Add(new SqlParameter("@YX_AdName", SqlDbType.VarChar, 50));
         sqy.Parameters["@YX_AdName"].Value = TextBox25.Text;
-        // The couplet link is capped at 50 characters here, while the other forms allow 500.
-        sqy.Parameters.Add(new SqlParameter("@YX_AdUrl", SqlDbType.VarChar, 50));
+        // The couplet link allows 500 characters, as the other forms do.
+        sqy.Parameters.Add(new SqlParameter("@YX_AdUrl", SqlDbType.VarChar, 500));
         sqy.Parameters["@YX_AdUrl"].Value = TextBox27.Text;
         sqy.Parameters.Add(new SqlParameter("@YX_AdExp", SqlDbType.VarChar, 100));
         sqy.Parameters["@YX_AdExp"].Value = TextBox30.Text;
@@ -733,7 +738,7 @@ public partial class Admin_Ad_YX_AdminAd : System.Web.UI.Page
         sqy.Parameters.Add(new SqlParameter("@YX_AdHeight", SqlDbType.SmallInt));
         sqy.Parameters["@YX_AdHeight"].Value = Convert.ToInt16(TextBox29.Text);
         sqy.Parameters.Add(new SqlParameter("@YX_AdAddr", SqlDbType.VarChar, 2000));
-        sqy.Parameters["@YX_AdAddr"].Value = UpPicStr(TextBox26.Text, "\\w\\|");
+        sqy.Parameters["@YX_AdAddr"].Value = UpPicStr(TextBox26.Text + "|", "\\w\\|");
         sqy.Parameters.Add(new SqlParameter("@YX_AdBz", SqlDbType.VarChar, 200));
         sqy.Parameters["@YX_AdBz"].Value = TextBox31.Text;
         sqy.Parameters.Add(new SqlParameter("@YX_Addtime", SqlDbType.VarChar, 50));
@@ -760,7 +765,7 @@ public partial class Admin_Ad_YX_AdminAd : System.Web.UI.Page
         sqy.Parameters["@YX_AdType"].Value = Types;
         sqy.Parameters.Add(new SqlParameter("@YX_AdName", SqlDbType.VarChar, 50));
         sqy.Parameters["@YX_AdName"].Value = TextBox32.Text;
-        sqy.Parameters.Add(new SqlParameter("@YX_AdUrl", SqlDbType.VarChar, 50));
+        sqy.Parameters.Add(new SqlParameter("@YX_AdUrl", SqlDbType.VarChar, 500));
         sqy.Parameters["@YX_AdUrl"].Value = TextBox34.Text;
         sqy.Parameters.Add(new SqlParameter("@YX_AdExp", SqlDbType.VarChar, 100));
         sqy.Parameters["@YX_AdExp"].Value = TextBox37.Text;
