@@ -46,6 +46,8 @@ public partial class YX_labe_Yx_labeadd : System.Web.UI.Page
             if (truename != null || truevalue != null)
             {
                 Response.Write("<script language=javascript>alert('标签名也存在');</script>");
+                d9.Close();
+                sql.Close();
                 return;
             }
         }
@@ -78,6 +80,7 @@ public partial class YX_labe_Yx_labeadd : System.Web.UI.Page
             sql.Open();
             DropDownList1.Items.Clear();
             chax();
+            sql.Close();
         }
         d9.Close();
     }
