@@ -74,14 +74,16 @@ public class VipUser_VipReg : System.Web.UI.Page
 
 
 
+        drreg.Close();
+        drreg.Dispose();
+        ssreg.Close();
+
         //提交注册数据,
         if (Request["Action"] == "Add")
         {
             Reg();
 
         }
-        drreg.Close();
-        drreg.Dispose();
         
         Exsql.Close();
 
@@ -212,6 +214,8 @@ public class VipUser_VipReg : System.Web.UI.Page
         catch (Exception efgh)
         {
             Response.Write("用户注册时出错！<br>" + efgh.Message);
+            Exsql.Close();
+            Response.End();
         }
         Exsql.Close();
     }
