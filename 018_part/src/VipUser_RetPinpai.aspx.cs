@@ -16,6 +16,7 @@ public class VipUser_RetPinpai : System.Web.UI.Page
 	protected void Page_Load(object sender, EventArgs e)
 	{
 		Exsql.Open();
+		try{
 		if(Request["state"] != null){
 			string ss=Request["state"].ToString();
 			fill(ss);
@@ -39,6 +40,9 @@ public class VipUser_RetPinpai : System.Web.UI.Page
 			Response.End();
 			myXmlTextWriter.Close();
 		}			
+		}finally{
+			Exsql.con.Close();
+		}
 	}
 	/// <summary>
 	/// 填充下拉框
