@@ -71,7 +71,7 @@ public class VipUser_Yx_ProVipInfo:System.Web.UI.Page
     //更新数据
     protected void Update()
     {
-        int yxid =Convert.ToInt16(Session["userid"]);
+        int yxid =Convert.ToInt32(Session["userid"]);
         try
         {
             Exsql.Open();
