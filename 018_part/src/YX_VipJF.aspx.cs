@@ -135,10 +135,11 @@ public partial class VipUser_YX_VipJF :System.Web.UI.Page
         for (int i = 0; i < tater.Rows.Count; i++)
         {
             DataRow dpro = tater.Rows[i];
-            strContent.Append("   <tr><td height='20px'>" + dpro["YX_JPName"].ToString() + "</td><td>" + dpro["YX_JF"].ToString() + "分</td><td>" + StatLp(Convert.ToInt16(dpro["YX_LpStat"])) + "</td></tr>");
+            strContent.Append("   <tr><td height='20px'>" + HttpUtility.HtmlEncode(dpro["YX_JPName"].ToString()) + "</td><td>" + dpro["YX_JF"].ToString() + "分</td><td>" + StatLp(Convert.ToInt16(dpro["YX_LpStat"])) + "</td></tr>");
         }
 
         #endregion
+        Exsql.Close();
         return strContent.ToString(); 
 
     }
