@@ -61,9 +61,12 @@ public partial class VipUser_Yx_ModiPass : System.Web.UI.Page
         {
             Response.Write("查询用户信息时出错！<br>"+ex.Message);
         }
-        if (ceread.Read())
+        bool found = ceread.Read();
+        string storedPwd = found ? ceread["YX_UserPassWd"].ToString() : null;
+        ceread.Close();
+        if (found)
         {
-            if (apwd == ceread["YX_UserPassWd"].ToString())
+            if (apwd == storedPwd)
             {
                 ceread.Close(); ModifyPassword(pwd);
             }
@@ -104,6 +107,8 @@ public partial class VipUser_Yx_ModiPass : System.Web.UI.Page
         catch(Exception ex)
         {
             Response.Write("修改密码时出错！<br>" + ex.Message);
+            Exsql.Close();
+            return;
         }
         Exsql.Close();
         DrabeTra_fc.Show_Msg("操作成功", "Yx_ModiPass.aspx");
