@@ -72,7 +72,7 @@ public class VipUser_Yx_VipCollection : System.Web.UI.Page
         {
             SqlCommand mySqlCommand = new SqlCommand(strSql, Exsql.con);
             mySqlCommand.Parameters.AddWithValue("@username", strUser);
-            SqlDataReader myReader = mySqlCommand.ExecuteReader(System.Data.CommandBehavior.CloseConnection);
+            using (SqlDataReader myReader = mySqlCommand.ExecuteReader(System.Data.CommandBehavior.CloseConnection))
             while (myReader.Read())
             {
                 StringCollectionBin = StringCollectionBin + "<tr height='25px' bgcolor='#F5F5F5' onMouseOver=this.style.backgroundColor='#EDEBEF' onMouseOut=this.style.backgroundColor='#F6F6F6' style=background-color:'#F6F6F6';height:'25px';cursor:'hand'>";
