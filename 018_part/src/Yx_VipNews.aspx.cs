@@ -75,6 +75,8 @@ public partial class VipUser_Yx_VipNews : System.Web.UI.Page
         catch (Exception e) 
         {
             Response.Write("数据库查询在线信息时出错！" + e.Message);
+            Exsql.Close();
+            return;
         }
         if (drNews.Read())
         {
