@@ -16,6 +16,10 @@ public partial class VipUser_Yx_VipSend : System.Web.UI.Page
     {
         if (Request["Action"] == "Send")
         {
+            if (Session["userid"] == null)
+            {
+                Response.Redirect("~/Default.aspx");
+            }
             SendMessages();
             DrabeTra_fc.Show_Msg("消息发送成功", "Managevip_index.aspx");
         }
@@ -51,6 +55,7 @@ public partial class VipUser_Yx_VipSend : System.Web.UI.Page
         catch(Exception ex)
         {
             Response.Write("数据库连接失败！<br>"+ex.Message);
+            Response.End();
         }
         string sql = "INSERT INTO Yx_Messages(Yx_SendID,Yx_UserName,Yx_GetID,Yx_Title,Yx_Content) VALUES(@Yx_SendID,@Yx_UserName,'0',@Yx_Title,@Yx_Content)";
         SqlCommand ccom = new SqlCommand(sql, Exsql.con);
@@ -65,6 +70,8 @@ public partial class VipUser_Yx_VipSend : System.Web.UI.Page
         catch(Exception ex)
         {
             Response.Write("添加在线信息时出错！<br>"+ex.Message);
+            Exsql.Close();
+            Response.End();
         }
         Exsql.Close();
         }
