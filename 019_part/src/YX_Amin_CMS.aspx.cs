@@ -47,8 +47,8 @@ public partial class Admin_YX_SitModel_YX_Amin_CMS : System.Web.UI.Page
                 dr.Close();
                 try
                 {
-                    // A stored ChannelType that matches no channel row makes SelectedValue fail
-                    // during binding. The empty catch leaves the dropdown as is, and the finally
+                    // A stored ChannelType that matches no channel row selects the no-channel item.
+                    // The empty catch leaves the dropdown as is, and the finally
                     // block closes the connection.
                     this.bindDropdownlist(DropDownList2,ChannelType);
                 }
@@ -127,7 +127,7 @@ public partial class Admin_YX_SitModel_YX_Amin_CMS : System.Web.UI.Page
         SqlCommand cmd = new SqlCommand(strse, Exsql.con);
         cmd.Parameters.Add(new SqlParameter("@YX_CMS_Name", SqlDbType.VarChar, 50));
         cmd.Parameters.Add(new SqlParameter("@YX_CMS_Code", SqlDbType.Text, 50000));
-        cmd.Parameters.Add(new SqlParameter("@YX_CMS_SM", SqlDbType.VarChar, 50));
+        cmd.Parameters.Add(new SqlParameter("@YX_CMS_SM", SqlDbType.VarChar));
         cmd.Parameters.Add(new SqlParameter("@ChannelType", SqlDbType.Int));
         cmd.Parameters.Add(new SqlParameter("@YX_ID", SqlDbType.VarChar, 50));
         cmd.Parameters[0].Value = t1.Text;
@@ -206,19 +206,19 @@ public partial class Admin_YX_SitModel_YX_Amin_CMS : System.Web.UI.Page
         DdLIST.DataSource = ds;
         DdLIST.DataTextField = "YX_ChannelName";
         DdLIST.DataValueField = "YX_ID";
-        if (id != 0)
-        {
-            // SelectedValue is set before DataBind so the stored channel is picked once the items
-            // exist.
-            DdLIST.SelectedValue = id.ToString();
-        }
         DdLIST.DataBind();
         Exsql.Close();
+        // The stored channel is picked after DataBind, only when a matching item exists.
+        bool found = id != 0 && DdLIST.Items.FindByValue(id.ToString()) != null;
+        if (found)
+        {
+            DdLIST.SelectedValue = id.ToString();
+        }
         // "无频道" (value 0) is added after binding, so it comes last in the list. It is pre-selected
-        // only when the tag has no channel (id 0), which keeps ChannelType 0 round-tripping on
-        // save.
+        // only when the tag has no channel (id 0) or its channel is missing, which keeps ChannelType 0
+        // round-tripping on save.
         ListItem li = new ListItem();
-        if (id == 0)
+        if (!found)
         {
         li.Selected = true;
         }
