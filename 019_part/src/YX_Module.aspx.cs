@@ -164,6 +164,8 @@ public partial class Admin_YX_SitModel_YX_Module : System.Web.UI.Page
     protected void Button3_Click(object sender, EventArgs e)
     {
         Exsql.Open();
+        try
+        {
         // Values go in as parameters, so the tag code and text are stored as typed, quotes
         // included.
         string str = "Insert into YX_ModCms (YX_ModCMSName,YX_ModCMSSM,YX_ModCMSCode,YX_TemplateType," +
@@ -185,6 +187,11 @@ public partial class Admin_YX_SitModel_YX_Module : System.Web.UI.Page
         // The message redirects to the page without ChannelID, so the list that follows shows tags
         // without a channel.
         DrabeTra.DrabeTra_fc.Show_Msg("操作成功！", "YX_Module.aspx");
+        }
+        finally
+        {
+            Exsql.Close();
+        }
     }
 
     //批量删除
