@@ -213,6 +213,7 @@ public partial class Admin_YX_SitModel_YX_SendMail : System.Web.UI.Page
             rcpt[i] = dr["yx_mail"].ToString();
         }
         dr.Close();
+        Array.Resize(ref rcpt, i + 1);
 
         if (TextBox1.Text == "" || TextBox1.Text == null || TextBox3.Text == "" || TextBox3.Text == null || TextBox4.Text == "" || TextBox4.Text == null || TextBox5.Text == "" || TextBox5.Text == null)
         {
