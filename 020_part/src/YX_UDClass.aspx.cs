@@ -19,6 +19,8 @@ public partial class Admin_channel_YX_UDClass : System.Web.UI.Page
     protected void Page_Load(object sender, EventArgs e)
     {
         Exsql.Open();
+        try
+        {
         // Application["http"] must be set, or ToString throws here.
         this.Page.Title = Application["http"].ToString();
         string dic = Request.QueryString["Dic"];
@@ -53,7 +55,7 @@ public partial class Admin_channel_YX_UDClass : System.Web.UI.Page
             // stays 0 for a leaf.
             if (child > 0)
             {
-                str_sql = "select count(*) from YX_Article_CMSClass where YX_ParentPath like '" + ParentPath + "%'";
+                str_sql = "select count(*) from YX_Article_CMSClass where YX_ParentPath+',' like '" + ParentPath + ",%'";
                 DataSet temp = db.Db_ds(str_sql, "temp4");
                 movenum = Convert.ToInt16(temp.Tables["temp4"].Rows[0][0]);
             }
@@ -67,7 +69,7 @@ public partial class Admin_channel_YX_UDClass : System.Web.UI.Page
                 if (PrevID == 0)
                 {
                     Response.Write("<script>alert(\"操作成功！\");location.href=\"" + ReturnStr + "\"</script>");
-                    // Response.End stops the request here, so nothing after it in this page runs.
+                    // Response.End stops the request here, so nothing after it in this page runs except the finally block.
                     Response.End();
                 }
                 else
@@ -87,7 +89,7 @@ public partial class Admin_channel_YX_UDClass : System.Web.UI.Page
                         int movenum2 = 0;
                         if (child2 > 0)
                         {
-                            str_sql = "select count(*) from YX_Article_CMSClass where YX_ParentPath like '" + ParentPath2 + "%'";
+                            str_sql = "select count(*) from YX_Article_CMSClass where YX_ParentPath+',' like '" + ParentPath2 + ",%'";
                             DataSet temp = db.Db_ds(str_sql, "temp3");
                             movenum2 = Convert.ToInt16(temp.Tables["temp3"].Rows[0][0]);
                         }
@@ -105,7 +107,7 @@ public partial class Admin_channel_YX_UDClass : System.Web.UI.Page
                         {
                             // Descendants shift by the same amount as their parent, which keeps
                             // the block contiguous.
-                            str_sql = "update YX_Article_CMSClass set YX_OrderID=YX_OrderID-1-" + movenum2 + " where YX_ParentPath like '" + ParentPath + "%'";   //变动上级的下级
+                            str_sql = "update YX_Article_CMSClass set YX_OrderID=YX_OrderID-1-" + movenum2 + " where YX_ParentPath+',' like '" + ParentPath + ",%'";   //变动上级的下级
                             myComm.CommandText = str_sql;
                             myComm.Connection = Exsql.con;
                             myComm.ExecuteNonQuery();
@@ -122,7 +124,7 @@ public partial class Admin_channel_YX_UDClass : System.Web.UI.Page
 
                         if (child2 > 0)
                         {
-                            str_sql = "update YX_Article_CMSClass set YX_OrderID=YX_OrderID+ 1+" + movenum + " where YX_ParentPath like '" + ParentPath2 + "%'";    //变动上级的上级的下级
+                            str_sql = "update YX_Article_CMSClass set YX_OrderID=YX_OrderID+ 1+" + movenum + " where YX_ParentPath+',' like '" + ParentPath2 + ",%'";    //变动上级的上级的下级
                             myComm.CommandText = str_sql;
                             myComm.Connection = Exsql.con;
                             myComm.ExecuteNonQuery();
@@ -154,7 +156,7 @@ public partial class Admin_channel_YX_UDClass : System.Web.UI.Page
                         int movenum2 = 0;
                         if (child2 > 0)
                         {
-                            str_sql = "select count(*) from YX_Article_CMSClass where YX_ParentPath like '" + ParentPath2 + "%'";
+                            str_sql = "select count(*) from YX_Article_CMSClass where YX_ParentPath+',' like '" + ParentPath2 + ",%'";
                             DataSet temp = db.Db_ds(str_sql, "temp3");
                             movenum2 = Convert.ToInt16(temp.Tables["temp3"].Rows[0][0]);
                             temp.Clear();
@@ -168,7 +170,7 @@ public partial class Admin_channel_YX_UDClass : System.Web.UI.Page
                         myComm.ExecuteNonQuery();
                         if (child > 0)
                         {
-                            str_sql = "update YX_Article_CMSClass set YX_OrderID=YX_OrderID-1-" + movenum2 + " where YX_ParentPath like '" + ParentPath + "%'";   //变动上级的下级
+                            str_sql = "update YX_Article_CMSClass set YX_OrderID=YX_OrderID-1-" + movenum2 + " where YX_ParentPath+',' like '" + ParentPath + ",%'";   //变动上级的下级
                             myComm.CommandText = str_sql;
                             myComm.Connection = Exsql.con;
                             myComm.ExecuteNonQuery();
@@ -183,7 +185,7 @@ public partial class Admin_channel_YX_UDClass : System.Web.UI.Page
 
                         if (child2 > 0)
                         {
-                            str_sql = "update YX_Article_CMSClass set YX_OrderID=YX_OrderID+ 1+" + movenum + " where YX_ParentPath like '" + ParentPath2 + "%'";    //变动上级的上级的下级
+                            str_sql = "update YX_Article_CMSClass set YX_OrderID=YX_OrderID+ 1+" + movenum + " where YX_ParentPath+',' like '" + ParentPath2 + ",%'";    //变动上级的上级的下级
                             myComm.CommandText = str_sql;
                             myComm.Connection = Exsql.con;
                             myComm.ExecuteNonQuery();
@@ -242,7 +244,7 @@ public partial class Admin_channel_YX_UDClass : System.Web.UI.Page
                         int movenum2 = 0;
                         if (child2 > 0)
                         {
-                            str_sql = "select count(*) from YX_Article_CMSClass where YX_ParentPath like '" + ParentPath2 + "%'";
+                            str_sql = "select count(*) from YX_Article_CMSClass where YX_ParentPath+',' like '" + ParentPath2 + ",%'";
                             DataSet temp = db.Db_ds(str_sql, "temp3");
                             movenum2 = Convert.ToInt16(temp.Tables["temp3"].Rows[0][0]);
                         }
@@ -258,7 +260,7 @@ public partial class Admin_channel_YX_UDClass : System.Web.UI.Page
                         myComm.ExecuteNonQuery();
                         if (child > 0)
                         {
-                            str_sql = "update YX_Article_CMSClass set YX_OrderID=YX_OrderID+1+" + movenum2 + " where YX_ParentPath like '" + ParentPath + "%'";   //变动上级的下级
+                            str_sql = "update YX_Article_CMSClass set YX_OrderID=YX_OrderID+1+" + movenum2 + " where YX_ParentPath+',' like '" + ParentPath + ",%'";   //变动上级的下级
                             myComm.CommandText = str_sql;
                             myComm.Connection = Exsql.con;
                             myComm.ExecuteNonQuery();
@@ -275,7 +277,7 @@ public partial class Admin_channel_YX_UDClass : System.Web.UI.Page
 
                         if (child2 > 0)
                         {
-                            str_sql = "update YX_Article_CMSClass set YX_OrderID=YX_OrderID- 1-" + movenum + " where YX_ParentPath like '" + ParentPath2 + "%'";    //变动上级的上级的下级
+                            str_sql = "update YX_Article_CMSClass set YX_OrderID=YX_OrderID- 1-" + movenum + " where YX_ParentPath+',' like '" + ParentPath2 + ",%'";    //变动上级的上级的下级
                             myComm.CommandText = str_sql;
                             myComm.Connection = Exsql.con;
                             myComm.ExecuteNonQuery();
@@ -306,7 +308,7 @@ public partial class Admin_channel_YX_UDClass : System.Web.UI.Page
                         int movenum2 = 0;
                         if (child2 > 0)
                         {
-                            str_sql = "select count(*) from YX_Article_CMSClass where YX_ParentPath like '" + ParentPath2 + "%'";
+                            str_sql = "select count(*) from YX_Article_CMSClass where YX_ParentPath+',' like '" + ParentPath2 + ",%'";
                             DataSet temp = db.Db_ds(str_sql, "temp3");
                             movenum2 = Convert.ToInt16(temp.Tables["temp3"].Rows[0][0]);
                             temp.Clear();
@@ -320,7 +322,7 @@ public partial class Admin_channel_YX_UDClass : System.Web.UI.Page
                         myComm.ExecuteNonQuery();
                         if (child > 0)
                         {
-                            str_sql = "update YX_Article_CMSClass set YX_OrderID=YX_OrderID+1+" + movenum2 + " where YX_ParentPath like '" + ParentPath + "%'";   //变动上级的下级
+                            str_sql = "update YX_Article_CMSClass set YX_OrderID=YX_OrderID+1+" + movenum2 + " where YX_ParentPath+',' like '" + ParentPath + ",%'";   //变动上级的下级
                             myComm.CommandText = str_sql;
                             myComm.Connection = Exsql.con;
                             myComm.ExecuteNonQuery();
@@ -333,7 +335,7 @@ public partial class Admin_channel_YX_UDClass : System.Web.UI.Page
 
                         if (child2 > 0)
                         {
-                            str_sql = "update YX_Article_CMSClass set YX_OrderID=YX_OrderID- 1-" + movenum + " where YX_ParentPath like '" + ParentPath2 + "%'";    //变动上级的上级的下级
+                            str_sql = "update YX_Article_CMSClass set YX_OrderID=YX_OrderID- 1-" + movenum + " where YX_ParentPath+',' like '" + ParentPath2 + ",%'";    //变动上级的上级的下级
                             myComm.CommandText = str_sql;
                             myComm.Connection = Exsql.con;
                             myComm.ExecuteNonQuery();
@@ -360,6 +362,11 @@ public partial class Admin_channel_YX_UDClass : System.Web.UI.Page
                     }
                 }
             }
+        }
+        }
+        finally
+        {
+            Exsql.Close();
         }
         
     }
