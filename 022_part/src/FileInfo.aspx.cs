@@ -47,8 +47,7 @@ public partial class Admin_WebInfo_YX_FileInfo : System.Web.UI.Page
         string dir = Server.MapPath("~") + dirr;
         StringBuilder str = new StringBuilder();
         DirectoryInfo dinfo = new DirectoryInfo(dir);
-        // Only files directly inside each immediate subfolder are summed; files in the folder
-        // itself and in deeper levels are not counted.
+        // The reported size covers the folder's own files and every level of subfolders.
         foreach (DirectoryInfo dir1 in dinfo.GetDirectories())
         {
             foreach (FileInfo file in dir1.GetFiles())
@@ -60,6 +59,7 @@ public partial class Admin_WebInfo_YX_FileInfo : System.Web.UI.Page
             string path = dir1.FullName;
             DateTime fctimer = dir1.CreationTime;
         }
+        cs = GetFilesSize(dir);
         // One row for the whole folder, labelled with name1 and the summed size, with an empty
         // date cell.
         str.Append("<tr><td align=\"left\" bgcolor=\"#f6f6f6\"><img src=\"../images/Dir.gif\">" + name1);
