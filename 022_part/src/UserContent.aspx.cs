@@ -68,6 +68,8 @@ public partial  class Admin_WebInfo_YX_UserContent : System.Web.UI.Page {
                             this.CheckBox2.Checked = false;
                         }
                     }
+                    sql_dataread.Close();
+                    Exc_sql.Close();
                 }else{
                     bind(flag);
                 }
@@ -196,10 +198,9 @@ public partial  class Admin_WebInfo_YX_UserContent : System.Web.UI.Page {
         }
         idlist = string.Join(",", safeIds.ToArray());
         string del_sql = "";
-        // If nothing valid was ticked the list is empty, leaving "in ()", which SQL Server rejects
-        // as a syntax error.
+        // If nothing valid was ticked the list is empty and no delete is run.
         del_sql = "delete from YX_LY where YX_ID in (" + idlist + ")";
-        Exc_sql.YX_ExecSql(del_sql);
+        if (safeIds.Count > 0) Exc_sql.YX_ExecSql(del_sql);
         Exc_sql.Close();
         Response.Redirect("YX_UserAnnounce.aspx");
     }
