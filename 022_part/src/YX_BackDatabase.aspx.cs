@@ -67,9 +67,9 @@ public partial class Admin_WebInfo_YX_BackDatabase : System.Web.UI.Page
         }
         DrabeTra.YX_sql Exc_sql = new DrabeTra.YX_sql();
         Exc_sql.Open();
-        // WITH NORECOVERY leaves the database in a restoring state, unreadable until a later
-        // restore or recovery step runs.
-        string strSQL = " RESTORE DATABASE " + ConStrAry[ConStrAry.Length - 1] + " from disk='" + BackFile.Replace("'", "''") + "' WITH NORECOVERY";
+        // WITH RECOVERY brings the database back online, readable as soon as the restore
+        // completes.
+        string strSQL = " RESTORE DATABASE " + ConStrAry[ConStrAry.Length - 1] + " from disk='" + BackFile.Replace("'", "''") + "' WITH RECOVERY";
         Exc_sql.Executesql(strSQL);
         Exc_sql.Close();
         DrabeTra.DrabeTra_fc.Show_Msg("恭喜！恢复成功！", "YX_BackDatabase.aspx?YX_FS=HF");
