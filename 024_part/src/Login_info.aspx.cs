@@ -29,7 +29,7 @@ public partial class Admin_YX_Login_info : System.Web.UI.Page
                 Server.Transfer("../erro.html", false);
             else
             {
-                string sql = "delete from YX_LoginInfo where YX_ID=" + Convert.ToInt16(YX_MID);
+                string sql = "delete from YX_LoginInfo where YX_ID=" + Convert.ToInt32(YX_MID);
                 SqlCommand myCommand = new SqlCommand(sql, Exsql.con);
                 myCommand.ExecuteNonQuery();
                 // Redirecting after the delete reloads the list without the id in the query
