@@ -20,6 +20,10 @@ public partial class Admin_ManageImage : System.Web.UI.Page
         {
             dir = Request["dir"].ToString();
         }
+        if (!IsInUploadFolder(Server.MapPath(dirpath + dir)))
+        {
+            dir = "Big";
+        }
         dirpath = dirpath + dir;
         if (Request.Params["delname"]!=null)
         {
@@ -85,7 +89,7 @@ public partial class Admin_ManageImage : System.Web.UI.Page
 
           catch (Exception e)
           {
-              Response.Write("<font color=red><b>删除文件失败！</b>删除" + path + "文件时出错!</font>" + e.Message + "<br>解决方法：请你检查文件名的书写是否合法！　");
+              Response.Write("<font color=red><b>删除文件失败！</b>删除" + HttpUtility.HtmlEncode(path) + "文件时出错!</font>" + HttpUtility.HtmlEncode(e.Message) + "<br>解决方法：请你检查文件名的书写是否合法！　");
           }
       }
       private void DeleteFileIds(string path)
@@ -106,7 +110,7 @@ public partial class Admin_ManageImage : System.Web.UI.Page
 
               catch (Exception e)
               {
-                  Response.Write("<font color=red><b>删除文件失败！</b>删除" + p[i].ToString() + "文件时出错!</font>" + e.Message + "<br>解决方法：请你检查文件名的书写是否合法！　");
+                  Response.Write("<font color=red><b>删除文件失败！</b>删除" + HttpUtility.HtmlEncode(p[i].ToString()) + "文件时出错!</font>" + HttpUtility.HtmlEncode(e.Message) + "<br>解决方法：请你检查文件名的书写是否合法！　");
               }
           }
       }
@@ -114,6 +118,7 @@ public partial class Admin_ManageImage : System.Web.UI.Page
     {
         SolsaLio_DB a = new SolsaLio_DB();
         int c = 1;
+        string edir = HttpUtility.UrlEncode(dir);
 
         string hh = "<table width=100% border=0 cellpadding=0 cellspacing=0 bgcolor=#C4D8ED><tr><td><img src=images/r_1.gif alt='' /></td><td width=100% background=images/r_0.gif></td><td><img src=images/r_2.gif /></td></tr><tr><td></td><td><table  align=center cellpadding=4 cellspacing=1 border=0 width=100%  class=toptable grid><tr><td height='25' class='category t2' width=140>上传的图片文件管理</td><td class='category'><a href=ManageImage.aspx?dir=Big>[新闻广告管理]</a>&nbsp;&nbsp;<a href=ManageImage.aspx?dir=Small>[商品管理]&nbsp;&nbsp;<a href=ManageImage.aspx?dir=LinkPic>[超连接管理]</a>&nbsp;&nbsp;" +
 "<a href=ManageImage.aspx?dir=User_Logo>[用户店铺LOGO管理]</a>&nbsp;&nbsp;<a href=ManageImage.aspx?dir=Usercard>[用户身份证管理]</a></td></tr></table>";
@@ -122,8 +127,8 @@ public partial class Admin_ManageImage : System.Web.UI.Page
         for (int j = ano; j <= bno; j++)
         {
             hh += "<td bgcolor=#f4f4f4><table onmousemove=this.className='button' onmouseout=this.className='' border=0 cellpadding=1 cellspacing=1 width=150><tr><td align=center>" +
-                "<a href=" + dirpath + "/" + fi[j].Name + " target=_blanck>" +
-                "<img src=" + a.System_Http() + "YX_UpFile/" + CutPicUrl(fi[j].FullName, dir) + " width=80 height=80 border=0> </a><a href=?&ano=" + (bno - perpagenum - 1) + "&dir=" + dir + "&bno=" + (bno - 1) + "&id=" + fi[j].FullName + " onclick='return sss();'>删除</a>" +
+                "<a href=\"" + HttpUtility.HtmlAttributeEncode(dirpath + "/" + fi[j].Name) + "\" target=_blanck>" +
+                "<img src=" + a.System_Http() + "YX_UpFile/" + CutPicUrl(fi[j].FullName, edir) + " width=80 height=80 border=0> </a><a href=?&ano=" + (bno - perpagenum - 1) + "&dir=" + edir + "&bno=" + (bno - 1) + "&id=" + fi[j].FullName + " onclick='return sss();'>删除</a>" +
                 "</td></tr><tr><td align=center>" +
                 "<input type=checkbox name=delname value=" + fi[j].FullName + ">" + fi[j].Name.ToString() + "" +
                 "</td></tr><tr><td colspan=2 height=10> </td></tr></table><td width=15  ></td>";
@@ -133,10 +138,10 @@ public partial class Admin_ManageImage : System.Web.UI.Page
             } c++;
         } hh += "</tr></table><table width=100% border=0 bgcolor=#ffffff align=center cellpadding=0 cellspacing=0 id=TABLE2><tr><td>";
         Response.Write(hh);
-        Response.Write("<a href=?ano=0" + "&bno=" + shouno + "&dir=" + dir + ">首页</a>&nbsp;");
-        if (ano - perpagenum >= 0) { Response.Write("<a href=?ano=" + (ano - perpagenum) + "&bno=" + (bno - perpagenum) + "&dir=" + dir + ">上一页</a>&nbsp;"); }
-        if (bno + perpagenum < weiyeno) { Response.Write("<a href=?ano=" + (ano + perpagenum) + "&bno=" + (bno + perpagenum) + "&dir=" + dir + ">下一页</a>&nbsp;"); }
-        if (weiyeno - perpagenum > 0) { Response.Write("<a href=?ano=" + (weiyeno - perpagenum) + "&bno=" + weiyeno + "&dir=" + dir + ">尾页</a>"); }
+        Response.Write("<a href=?ano=0" + "&bno=" + shouno + "&dir=" + edir + ">首页</a>&nbsp;");
+        if (ano - perpagenum >= 0) { Response.Write("<a href=?ano=" + (ano - perpagenum) + "&bno=" + (bno - perpagenum) + "&dir=" + edir + ">上一页</a>&nbsp;"); }
+        if (bno + perpagenum < weiyeno) { Response.Write("<a href=?ano=" + (ano + perpagenum) + "&bno=" + (bno + perpagenum) + "&dir=" + edir + ">下一页</a>&nbsp;"); }
+        if (weiyeno - perpagenum > 0) { Response.Write("<a href=?ano=" + (weiyeno - perpagenum) + "&bno=" + weiyeno + "&dir=" + edir + ">尾页</a>"); }
     }
     private bool IsInUploadFolder(string path)
     {
