@@ -56,7 +56,7 @@ DrabeTra.YX_sql Exsql = new DrabeTra.YX_sql();
         }
         else if (falg == "user")
         {
-            SqlCommand sqlid = new SqlCommand("Select YX_userid from YX_OrderForm where YX_ID=" + Convert.ToInt32(Request["userid"]), Exsql.con);
+            SqlCommand sqlid = new SqlCommand("Select YX_userid from YX_OrderForm where YX_ID=" + Convert.ToInt32(Request["v_oid"]), Exsql.con);
             int id = Convert.ToInt32(sqlid.ExecuteScalar());
             query = "SELECT * FROM YX_Onlinepayment where YX_userid=" + id + "";
         }
