@@ -68,7 +68,7 @@ public partial class VipUser_Yx_Messages : System.Web.UI.Page
         {
             Response.Write("数据库连接失败！<br>"+ex.Message);
         }
-        string sql = "SELECT * FROM Yx_Messages WHERE Yx_SendID=" + Convert.ToInt16(Session["userid"])+" ORDER BY Yx_Time DESC";
+        string sql = "SELECT * FROM Yx_Messages WHERE Yx_SendID=" + Convert.ToInt32(Session["userid"])+" ORDER BY Yx_Time DESC";
         //执行SQL语句
         try
         {
