@@ -46,7 +46,7 @@ public partial class ProClass2 : System.Web.UI.Page
         rs.Close();
         if (YX_Child != 0)
         {
-            SqlDataReader rs1 = Exsql.Re_dr("select YX_ID from YX_ProductClass where YX_ParentPath like '" + YX_ParentPath + "%'");
+            SqlDataReader rs1 = Exsql.Re_dr("select YX_ID from YX_ProductClass where YX_ParentPath+',' like '" + YX_ParentPath + ",%'");
             while (rs1.Read())
             {
                 str = str + rs1["YX_ID"].ToString() + ",";

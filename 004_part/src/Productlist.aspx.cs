@@ -79,7 +79,7 @@ public partial class Productlist : System.Web.UI.Page
         int NumA;
         if (Childrens != 0)
         {
-            SqlDataReader Sqldrc = Exsql.Re_dr("select YX_ID from YX_ProductClass where YX_ParentPath like '" + strPath + "%'");
+            SqlDataReader Sqldrc = Exsql.Re_dr("select YX_ID from YX_ProductClass where YX_ParentPath+',' like '" + strPath + ",%'");
             while (Sqldrc.Read())
             {
                 Channel += Sqldrc["YX_ID"].ToString() + ",";

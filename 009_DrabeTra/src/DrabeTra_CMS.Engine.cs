@@ -650,7 +650,7 @@ namespace DrabeTra
 				return YX_ID.ToString();
 			}
 			string strPath = t.Rows[0]["YX_ParentPath"].ToString() + "," + YX_ID.ToString();
-			DataTable c = GetTable("select YX_ID from YX_ProductClass where YX_ParentPath like @path", 0, 0, P("@path", strPath + "%"));
+			DataTable c = GetTable("select YX_ID from YX_ProductClass where YX_ParentPath+',' like @path", 0, 0, P("@path", strPath + ",%"));
 			StringBuilder Channel = new StringBuilder();
 			foreach (DataRow row in c.Rows)
 			{

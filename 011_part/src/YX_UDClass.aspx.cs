@@ -41,7 +41,7 @@ public partial class Admin_YX_Product_YX_UDClass : System.Web.UI.Page
             rightchild = System.Convert.ToInt16(myds.Tables["temp1"].Rows[0]["YX_Child"]);
             if (rightchild > 0)
             {
-                Sqlstr = "select count(*) from YX_ProductClass where YX_ParentPath like '" + nowpath + "%'";
+                Sqlstr = "select count(*) from YX_ProductClass where YX_ParentPath+',' like '" + nowpath + ",%'";
                 DataSet rightDs = myDb.Db_ds(Sqlstr, "temp4");
                 rightcount = System.Convert.ToInt16(rightDs.Tables["temp4"].Rows[0][0]);
             }
@@ -65,7 +65,7 @@ public partial class Admin_YX_Product_YX_UDClass : System.Web.UI.Page
                     int leftcount = 0;
                     if (leftchild > 0)
                     {
-                        Sqlstr = "select count(*) from YX_ProductClass where YX_ParentPath like '" + leftpath + "%'";
+                        Sqlstr = "select count(*) from YX_ProductClass where YX_ParentPath+',' like '" + leftpath + ",%'";
                         DataSet leftDs = myDb.Db_ds(Sqlstr, "temp3");
                         leftcount = System.Convert.ToInt16(leftDs.Tables["temp3"].Rows[0][0]);
                     }
@@ -74,15 +74,15 @@ public partial class Admin_YX_Product_YX_UDClass : System.Web.UI.Page
                     Exsql.Executesql(Sqlstr);
                     if (rightchild > 0)
                     {
-                        Sqlstr = "update YX_ProductClass set YX_OrderID=YX_OrderID-1-" + leftcount + " where YX_ParentPath like '" + nowpath
-                            + "%'";
+                        Sqlstr = "update YX_ProductClass set YX_OrderID=YX_OrderID-1-" + leftcount + " where YX_ParentPath+',' like '" + nowpath
+                            + ",%'";
                         Exsql.Executesql(Sqlstr);
                     }
                     Sqlstr = "update YX_ProductClass set YX_OrderID=" + (leftOrderId + rightcount + 1) + ",YX_PrevID=" + YX_mid + ",YX_NextID=0 where YX_ID=" + prevId + "";
                     Exsql.Executesql(Sqlstr);
                     if (leftchild > 0)
                     {
-                        Sqlstr = "update YX_ProductClass set YX_OrderID=YX_OrderID+ 1+" + rightcount + " where YX_ParentPath like '" + leftpath + "%'";
+                        Sqlstr = "update YX_ProductClass set YX_OrderID=YX_OrderID+ 1+" + rightcount + " where YX_ParentPath+',' like '" + leftpath + ",%'";
                         Exsql.Executesql(Sqlstr);
                     }
                     Sqlstr = "update YX_ProductClass set YX_NextID=" + YX_mid + " where YX_ID=" + leftPrevId + "";
@@ -103,7 +103,7 @@ public partial class Admin_YX_Product_YX_UDClass : System.Web.UI.Page
                     int leftcount = 0;
                     if (leftchild > 0)
                     {
-                        Sqlstr = "select count(*) from YX_ProductClass where YX_ParentPath like '" + leftpath + "%'";
+                        Sqlstr = "select count(*) from YX_ProductClass where YX_ParentPath+',' like '" + leftpath + ",%'";
                         DataSet ds_prv = myDb.Db_ds(Sqlstr, "temp_prv");
                         leftcount = System.Convert.ToInt16(ds_prv.Tables["temp_prv"].Rows[0][0]);
                         ds_prv.Clear();
@@ -113,15 +113,15 @@ public partial class Admin_YX_Product_YX_UDClass : System.Web.UI.Page
                     Exsql.Executesql(Sqlstr);
                     if (rightchild > 0)
                     {
-                        Sqlstr = "update YX_ProductClass set YX_OrderID=YX_OrderID-1-" + leftcount + " where YX_ParentPath like '" + nowpath
-                            + "%'";
+                        Sqlstr = "update YX_ProductClass set YX_OrderID=YX_OrderID-1-" + leftcount + " where YX_ParentPath+',' like '" + nowpath
+                            + ",%'";
                         Exsql.Executesql(Sqlstr);
                     }
                     Sqlstr = "update YX_ProductClass set YX_OrderID=" + (leftOrderId + rightcount + 1) + ",YX_PrevID=" + YX_mid + ",YX_NextID=" + nextId + " where YX_ID=" + prevId + "";
                     Exsql.Executesql(Sqlstr);
                     if (leftchild > 0)
                     {
-                        Sqlstr = "update YX_ProductClass set YX_OrderID=YX_OrderID+ 1+" + rightcount + " where YX_ParentPath like '" + leftpath + "%'";
+                        Sqlstr = "update YX_ProductClass set YX_OrderID=YX_OrderID+ 1+" + rightcount + " where YX_ParentPath+',' like '" + leftpath + ",%'";
                         Exsql.Executesql(Sqlstr);
                     }
                     Sqlstr = "update YX_ProductClass set YX_NextID=" + YX_mid + " where YX_ID=" + leftPrevId + "";
@@ -153,7 +153,7 @@ public partial class Admin_YX_Product_YX_UDClass : System.Web.UI.Page
                     int nextcount = 0;
                     if (nextchild > 0)
                     {
-                        Sqlstr = "select count(*) from YX_ProductClass where YX_ParentPath like '" + rightpath + "%'";
+                        Sqlstr = "select count(*) from YX_ProductClass where YX_ParentPath+',' like '" + rightpath + ",%'";
                         DataSet ds_right = myDb.Db_ds(Sqlstr, "temp3");
                         nextcount = System.Convert.ToInt16(ds_right.Tables["temp3"].Rows[0][0]);
 
@@ -166,8 +166,8 @@ public partial class Admin_YX_Product_YX_UDClass : System.Web.UI.Page
                     myComm.ExecuteNonQuery();
                     if (rightchild > 0)
                     {
-                        Sqlstr = "update YX_ProductClass set YX_OrderID=YX_OrderID+1+" + nextcount + " where YX_ParentPath like '" + nowpath
-                            + "%'";
+                        Sqlstr = "update YX_ProductClass set YX_OrderID=YX_OrderID+1+" + nextcount + " where YX_ParentPath+',' like '" + nowpath
+                            + ",%'";
                         myComm.CommandText = Sqlstr;
                         myComm.Connection = Exsql.con;
                         myComm.ExecuteNonQuery();
@@ -178,7 +178,7 @@ public partial class Admin_YX_Product_YX_UDClass : System.Web.UI.Page
                     myComm.ExecuteNonQuery();
                     if (nextchild > 0)
                     {
-                        Sqlstr = "update YX_ProductClass set YX_OrderID=YX_OrderID- 1-" + rightcount + " where YX_ParentPath like '" + rightpath + "%'";
+                        Sqlstr = "update YX_ProductClass set YX_OrderID=YX_OrderID- 1-" + rightcount + " where YX_ParentPath+',' like '" + rightpath + ",%'";
                         myComm.CommandText = Sqlstr;
                         myComm.Connection = Exsql.con;
                         myComm.ExecuteNonQuery();
@@ -204,7 +204,7 @@ public partial class Admin_YX_Product_YX_UDClass : System.Web.UI.Page
                     int nextcount = 0;
                     if (nextchild > 0)
                     {
-                        Sqlstr = "select count(*) from YX_ProductClass where YX_ParentPath like '" + rightpath + "%'";
+                        Sqlstr = "select count(*) from YX_ProductClass where YX_ParentPath+',' like '" + rightpath + ",%'";
                         DataSet ds_right = myDb.Db_ds(Sqlstr, "temp3");
                         nextcount = System.Convert.ToInt16(ds_right.Tables["temp3"].Rows[0][0]);
                         ds_right.Clear();
@@ -217,8 +217,8 @@ public partial class Admin_YX_Product_YX_UDClass : System.Web.UI.Page
                     myComm.ExecuteNonQuery();
                     if (rightchild > 0)
                     {
-                        Sqlstr = "update YX_ProductClass set YX_OrderID=YX_OrderID+1+" + nextcount + " where YX_ParentPath like '" + nowpath
-                            + "%'";
+                        Sqlstr = "update YX_ProductClass set YX_OrderID=YX_OrderID+1+" + nextcount + " where YX_ParentPath+',' like '" + nowpath
+                            + ",%'";
                         myComm.CommandText = Sqlstr;
                         myComm.Connection = Exsql.con;
                         myComm.ExecuteNonQuery();
@@ -229,7 +229,7 @@ public partial class Admin_YX_Product_YX_UDClass : System.Web.UI.Page
                     myComm.ExecuteNonQuery();
                     if (nextchild > 0)
                     {
-                        Sqlstr = "update YX_ProductClass set YX_OrderID=YX_OrderID- 1-" + rightcount + " where YX_ParentPath like '" + rightpath + "%'";
+                        Sqlstr = "update YX_ProductClass set YX_OrderID=YX_OrderID- 1-" + rightcount + " where YX_ParentPath+',' like '" + rightpath + ",%'";
                         myComm.CommandText = Sqlstr;
                         myComm.Connection = Exsql.con;
                         myComm.ExecuteNonQuery();
