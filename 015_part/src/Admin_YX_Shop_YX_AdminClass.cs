@@ -240,14 +240,13 @@ public partial class Admin_YX_Shop_YX_AdminClass : System.Web.UI.Page
         string qingkong = DropDownList1.SelectedValue;
         // The delete statement is built only when some boxes were ticked; otherwise sql stays
         // empty.
-        if (strs != "" && strs != null)
+        if (SafeIdList(strs) != "")
         {
             sql = "delete from YX_shopclass  where YX_ShopclassID in (" + SafeIdList(strs) + ")";
+            Exc_sql.YX_ExecSql(sql);
         }
-
-        Exc_sql.YX_ExecSql(sql);
-        Response.Redirect("YX_AdminClass.aspx");
         Exc_sql.Close();
+        Response.Redirect("YX_AdminClass.aspx");
 
     }
     /// <summary>
