@@ -242,9 +242,11 @@ public partial class Admin_YX_SitModel_YX_SecondArea : System.Web.UI.Page
                 }
             }
         }
-        // With no valid ids this becomes "in()", which SQL Server rejects.
         sql = "update YX_Shop set yx_stat=1 where yx_shopid in(" + string.Join(",", ids.ToArray()) + ")";
-        Exc_sql.YX_ExecSql(sql);
+        if (ids.Count > 0)
+        {
+            Exc_sql.YX_ExecSql(sql);
+        }
         DrabeTra.DrabeTra_fc.Show_Msg("操作成功", "?");
     }
     protected void dg1_SelectedIndexChanged(object sender, EventArgs e)
