@@ -759,8 +759,8 @@ public class VipUser_yx_buygoods : System.Web.UI.Page
 
 
                     }
-                    votecontent.Append("</td></tr><tr><td align=left><img src=../images/comm_btn_question.gif align=center>&nbsp;&nbsp;" + dr2["yx_votecontent"] + "</td><td width=130 style='color:#959595'>[" + dr2["yx_votetiem"] + "]</td></tr>");
-                    votecontent.Append("<tr><td align=left><img src=../images/comm_btn_answer.gif align=center>&nbsp;&nbsp;" + dr2["yx_hfContent"] + "</td><td width=130 style='color:#959595'>[" + dr2["yx_voidhftime"] + "]</td></tr></table>");
+                    votecontent.Append("</td></tr><tr><td align=left><img src=../images/comm_btn_question.gif align=center>&nbsp;&nbsp;" + HttpUtility.HtmlEncode(dr2["yx_votecontent"].ToString()) + "</td><td width=130 style='color:#959595'>[" + dr2["yx_votetiem"] + "]</td></tr>");
+                    votecontent.Append("<tr><td align=left><img src=../images/comm_btn_answer.gif align=center>&nbsp;&nbsp;" + HttpUtility.HtmlEncode(dr2["yx_hfContent"].ToString()) + "</td><td width=130 style='color:#959595'>[" + dr2["yx_voidhftime"] + "]</td></tr></table>");
                     num++;
                 }
                 if (!(shopTheme == userid))

@@ -360,8 +360,8 @@ public partial class showbuyproduct : System.Web.UI.Page
                         }
                     }
 
-                    strhy.Append("</td></tr><tr><td align=left><img src=../images/comm_btn_question.gif align=center>&nbsp;&nbsp;" + strcdr["yx_votecontent"] + "</td><td width=130 style='color:#959595'>[" + strcdr["yx_votetiem"] + "]</td></tr>");
-                    strhy.Append("<tr><td align=left><img src=../images/comm_btn_answer.gif align=center>&nbsp;&nbsp;" + strcdr["yx_hfContent"] + "</td><td width=130 style='color:#959595'>[" + strcdr["yx_voidhftime"] + "]</td></tr></table>");
+                    strhy.Append("</td></tr><tr><td align=left><img src=../images/comm_btn_question.gif align=center>&nbsp;&nbsp;" + HttpUtility.HtmlEncode(strcdr["yx_votecontent"].ToString()) + "</td><td width=130 style='color:#959595'>[" + strcdr["yx_votetiem"] + "]</td></tr>");
+                    strhy.Append("<tr><td align=left><img src=../images/comm_btn_answer.gif align=center>&nbsp;&nbsp;" + HttpUtility.HtmlEncode(strcdr["yx_hfContent"].ToString()) + "</td><td width=130 style='color:#959595'>[" + strcdr["yx_voidhftime"] + "]</td></tr></table>");
                     i1++;
                 }
 
@@ -438,8 +438,8 @@ public partial class showbuyproduct : System.Web.UI.Page
             if (Request["url"] != null && Request["url"] != "" && Request["name"] != null && Request["name"] != "")
             {
                 sb.Replace("{$Hope_pals$}", "&nbsp;&nbsp;标记名称：");
-                sb.Replace("{$Hope_pal$}", Request["url"].ToString());
-                sb.Replace("{$Hope_palname$}", Request["name"].ToString());
+                sb.Replace("{$Hope_pal$}", HttpUtility.HtmlEncode(Request["url"].ToString()));
+                sb.Replace("{$Hope_palname$}", HttpUtility.HtmlEncode(Request["name"].ToString()));
             }
             else
             {
