@@ -68,7 +68,7 @@ public partial class Pinglun : System.Web.UI.Page
     #region 绑定商品名称
     /// <summary>
     /// Loads the product name into proname. If opening the connection or running the query fails,
-    /// the error text is written and myreader stays null, so Read throws.
+    /// the error text is written and the name is left as it was.
     /// </summary>
     private void BindProName(string id)
     {
@@ -101,6 +101,8 @@ public partial class Pinglun : System.Web.UI.Page
         catch (Exception exception)
         {
             Response.Write("查询产品时出错!" + exception.Message);
+            Exsql.Close();
+            return;
         }
         #endregion
         // Only the first row is used; with no match, proname keeps its previous value.

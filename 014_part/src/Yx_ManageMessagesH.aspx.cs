@@ -62,6 +62,8 @@ public partial class Admin_Messages_Yx_ManageMessagesH : System.Web.UI.Page
         catch (Exception ex)
         {
             Response.Write("查询记录时出错！<br>" + ex.Message);
+            Exc_sql.Close();
+            return;
         }
         // Any existing reply is preloaded for editing. If no row matches the id, the box is left
         // empty.
