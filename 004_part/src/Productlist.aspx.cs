@@ -95,6 +95,7 @@ public partial class Productlist : System.Web.UI.Page
         else
         {
             Channel = YX_ID.ToString();
+            Exsql.Close();
         }
         return Channel;
     }
