@@ -53,7 +53,7 @@ public class AdminAdTests
     }
 
     [Fact]
-    public void ACoupletAdsScriptShowsEachOfItsPictures()
+    public void ACoupletAdKeepsItsPicturesAndLinkWholeAndItsScriptShowsEachPicture()
     {
         var b = AdminLogin.As();
         b.Get("admin/Ad/YX_AdminAd.aspx?YX_FS=dob");
@@ -65,5 +65,12 @@ public class AdminAdTests
         Assert.Contains("<img src=../YX_UpFile/Big/right.jpg ", text);
         Sql.Exec("delete from yx_ad where yx_adname=@p0", "对联" + Tag);
         File.Delete(js);
+
+        // Typed pictures without a closing "|" and a link longer than 50 characters are stored whole.
+        var link = "http://example.com/" + new string('a', 60);
+        b.Get("admin/Ad/YX_AdminAd.aspx?YX_FS=dob");
+        b.Post(new Dictionary<string, string> { ["TextBox25"] = "对联二" + Tag, ["TextBox26"] = "YX_UpFile/Big/left.jpg|YX_UpFile/Big/right.jpg", ["TextBox27"] = link }, "Button10");
+        Assert.Equal("YX_UpFile/Big/left.jpg|YX_UpFile/Big/right.jpg " + link, Sql.Scalar("select yx_adaddr || ' ' || yx_adurl from yx_ad where yx_adname=@p0", "对联二" + Tag));
+        Sql.Exec("delete from yx_ad where yx_adname=@p0", "对联二" + Tag);
     }
 }

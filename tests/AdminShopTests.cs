@@ -138,6 +138,8 @@ public class AdminShopTests
         b.Get("admin/YX_user/YX_UserCollection.aspx");
         Assert.Contains("收藏二" + Tag, b.Html);
         b.Get("admin/YX_user/YX_UserCollection.aspx?YX_FS=Del&YX_MID=" + one);
+        b.Post(new Dictionary<string, string>(), "Button2"); // nothing ticked: the list again
+        Assert.Contains("收藏二" + Tag, b.Html);
         b.Post(new Dictionary<string, string> { ["YX_CH"] = two.ToString() }, "Button2");
         Assert.Equal(0L, Sql.Scalar("select count(*) from yx_collection where yx_id in (@p0, @p1)", one, two));
     }

@@ -31,7 +31,7 @@ public class MemberAccountTests
     internal static void RoomForMembers() =>
         Sql.Exec("delete from yx_userinfo where yx_userid not in (select yx_userid from yx_product) and yx_userid not in (select yx_shopuserid from yx_shop) and yx_userid not in (select yx_userid from yx_userinfo order by yx_userid desc limit 20)");
 
-    internal static Browser Register(string name, string email, Action beforePost = null)
+    internal static Browser Register(string name, string email, Action beforePost = null, string qq = "")
     {
         RoomForMembers();
         var b = new Browser();
@@ -40,7 +40,7 @@ public class MemberAccountTests
         b.Post(new Dictionary<string, string>
         {
             ["vipname"] = name, ["vippassword"] = "reg12345", ["nickname"] = "小明", ["vippwdquestion"] = "我的生日",
-            ["vippwdanswer"] = "五月", ["vipemail"] = email, ["vipqq"] = "",
+            ["vippwdanswer"] = "五月", ["vipemail"] = email, ["vipqq"] = qq,
         });
         return b;
     }
@@ -66,13 +66,19 @@ public class MemberAccountTests
     }
 
     [Fact]
-    public void ARegistrationWithATakenNameOrMailIsRefused()
+    public void ARegistrationWithATakenNameOrMailOrAQqInLettersIsNotSaved()
     {
         var name = Unique("taken");
         Member(name);
         Assert.Contains("你所注册用户名已经被使用", Register(name, Unique("other") + "@example.com").Html);
         Assert.Contains("你所注册邮箱已经被使用", Register(Unique("other"), name + "@example.com").Html);
         Assert.Equal(1L, Sql.Scalar("select count(*) from yx_userinfo where yx_user=@p0 or yx_useremail=@p0 || '@example.com'", name));
+        // A QQ number the database cannot store: the error is shown, not the success page.
+        var lettered = Unique("qq");
+        var b = Register(lettered, lettered + "@example.com", qq: "abc");
+        Assert.Contains("用户注册时出错", b.Html);
+        Assert.DoesNotContain("success.aspx", b.Address.ToString());
+        Assert.Equal(0L, Sql.Scalar("select count(*) from yx_userinfo where yx_user=@p0", lettered));
     }
 
     [Fact]

@@ -83,8 +83,10 @@ public class SiteModelTests
             var id = Convert.ToInt32(Sql.Scalar("select yx_id from yx_cms where yx_templatetype=@p0 and yx_cms_name='Hope_TestTag'", tid));
             Assert.Equal("测试标签", Sql.Scalar("select yx_cms_sm from yx_cms where yx_id=@p0", id));
             b.Get(Page + "YX_Amin_CMS.aspx?YX_FX=" + id);
-            b.Post(new() { ["t4"] = "<i>乙标签</i>" }, "Button3");
+            var description = "说明" + new string('长', 60);
+            b.Post(new() { ["t4"] = "<i>乙标签</i>", ["t3"] = description }, "Button3");
             Assert.Contains("<p><i>乙标签</i></p>", new Browser().Get("Default.aspx"));
+            Assert.Equal(description, Sql.Scalar("select yx_cms_sm from yx_cms where yx_id=@p0", id));
 
             b.Get(Page + "YX_Amin_CMS.aspx?YX_FS=Admin");
             Assert.Contains("Hope_TestTag", b.Html);

@@ -96,6 +96,11 @@ public class StorefrontBrowseTests
         Product("台灯" + Tag, 45, cls, seller);
         Assert.Contains("台灯" + Tag, new Browser().Get("SearchKey.aspx?keyword=台灯" + Tag));
         Assert.Contains("无相关产品", new Browser().Get("SearchKey.aspx?keyword=没有的" + Tag));
+        // With two words, each matches only among the listed (verified, unexpired) products.
+        Sql.Exec("update yx_product set yx_veri=0 where yx_id=@p0", Product("待审灯" + Tag, 45, cls, seller));
+        var two = new Browser().Get("SearchKey.aspx?keyword=" + Uri.EscapeDataString("台灯" + Tag + " 待审灯" + Tag));
+        Assert.Contains("台灯" + Tag, two);
+        Assert.DoesNotContain("待审灯" + Tag, two);
         Assert.Contains("台灯" + Tag, new Browser().Get("HSearchResult.aspx?keyword=台灯" + Tag + "&BeginPrice=40&EndPrice=50"));
         Assert.DoesNotContain("台灯" + Tag, new Browser().Get("HSearchResult.aspx?keyword=台灯" + Tag + "&EndPrice=30"));
         var shop = new Browser().Get("shop_search.aspx?keyword=台灯" + Tag + "&type=" + cls);

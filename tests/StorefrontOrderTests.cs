@@ -114,7 +114,7 @@ public class StorefrontOrderTests
     }
 
     [Fact]
-    public void APurchaseOverTheStockOrOfOnesOwnProductIsRefused()
+    public void APurchaseOfLessThanOneUnitOrOverTheStockOrOfOnesOwnProductIsRefused()
     {
         var buyer = Unique("buyer");
         var buyerId = Member(buyer);
@@ -123,6 +123,9 @@ public class StorefrontOrderTests
         var b = LogIn(buyer);
         Buy(b, product, 3, 1);
         Assert.Contains("当前只有2件库存", b.Html);
+        Buy(b, product, -3, 1);
+        Assert.Contains("请输入正确的数量", b.Html);
+        Assert.Equal(2, Sql.Scalar("select yx_kcnum from yx_product where yx_id=@p0", product));
         Assert.Contains("你不能购卖自已的商品", b.Get("Basket.aspx?YX_ID=" + own));
         Assert.Equal(0L, Sql.Scalar("select count(*) from yx_orderform where yx_reuserid=@p0", buyerId));
     }
