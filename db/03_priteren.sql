@@ -1,4 +1,4 @@
--- The second database priteren that refreshhd.aspx (004_part/src/refreshhd.aspx.cs) opens with its
+-- The second database priteren that refreshhd.aspx (web/refreshhd.aspx.cs) opens with its
 -- own connection string: the class lists xlb (sub-classes xlbid of a class lbid) and slb
 -- (sub-sub-classes slbid of a sub-class xlbid). No rows.
 CREATE DATABASE priteren
