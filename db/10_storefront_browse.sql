@@ -1,4 +1,4 @@
--- 店面浏览页面的模板（issue 9：商品列表、分类、搜索、商品页、新闻、缺货登记、团购…）
+-- 店面浏览页面的模板（商品列表、分类、搜索、商品页、新闻、缺货登记、团购…）
 -- 每行：YX_CMSModel 中当前模板方案（YX_Template_SelectedFlag=1）下名为 GetAllTag/GetMob 名称的页面模板。
 USE YX
 GO

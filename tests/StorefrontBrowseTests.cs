@@ -8,7 +8,7 @@ using System.Text;
 using System.Text.RegularExpressions;
 using Xunit;
 
-// Storefront browsing (issue 9): template pages, product lists and search, the product page with its
+// Storefront browsing: template pages, product lists and search, the product page with its
 // favourites, messages and purchase records, news, mail subscription, group-buy and wanted-product
 // forms, and the maintenance pages.
 [Collection("site")]
