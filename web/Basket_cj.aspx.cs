@@ -109,7 +109,7 @@ public partial class Basket_cj : System.Web.UI.Page
             SqlDataReader dr_cjmax = Exsql.Re_dr(cj_max);
             if (dr_cjmax.Read())
             {
-                if ((object)dr_cjmax[0].ToString() != null && dr_cjmax[0].ToString() != "")
+                if (dr_cjmax[0].ToString() != null && dr_cjmax[0].ToString() != "")
                 {
                     curr_jg = Convert.ToDouble(dr_cjmax[0]);
                 }

@@ -114,7 +114,7 @@ public partial class VipUser_Yx_VipInfo :   System.Web.UI.Page
             t10 = sdr["YX_UserQQ"].ToString();
             t11= sdr["YX_UserPwdQuestion"].ToString();
             t12 =Convert.ToInt32(sdr["YX_UserSex"].ToString());
-            t13 =sdr["YX_UserTel"].ToString().ToString();
+            t13 =sdr["YX_UserTel"].ToString();
             t14 = sdr["YX_UserTname"].ToString();
             qh = DrabeTra.DrabeTra_fc.ret_Arry(sdr["yx_usertel"].ToString(), '-')[0];
             t2 = DrabeTra.DrabeTra_fc.ret_Arry(sdr["yx_usertel"] + "-", '-')[1];
