@@ -211,14 +211,14 @@ public partial class Admin_YX_Shop_YX_AdminShop : System.Web.UI.Page
         Label2.Text = "共有" + pds.DataSourceCount + "条记录　" + pds.PageSize + "/页";
         if (!pds.IsFirstPage)  //ispage为真，页数为第一页。
         {
-            prev.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + Convert.ToInt32((CurPage - 1).ToString()) + "&Stat=" + Request["Stat"] + "&keyword=" + Server.UrlEncode(keyword) + "&searchtype=" + Server.UrlEncode(searchtype);
+            prev.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + (CurPage - 1) + "&Stat=" + Request["Stat"] + "&keyword=" + Server.UrlEncode(keyword) + "&searchtype=" + Server.UrlEncode(searchtype);
         }
         start.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=1&Stat=" + Request["Stat"] + "&keyword=" + Server.UrlEncode(keyword) + "&searchtype=" + Server.UrlEncode(searchtype);
         if (!pds.IsLastPage)
         {
             // The parameter is spelled "ipage" here, and it still works because Request[...]
             // lookups ignore case.
-            next.NavigateUrl = Request.CurrentExecutionFilePath + "?ipage=" + Convert.ToInt32((CurPage + 1).ToString()) + "&Stat=" + Request["Stat"] + "&keyword=" + Server.UrlEncode(keyword) + "&searchtype=" + Server.UrlEncode(searchtype);
+            next.NavigateUrl = Request.CurrentExecutionFilePath + "?ipage=" + (CurPage + 1) + "&Stat=" + Request["Stat"] + "&keyword=" + Server.UrlEncode(keyword) + "&searchtype=" + Server.UrlEncode(searchtype);
         }
         max.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + pds.PageCount.ToString() + "&Stat=" + Request["Stat"] + "&keyword=" + Server.UrlEncode(keyword) + "&searchtype=" + Server.UrlEncode(searchtype);
         // The page list is filled only on first load; postbacks keep the items restored from view
@@ -284,12 +284,12 @@ public partial class Admin_YX_Shop_YX_AdminShop : System.Web.UI.Page
         Label2.Text = "共有" + pds.DataSourceCount + "条记录　" + pds.PageSize + "/页";
         if (!pds.IsFirstPage)  //ispage为真，页数为第一页。
         {
-            prev.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + Convert.ToInt32((CurPage - 1).ToString()) + "&Stat=" + Request["Stat"] + "&keyword=" + Server.UrlEncode(keyword) + "&searchtype=" + Server.UrlEncode(searchtype);
+            prev.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + (CurPage - 1) + "&Stat=" + Request["Stat"] + "&keyword=" + Server.UrlEncode(keyword) + "&searchtype=" + Server.UrlEncode(searchtype);
         }
         start.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=1&Stat=" + Request["Stat"] + "&keyword=" + Server.UrlEncode(keyword) + "&searchtype=" + Server.UrlEncode(searchtype);
         if (!pds.IsLastPage)
         {
-            next.NavigateUrl = Request.CurrentExecutionFilePath + "?ipage=" + Convert.ToInt32((CurPage + 1).ToString()) + "&Stat=" + Request["Stat"] + "&keyword=" + Server.UrlEncode(keyword) + "&searchtype=" + Server.UrlEncode(searchtype);
+            next.NavigateUrl = Request.CurrentExecutionFilePath + "?ipage=" + (CurPage + 1) + "&Stat=" + Request["Stat"] + "&keyword=" + Server.UrlEncode(keyword) + "&searchtype=" + Server.UrlEncode(searchtype);
         }
         max.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + pds.PageCount.ToString() + "&Stat=" + Request["Stat"] + "&keyword=" + Server.UrlEncode(keyword) + "&searchtype=" + Server.UrlEncode(searchtype);
         if (!IsPostBack)

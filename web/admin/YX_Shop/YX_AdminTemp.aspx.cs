@@ -146,11 +146,11 @@ public partial class Admin_YX_Shop_YX_AdminTemp : System.Web.UI.Page
         Label1.Text = "当前页：第" + CurPage.ToString() + "/" + objPage.PageCount + "页";
         Label2.Text = "共有" + objPage.DataSourceCount + "条记录　" + objPage.PageSize + "/页";
         if (!objPage.IsFirstPage)
-            prev.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + Convert.ToInt32(CurPage - 1) + "&Stat=" + Request["Stat"];
+            prev.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + (CurPage - 1) + "&Stat=" + Request["Stat"];
 
         start.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=1" + "&Stat=" + Request["Stat"];
         if (!objPage.IsLastPage)
-            next.NavigateUrl = Request.CurrentExecutionFilePath + "?ipage=" + Convert.ToInt32(CurPage + 1) + "&Stat=" + Request["Stat"];
+            next.NavigateUrl = Request.CurrentExecutionFilePath + "?ipage=" + (CurPage + 1) + "&Stat=" + Request["Stat"];
         max.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + objPage.PageCount + "&Stat=" + Request["Stat"];
         if (!IsPostBack)
         {
@@ -192,11 +192,11 @@ public partial class Admin_YX_Shop_YX_AdminTemp : System.Web.UI.Page
         Label1.Text = "当前页：第" + CurPage.ToString() + "/" + objPage.PageCount + "页";
         Label2.Text = "共有" + objPage.DataSourceCount + "条记录　" + objPage.PageSize + "/页";
         if (!objPage.IsFirstPage)
-            prev.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + Convert.ToInt32(CurPage - 1) + "&Stat=" + Request["Stat"];
+            prev.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + (CurPage - 1) + "&Stat=" + Request["Stat"];
 
         start.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=1" + "&Stat=" + Request["Stat"];
         if (!objPage.IsLastPage)
-            next.NavigateUrl = Request.CurrentExecutionFilePath + "?ipage=" + Convert.ToInt32(CurPage + 1) + "&Stat=" + Request["Stat"];
+            next.NavigateUrl = Request.CurrentExecutionFilePath + "?ipage=" + (CurPage + 1) + "&Stat=" + Request["Stat"];
         max.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + objPage.PageCount + "&Stat=" + Request["Stat"];
         if (!IsPostBack)
         {

@@ -408,12 +408,12 @@ public class Admin_YX_shop_YX_Consume : System.Web.UI.Page
         Label2.Text = "共有   " + ds.DataSourceCount + "   记录　" + ds.PageSize + "/页";//设置标签提示信息
         if (!ds.IsFirstPage)
         {
-            prev.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + Convert.ToInt32(curpage - 1);
+            prev.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + (curpage - 1);
         }
         start.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + 1;
         if (!ds.IsLastPage)
         {
-            next.NavigateUrl = Request.CurrentExecutionFilePath + "?ipage=" + Convert.ToInt32(curpage + 1);
+            next.NavigateUrl = Request.CurrentExecutionFilePath + "?ipage=" + (curpage + 1);
         }
         max.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + ds.PageCount;
         //绑定下拉列表索引
@@ -449,12 +449,12 @@ public class Admin_YX_shop_YX_Consume : System.Web.UI.Page
         Label4.Text = "共有   " + ds.DataSourceCount + "   记录　" + ds.PageSize + "/页";//设置标签提示信息
         if (!ds.IsFirstPage)
         {
-            prevs.NavigateUrl = Request.CurrentExecutionFilePath + "?iPages=" + Convert.ToInt32(iPage - 1) + ShopQuery();
+            prevs.NavigateUrl = Request.CurrentExecutionFilePath + "?iPages=" + (iPage - 1) + ShopQuery();
         }
         starts.NavigateUrl = Request.CurrentExecutionFilePath + "?iPages=" + 1 + ShopQuery();
         if (!ds.IsLastPage)
         {
-            nexts.NavigateUrl = Request.CurrentExecutionFilePath + "?ipages=" + Convert.ToInt32(iPage + 1) + ShopQuery();
+            nexts.NavigateUrl = Request.CurrentExecutionFilePath + "?ipages=" + (iPage + 1) + ShopQuery();
         }
         maxs.NavigateUrl = Request.CurrentExecutionFilePath + "?iPages=" + ds.PageCount + ShopQuery();
         //绑定下拉列表索引
@@ -491,12 +491,12 @@ public class Admin_YX_shop_YX_Consume : System.Web.UI.Page
         Label2.Text = "共有   " + SIC.DataSourceCount + "   记录　" + SIC.PageSize + "/页";
         if (!SIC.IsFirstPage)
         {
-            prev.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + Convert.ToInt32(curpage - 1);
+            prev.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + (curpage - 1);
         }
         start.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + 1;
         if (!SIC.IsLastPage)
         {
-            next.NavigateUrl = Request.CurrentExecutionFilePath + "?ipage=" + Convert.ToInt32(curpage + 1);
+            next.NavigateUrl = Request.CurrentExecutionFilePath + "?ipage=" + (curpage + 1);
         }
         max.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + SIC.PageCount;
         if (IsPostBack == false)
@@ -550,12 +550,12 @@ public class Admin_YX_shop_YX_Consume : System.Web.UI.Page
         Label4.Text = "共有   " + SIC.DataSourceCount + "   记录　" + SIC.PageSize + "/页";
         if (!SIC.IsFirstPage)
         {
-            prevs.NavigateUrl = Request.CurrentExecutionFilePath + "?iPages=" + Convert.ToInt32(curpage - 1) + ShopQuery();
+            prevs.NavigateUrl = Request.CurrentExecutionFilePath + "?iPages=" + (curpage - 1) + ShopQuery();
         }
         starts.NavigateUrl = Request.CurrentExecutionFilePath + "?iPages=" + 1 + ShopQuery();
         if (!SIC.IsLastPage)
         {
-            nexts.NavigateUrl = Request.CurrentExecutionFilePath + "?ipages=" + Convert.ToInt32(curpage + 1) + ShopQuery();
+            nexts.NavigateUrl = Request.CurrentExecutionFilePath + "?ipages=" + (curpage + 1) + ShopQuery();
         }
         maxs.NavigateUrl = Request.CurrentExecutionFilePath + "?iPages=" + SIC.PageCount + ShopQuery();
         if (IsPostBack == false)
