@@ -108,29 +108,29 @@ namespace ASP {
         {
             int iHankOk = 0;
             if (CheckBox1.Checked == true) { iHankOk = 1; } else { iHankOk = 0; }
-            string TextBox12 = DrabeTra.DrabeTra_fc.newstr(TextBox7.Text);
-            string Text_key1 = DrabeTra.DrabeTra_fc.newstr(Text_key.Text);
-            string Text_partner1 = DrabeTra.DrabeTra_fc.newstr(Text_partner.Text);
-            string TextBox11 = DrabeTra.DrabeTra_fc.newstr(TextBox1.Text);
-            string TextBox21 = DrabeTra.DrabeTra_fc.newstr(TextBox2.Text);
-            string TextBox31 = DrabeTra.DrabeTra_fc.newstr(TextBox3.Text);
-            if (Text_key1 != "" && Text_key1 != null)
+            string alipayAccount = DrabeTra.DrabeTra_fc.newstr(TextBox7.Text);
+            string alipayKey = DrabeTra.DrabeTra_fc.newstr(Text_key.Text);
+            string alipayPartner = DrabeTra.DrabeTra_fc.newstr(Text_partner.Text);
+            string tenpayMerchant = DrabeTra.DrabeTra_fc.newstr(TextBox1.Text);
+            string tenpayKey = DrabeTra.DrabeTra_fc.newstr(TextBox2.Text);
+            string tenpayQQ = DrabeTra.DrabeTra_fc.newstr(TextBox3.Text);
+            if (alipayKey != "" && alipayKey != null)
             {
-                if (Text_partner1 == "" || Text_partner1 == null)
+                if (alipayPartner == "" || alipayPartner == null)
                 {
                     DrabeTra.DrabeTra_fc.Show_Msg("提现设置不完整");
                 }
             }
-            if (Text_partner1 != "" && Text_partner1 != null)
+            if (alipayPartner != "" && alipayPartner != null)
             {
-                if (Text_key1 == "" || Text_key1 == null)
+                if (alipayKey == "" || alipayKey == null)
                 {
                     DrabeTra.DrabeTra_fc.Show_Msg("提现设置不完整");
                 }
             }
-            if (TextBox21 != "" && TextBox21 != null)
+            if (tenpayKey != "" && tenpayKey != null)
             {
-                if (TextBox11 == "" || TextBox11 == null)
+                if (tenpayMerchant == "" || tenpayMerchant == null)
                 {
                     DrabeTra.DrabeTra_fc.Show_Msg("提现设置不完整");
                 }
@@ -140,18 +140,18 @@ namespace ASP {
             int aa = Exsql.YX_Execint("select count(*) from YX_Onlinepayment where  yx_hankname='支付宝'and yx_userid=" + top_vip1.user_id + "");
             if (aa > 0)
             {
-                sSql1 = "Update YX_Onlinepayment set YX_AdiUser='" + TextBox12 + "',YX_HankOk=" + iHankOk + ",YX_HankUser='" + Text_key1 + "',YX_HankXX='" + Text_partner1 + "',YX_CaiFuTongUser='" + TextBox11 + "',YX_CaiFuTongKey='" + TextBox21 + "', YX_CaiFuTongZH='" + TextBox31 + "' where yx_hankname='支付宝' and yx_userid=" + top_vip1.user_id + "";
+                sSql1 = "Update YX_Onlinepayment set YX_AdiUser='" + alipayAccount + "',YX_HankOk=" + iHankOk + ",YX_HankUser='" + alipayKey + "',YX_HankXX='" + alipayPartner + "',YX_CaiFuTongUser='" + tenpayMerchant + "',YX_CaiFuTongKey='" + tenpayKey + "', YX_CaiFuTongZH='" + tenpayQQ + "' where yx_hankname='支付宝' and yx_userid=" + top_vip1.user_id + "";
             }
             else
             {
                sSql1 = "insert into  YX_Onlinepayment(yx_hankname,YX_HankOk,YX_AdiUser,YX_HankUser,YX_HankXX,YX_userid,YX_CaiFuTongUser,YX_CaiFuTongKey,YX_CaiFuTongZH)"
                 + "  values('支付宝'"
                 + "," + iHankOk + ""
-                + "" + ",'" + TextBox12 + "'"
-                + ",'" + Text_key1 + "'"
-                + "" + ",'" + Text_partner1 + "'"
+                + "" + ",'" + alipayAccount + "'"
+                + ",'" + alipayKey + "'"
+                + "" + ",'" + alipayPartner + "'"
                 + "" + "," + top_vip1.user_id + ""
-                + ",'" + TextBox11 + "','" + TextBox21 + "','" + TextBox31 + "')";
+                + ",'" + tenpayMerchant + "','" + tenpayKey + "','" + tenpayQQ + "')";
             
             }
             Exsql.YX_ExecSql(sSql1);
