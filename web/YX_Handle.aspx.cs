@@ -156,7 +156,7 @@ public class YX_Handle : System.Web.UI.Page
                         myreader.Close();
                         myreader.Dispose();
                     }
-                    Response.Write("document.write('" + strTable.ToString().Replace("\\", "\\\\").Replace("'", "\\'").Replace("\r", "\\r").Replace("\n", "\\n") + "')");
+                    Response.Write("document.write('" + ScriptText(strTable.ToString()) + "')");
 
                 }
                 else if (falg == "{$Hope_xxjl$}") //销售记录
@@ -258,7 +258,7 @@ public class YX_Handle : System.Web.UI.Page
                         myreaderj.Close();
                         myreaderj.Dispose();
                         Hope_xxjl = strTable1.ToString();
-                        Response.Write("document.write('" + Hope_xxjl.ToString().Replace("\\", "\\\\").Replace("'", "\\'").Replace("\r", "\\r").Replace("\n", "\\n") + "')");
+                        Response.Write("document.write('" + ScriptText(Hope_xxjl.ToString()) + "')");
                     }
                     else
                     {
@@ -315,10 +315,16 @@ public class YX_Handle : System.Web.UI.Page
                         myreaderp.Dispose();
                         exsql.Close();
                         Hope_xxjl = strTable1.ToString();
-                        Response.Write("document.write('" + Hope_xxjl.ToString().Replace("\\", "\\\\").Replace("'", "\\'").Replace("\r", "\\r").Replace("\n", "\\n") + "')");
+                        Response.Write("document.write('" + ScriptText(Hope_xxjl.ToString()) + "')");
                     }
                 }
             }
         }
+    }
+
+    //把 HTML 放进 document.write 的单引号字符串：转义反斜杠、单引号和换行
+    private static string ScriptText(string html)
+    {
+        return html.Replace("\\", "\\\\").Replace("'", "\\'").Replace("\r", "\\r").Replace("\n", "\\n");
     }
 }

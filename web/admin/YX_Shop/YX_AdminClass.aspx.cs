@@ -240,9 +240,10 @@ public partial class Admin_YX_Shop_YX_AdminClass : System.Web.UI.Page
         string qingkong = DropDownList1.SelectedValue;
         // The delete statement is built only when some boxes were ticked; otherwise sql stays
         // empty.
-        if (SafeIdList(strs) != "")
+        string ids = SafeIdList(strs);
+        if (ids != "")
         {
-            sql = "delete from YX_shopclass  where YX_ShopclassID in (" + SafeIdList(strs) + ")";
+            sql = "delete from YX_shopclass  where YX_ShopclassID in (" + ids + ")";
             Exc_sql.YX_ExecSql(sql);
         }
         Exc_sql.Close();

@@ -211,16 +211,16 @@ public partial class Admin_YX_Shop_YX_AdminShop : System.Web.UI.Page
         Label2.Text = "共有" + pds.DataSourceCount + "条记录　" + pds.PageSize + "/页";
         if (!pds.IsFirstPage)  //ispage为真，页数为第一页。
         {
-            prev.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + (CurPage - 1) + "&Stat=" + Request["Stat"] + "&keyword=" + Server.UrlEncode(keyword) + "&searchtype=" + Server.UrlEncode(searchtype);
+            prev.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + (CurPage - 1) + "&Stat=" + Request["Stat"] + SearchQuery();
         }
-        start.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=1&Stat=" + Request["Stat"] + "&keyword=" + Server.UrlEncode(keyword) + "&searchtype=" + Server.UrlEncode(searchtype);
+        start.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=1&Stat=" + Request["Stat"] + SearchQuery();
         if (!pds.IsLastPage)
         {
             // The parameter is spelled "ipage" here, and it still works because Request[...]
             // lookups ignore case.
-            next.NavigateUrl = Request.CurrentExecutionFilePath + "?ipage=" + (CurPage + 1) + "&Stat=" + Request["Stat"] + "&keyword=" + Server.UrlEncode(keyword) + "&searchtype=" + Server.UrlEncode(searchtype);
+            next.NavigateUrl = Request.CurrentExecutionFilePath + "?ipage=" + (CurPage + 1) + "&Stat=" + Request["Stat"] + SearchQuery();
         }
-        max.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + pds.PageCount.ToString() + "&Stat=" + Request["Stat"] + "&keyword=" + Server.UrlEncode(keyword) + "&searchtype=" + Server.UrlEncode(searchtype);
+        max.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + pds.PageCount.ToString() + "&Stat=" + Request["Stat"] + SearchQuery();
         // The page list is filled only on first load; postbacks keep the items restored from view
         // state.
         if (!IsPostBack)
@@ -232,6 +232,11 @@ public partial class Admin_YX_Shop_YX_AdminShop : System.Web.UI.Page
             }
         }
         return pds;
+    }
+    // The search the list shows, for its pager links.
+    private string SearchQuery()
+    {
+        return "&keyword=" + Server.UrlEncode(keyword) + "&searchtype=" + Server.UrlEncode(searchtype);
     }
     protected void sic(object sender, EventArgs e)
     {
@@ -284,14 +289,14 @@ public partial class Admin_YX_Shop_YX_AdminShop : System.Web.UI.Page
         Label2.Text = "共有" + pds.DataSourceCount + "条记录　" + pds.PageSize + "/页";
         if (!pds.IsFirstPage)  //ispage为真，页数为第一页。
         {
-            prev.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + (CurPage - 1) + "&Stat=" + Request["Stat"] + "&keyword=" + Server.UrlEncode(keyword) + "&searchtype=" + Server.UrlEncode(searchtype);
+            prev.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + (CurPage - 1) + "&Stat=" + Request["Stat"] + SearchQuery();
         }
-        start.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=1&Stat=" + Request["Stat"] + "&keyword=" + Server.UrlEncode(keyword) + "&searchtype=" + Server.UrlEncode(searchtype);
+        start.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=1&Stat=" + Request["Stat"] + SearchQuery();
         if (!pds.IsLastPage)
         {
-            next.NavigateUrl = Request.CurrentExecutionFilePath + "?ipage=" + (CurPage + 1) + "&Stat=" + Request["Stat"] + "&keyword=" + Server.UrlEncode(keyword) + "&searchtype=" + Server.UrlEncode(searchtype);
+            next.NavigateUrl = Request.CurrentExecutionFilePath + "?ipage=" + (CurPage + 1) + "&Stat=" + Request["Stat"] + SearchQuery();
         }
-        max.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + pds.PageCount.ToString() + "&Stat=" + Request["Stat"] + "&keyword=" + Server.UrlEncode(keyword) + "&searchtype=" + Server.UrlEncode(searchtype);
+        max.NavigateUrl = Request.CurrentExecutionFilePath + "?iPage=" + pds.PageCount.ToString() + "&Stat=" + Request["Stat"] + SearchQuery();
         if (!IsPostBack)
         {
             int i;
