@@ -1,5 +1,4 @@
 using System;
-using System.Net;
 using Xunit;
 
 // The home page (Default.aspx): drawn from the "default" template, its poll vote and its logout.
@@ -31,8 +30,7 @@ public class HomePageTests
     [Fact]
     public void LogoutExpiresTheMemberCookie()
     {
-        var b = new Browser();
-        b.Cookies.Add(new Uri(SiteFixture.Url), new Cookie("CHP_UserLogin", "CH_userid=1"));
+        var b = AdminLogin.Member(new Browser(), Convert.ToInt32(Sql.Scalar("insert into yx_userinfo (yx_user) values ('logout_member') returning yx_userid")), "logout_member");
         b.Get("Default.aspx?Flag=LoginOut");
         Assert.DoesNotContain(b.Cookies.GetCookies(new Uri(SiteFixture.Url)), c => c.Name == "CHP_UserLogin" && !c.Expired);
     }

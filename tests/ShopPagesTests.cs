@@ -143,7 +143,7 @@ public class ShopPagesTests
         var s = ShopWithRatings();
         int vote = Convert.ToInt32(Sql.Scalar("select yx_id from yx_vote where yx_selluser=@p0", s.seller));
         var other = new Browser();
-        other.Cookies.Add(new Uri(SiteFixture.Url), new Cookie("CHP_UserLogin", "CH_userid=" + s.buyer));
+        LogIn(other, s.buyer, s.buyerUser);
         var b = new Browser();
         LogIn(b, s.seller, s.user);
         b.Get("VipUser/leavingmsg_seller.aspx");

@@ -87,7 +87,28 @@ namespace ASP {
 
         protected void Application_BeginRequest(Object sender,EventArgs e)
         {
+            CheckMemberCookie();
             StartProcessRequest();
+        }
+        // The member id in the login cookie is plain text: it stands only beside the encrypted name
+        // of the same member, else the request goes on as one without a login.
+        private void CheckMemberCookie()
+        {
+            HttpCookie member = Request.Cookies[CHP.ProductPages.ProductCMS.GetCookieName()];
+            if (member == null)
+            {
+                return;
+            }
+            DrabeTra.YX_sql Exsql = new DrabeTra.YX_sql();
+            SqlCommand cmd = new SqlCommand("select YX_UserID from YX_UserInfo where YX_User=@name", Exsql.con);
+            cmd.Parameters.AddWithValue("@name", CHP.ProductPages.ProductCMS.Decrypt(member["CH_username"]));
+            Exsql.Open();
+            object userid = cmd.ExecuteScalar();
+            Exsql.Close();
+            if (userid == null || userid.ToString() != member["CH_userid"])
+            {
+                Request.Cookies.Remove(member.Name);
+            }
         }
         private void StartProcessRequest()
         {
