@@ -95,8 +95,10 @@ public class ShopPagesTests
         int shopId = Convert.ToInt32(Sql.Scalar("select yx_shopid from yx_shop where yx_shopuserid=@p0", s.seller));
         var form = new Dictionary<string, string> { ["Action"] = "Save", ["sellid"] = s.seller.ToString(), ["maiid"] = s.buyer.ToString(), ["shopid"] = shopId.ToString(), ["leavemsgarea"] = "有货吗", ["verifycode"] = "0" };
         Assert.Contains("验证码不正确", b.Post(form));
-        b.Get("showShop.aspx?uin=" + s.user);
-        Assert.Contains("自己不能给自己留言", b.Post(new Dictionary<string, string>(form) { ["maiid"] = s.seller.ToString() }));
+        var seller = new Browser();
+        LogIn(seller, s.seller, s.user);
+        seller.Get("showShop.aspx?uin=" + s.user);
+        Assert.Contains("自己不能给自己留言", seller.Post(new Dictionary<string, string>(form) { ["maiid"] = s.seller.ToString() }));
         Assert.Equal(1L, Sql.Scalar("select count(*) from yx_vote where yx_selluser=@p0", s.seller));
     }
 

@@ -52,7 +52,7 @@ public partial class showShop : System.Web.UI.Page
             //留言
             if (Request["Action"] == "Save")
             {
-                if (Request.Form["sellid"].CompareTo(Request.Form["maiid"]) == 0) //判断留言者和被留言者是否为同一人
+                if (Request.Form["sellid"].CompareTo(Request.Cookies[CHP.ProductPages.ProductCMS.GetCookieName()]?["CH_userid"]) == 0) //判断留言者和被留言者是否为同一人
                 {
                     DrabeTra.DrabeTra_fc.Show_Msg("自己不能给自己留言", "showshop.aspx?uin=" + uin);
                     Response.End();
@@ -81,7 +81,7 @@ public partial class showShop : System.Web.UI.Page
                     myCommand.Parameters.Add(new SqlParameter("@YX_ProID", SqlDbType.BigInt, 8));
 
                     myCommand.Parameters[0].Value = Convert.ToInt32(Request.Form["sellid"]);
-                    myCommand.Parameters[1].Value = Convert.ToInt32(Request.Form["maiid"]);
+                    myCommand.Parameters[1].Value = Convert.ToInt32(Request.Cookies[CHP.ProductPages.ProductCMS.GetCookieName()]?["CH_userid"]);
                     myCommand.Parameters[2].Value = Request.Form["leavemsgarea"];
                     myCommand.Parameters[3].Value = Request.Form["shopid"];
                     try
@@ -144,7 +144,7 @@ public partial class showShop : System.Web.UI.Page
                 TStr.Append(Html);// 读取所有静态标签
                 TStr.Replace("{$Hope_AD$}", Hope_AD());//广告开始
                 TStr.Replace("{$Hope_ShopId$}", shopid.ToString());//店铺编号
-                TStr.Replace("{$Hope_Tname$}",DrabeTra.SolsaLio_ExcUser.User_column("YX_Userinfo", uin, "YX_Nickname", "YX_User").ToString());//用户名
+                TStr.Replace("{$Hope_Tname$}",HttpUtility.HtmlEncode(DrabeTra.SolsaLio_ExcUser.User_column("YX_Userinfo", uin, "YX_Nickname", "YX_User").ToString()));//用户名
                 TStr.Replace("{$Hope_Notice$}", Hope_ShopInfo("YX_Notice"));//店铺公告
                 TStr.Replace("{$Hope_ShopLogo$}", Hope_ShopInfo("YX_SHOPLogo"));//店铺Logo
                 TStr.Replace("{$Hope_ShopUser$}", Server.UrlEncode(Request["uin"]));//店主
