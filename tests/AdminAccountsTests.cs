@@ -95,7 +95,8 @@ public class AdminAccountsTests
         Assert.Contains("发送成功", b.Html);
         var id = Convert.ToInt32(Sql.Scalar("select yx_id from yx_messages where yx_sendid=@p0 and yx_username='msg_member_one' and yx_hf=1", member));
 
-        var news = new Browser().Get("VipUser/Yx_VipNews.aspx?id=" + id);
+        Sql.Exec("update yx_userinfo set yx_userpasswd=@p0, yx_she=1 where yx_userid=@p1", MemberAccountTests.Hash("pw123456"), member);
+        var news = MemberAccountTests.LogIn("msg_member_one").Get("VipUser/Yx_VipNews.aspx?id=" + id);
         Assert.Contains("发货通知", news);
         Assert.Contains("您的订单已发货", news);
         Assert.Equal(1, Convert.ToInt32(Sql.Scalar("select yx_isread from yx_messages where yx_id=@p0", id)));

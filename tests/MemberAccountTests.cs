@@ -11,7 +11,7 @@ using Xunit;
 [Collection("site")]
 public class MemberAccountTests
 {
-    static string Hash(string password) => Convert.ToHexString(MD5.HashData(Encoding.UTF8.GetBytes(password)));
+    internal static string Hash(string password) => Convert.ToHexString(MD5.HashData(Encoding.UTF8.GetBytes(password)));
 
     // A member as VipReg stores one (area "0,0": no province or city chosen).
     static int Member(string name, string password = "pw123456") =>

@@ -28,9 +28,10 @@ public partial class VipUser_DelColl : System.Web.UI.Page
         {
             Response.Write("数据库连接失败!<br>"+ex.Message);
         }
-        string sql = "delete from YX_Collection where YX_ID=@YX_ID";
+        string sql = "delete from YX_Collection where YX_ID=@YX_ID and YX_CollUser=@YX_CollUser";
         SqlCommand ccom = new SqlCommand(sql, Exsql.con);
         ccom.Parameters.AddWithValue("@YX_ID", id);
+        ccom.Parameters.AddWithValue("@YX_CollUser", Convert.ToString(Session["username"]));
         try
         {
             ccom.ExecuteNonQuery();

@@ -136,9 +136,10 @@ public partial class VipUser_Yx_Messages : System.Web.UI.Page
             {
                 Response.Write("数据库连接失败！"+ex.Message);
             }
-            string sql = "DELETE  FROM Yx_Messages WHERE Yx_ID=@Yx_ID";
+            string sql = "DELETE  FROM Yx_Messages WHERE Yx_ID=@Yx_ID AND Yx_SendID=@Yx_SendID";
             SqlCommand com = new SqlCommand(sql, Exsql.con);
             com.Parameters.AddWithValue("@Yx_ID", Request.QueryString["YX_MID"].ToString());
+            com.Parameters.AddWithValue("@Yx_SendID", Convert.ToInt32(Session["userid"]));
             try
             {
                 com.ExecuteNonQuery();

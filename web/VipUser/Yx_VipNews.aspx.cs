@@ -64,9 +64,10 @@ public partial class VipUser_Yx_VipNews : System.Web.UI.Page
         {
             Response.Write("数据库连接失败！<br>" + e.Message);
         }
-        string strNews = "select * from Yx_Messages where Yx_ID=@Yx_ID";
+        string strNews = "select * from Yx_Messages where Yx_ID=@Yx_ID and Yx_SendID=@Yx_SendID";
         SqlCommand commNews = new SqlCommand(strNews, Exsql.con);
         commNews.Parameters.AddWithValue("@Yx_ID", noNews);
+        commNews.Parameters.AddWithValue("@Yx_SendID", Convert.ToInt32(Session["userid"]));
         SqlDataReader drNews=null ;
         try
         {
@@ -106,9 +107,10 @@ public partial class VipUser_Yx_VipNews : System.Web.UI.Page
         {
             Response.Write("数据库连接失败!"+e.Message);
         }
-        string strIsRead = "UPDATE Yx_Messages SET Yx_IsRead=1 where Yx_ID=@Yx_ID";
+        string strIsRead = "UPDATE Yx_Messages SET Yx_IsRead=1 where Yx_ID=@Yx_ID and Yx_SendID=@Yx_SendID";
         SqlCommand commUpdatetIsRead = new SqlCommand(strIsRead, Exsql.con);
         commUpdatetIsRead.Parameters.AddWithValue("@Yx_ID", no);
+        commUpdatetIsRead.Parameters.AddWithValue("@Yx_SendID", Convert.ToInt32(Session["userid"]));
         try 
         {
          commUpdatetIsRead.ExecuteNonQuery();
