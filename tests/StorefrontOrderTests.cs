@@ -180,13 +180,14 @@ public class StorefrontOrderTests
         Assert.Contains("商品总价：43元", b.Html);
         Assert.Contains("name=\"1_rid\" value=\"网银在线\"", b.Html);
         Assert.Contains("name=\"2_rid\" value=\"3\">快递", b.Html);
-        b.Post(new Dictionary<string, string> { ["shr"] = "李雷", ["Post"] = "200000", ["Email"] = "l@example.com", ["Tel"] = "021-1234", ["addr"] = "南京路9号", ["BZ"] = "", ["1_rid"] = "网银在线", ["2_rid"] = "3" }, formIndex: 1);
+        b.Post(new Dictionary<string, string> { ["shr"] = "李雷", ["Post"] = "200000", ["Email"] = "l@example.com", ["Tel"] = "021-1234", ["addr"] = "南京路9号|2弄", ["BZ"] = "", ["1_rid"] = "网银在线", ["2_rid"] = "3" }, formIndex: 1);
         Assert.Contains("快递(27元)", b.Html);
         Assert.Contains("<td>总费用：</td><td>70元</td>", b.Html);
         b.Post(new Dictionary<string, string>());
         Assert.Contains("payonline/chinabank/Send.aspx?v_amount=70", b.Html);
 
         var order = (string)Sql.Scalar("select yx_orderformid from yx_orderform where yx_orderuser=@p0", buyer);
+        Assert.Equal("南京路9号|2弄|70|网银在线", Sql.Scalar("select yx_rgoodsaddr || '|' || yx_sumprice || '|' || yx_paymenttype from yx_orderform where yx_orderformid=@p0", order));
         Assert.Equal("3,2", Sql.Scalar("select string_agg(yx_orderpronum::text, ',' order by yx_proid) from yx_shoping where yx_orderid=@p0", order));
         Assert.Equal("2|7", Sql.Scalar("select string_agg(yx_kcnum::text, '|' order by yx_id) from yx_product where yx_id in (@p0, @p1)", first, second));
         Assert.Contains(order, b.Get("VipUser/Yx_VipOder.aspx"));

@@ -61,8 +61,7 @@ public partial class OrderOk : System.Web.UI.Page
             d13 = Request.Form["2_rid"];
             d11 = Convert.ToDouble(Convert.ToDouble(d7) + ps2(Convert.ToInt16(d13), weight((DataTable)Session["myCartTable"]))).ToString();//总费用
             d10 = weight((DataTable)Session["myCartTable"]).ToString();
-            string TempArrValue = d1 + "|" + d2 + "|" + d3 + "|" + d4 + "|" + d5 + "|" + d6 + "|" + d7 + "|" + d8 + "|" + d9 + "|" + d10 + "|" + d13 + "|" + d11;
-            string[] tempArr = DrabeTra.DrabeTra_fc.ret_Power(TempArrValue);
+            string[] tempArr = { d1, d2, d3, d4, d5, d6, d7, d8, d9, d10, d13, d11 };
             Session["TempArr"] = tempArr;
             #region _Hope通用替换_
 
