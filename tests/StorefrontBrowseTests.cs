@@ -131,8 +131,10 @@ public class StorefrontBrowseTests
         var id = Product("马克杯" + Tag, 19.9, cls, seller);
         Product("玻璃杯" + Tag, 9, cls, seller);
         Sql.Exec("insert into yx_orderform (yx_proid, yx_proname, yx_reuserid, yx_sumprice, yx_sumcount, yx_orderdis) values (@p0, @p2, @p1, '39.8', 2, 0)", id, buyer, "马克杯" + Tag);
+        Sql.Exec("update yx_userinfo set yx_nickname=@p0 where yx_userid=@p1", "小 p" + Tag, seller);
         var b = new Browser();
         var html = b.Get("ShowProduct.aspx?YX_MID=" + id);
+        Assert.Contains("<A title=\"小 p" + Tag + "\" href=infouser.aspx?uin=p" + Tag + " target=_blank>小 p" + Tag + " </A>", html);
         Assert.Contains("<h1 id=\"proname\">马克杯" + Tag + "</h1>", html);
         Assert.Contains("<span class=\"font14\">19.9</span>", html);
         Assert.Contains("卖家：p" + Tag, html);

@@ -36,7 +36,7 @@ public partial class infouser : System.Web.UI.Page
             //客服配置
             stringBulider.Replace("{$Hope_ShopQQ$}", Exc_CMS.dis_userQQ(Convert.ToInt32(Exsql.YX_GetObj("select YX_UserQQ from YX_Userinfo where YX_User='" + Convert.ToString(Request["uin"]).Replace("'", "''") + "'").ToString())));
             stringBulider.Replace("{$Hope_Skin$}", Exc_CMS.SitSkinName());
-            stringBulider.Replace("{$Hope_Tname$}", SolsaLio_ExcUser.User_column("YX_Userinfo", str, "YX_Nickname", "YX_User").ToString());
+            stringBulider.Replace("{$Hope_Tname$}", HttpUtility.HtmlEncode(SolsaLio_ExcUser.User_column("YX_Userinfo", str, "YX_Nickname", "YX_User").ToString()));
             temp = Exc_CMS.GetStaticTag(temp);
             
             stringBulider.Replace("{$Hope_ShopUser$}", HttpUtility.HtmlEncode(Request["uin"]));
