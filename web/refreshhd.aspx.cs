@@ -21,7 +21,7 @@ public class updatetype : System.Web.UI.Page
         SqlConnection myConnection = null;
         //SqlDataAdapter类 用于建立数据集和数据源之间的桥梁，可以用来检索和保存数据。
         //SqlDataAdapter类的构造器有多个版本，它的Fill（）方法可以用于填充数据集。
-        myConnection = new SqlConnection("server=.;uid=sa;pwd=;" + "Trusted_Connection=no;database=priteren");
+        myConnection = new SqlConnection(System.Configuration.ConfigurationManager.AppSettings["PriterenPath"]);
         string sort = "";
 
         if (upestr == "onelb")

@@ -11,7 +11,7 @@ public partial class sendemall : System.Web.UI.Page
     protected void Page_Load(object sender, EventArgs e)
     {
         DrabeTraEmail.DrabeTramail xy = new DrabeTraEmail.DrabeTramail();
-        xy.sendmail("smtp.163.com", "sender@mail.example", "YOUR_PASSWORD", "recipient@mail.example", "拷", "OK");
+        xy.sendmail("smtp.163.com", "sender@mail.example", System.Configuration.ConfigurationManager.AppSettings["TestMailPassword"], "recipient@mail.example", "拷", "OK");
 
     }
 }
