@@ -87,8 +87,15 @@ namespace ASP {
 
         protected void Application_BeginRequest(Object sender,EventArgs e)
         {
-            CheckMemberCookie();
             StartProcessRequest();
+        }
+        // Only pages read the login cookie, so pictures, styles and scripts go without the check.
+        protected void Application_PostMapRequestHandler(Object sender, EventArgs e)
+        {
+            if (Context.Handler is System.Web.UI.Page)
+            {
+                CheckMemberCookie();
+            }
         }
         // The member id in the login cookie is plain text: it stands only beside the encrypted name
         // of the same member, else the request goes on as one without a login.
