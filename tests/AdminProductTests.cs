@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using Xunit;
 
 // Back office, admin/YX_Product: the product class tree (add.aspx, YX_EditClass, YX_UDClass) and a
@@ -70,6 +71,26 @@ public class AdminProductTests
         Assert.Equal(Col("yx_rootid", to), Col("yx_rootid", moved));
         Assert.Equal(0, Convert.ToInt32(Col("yx_child", from)));
         Assert.Equal(1, Convert.ToInt32(Col("yx_child", to)));
+    }
+
+    [Fact]
+    public void AdminMovesASubclassWithChildrenUpBeforeItsPreviousSibling()
+    {
+        var b = AdminLogin.As();
+        var root = AddClass(b, "上移根" + Tag, 0);
+        var first = AddClass(b, "上移一" + Tag, root);
+        var second = AddClass(b, "上移二" + Tag, root);
+        var third = AddClass(b, "上移三" + Tag, root);
+        var child1 = AddClass(b, "二之子一" + Tag, second);
+        var child2 = AddClass(b, "二之子二" + Tag, second);
+        b.Get("admin/YX_Product/add.aspx?action=uporder&yx_id=" + second);
+        Assert.Contains("修改成功", b.Html);
+        // The moved class and its children come first, then the previous sibling, then the next one, each on its own number.
+        var order = new[] { second, child1, child2, first, third }.Select(id => Convert.ToInt32(Col("yx_orderid", id))).ToArray();
+        Assert.Equal(order.OrderBy(o => o), order);
+        Assert.Equal(5, order.Distinct().Count());
+        Assert.Equal(first, Convert.ToInt32(Col("yx_nextid", second)));
+        Assert.Equal(third, Convert.ToInt32(Col("yx_nextid", first)));
     }
 
     [Fact]

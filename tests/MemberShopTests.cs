@@ -99,10 +99,11 @@ public class MemberShopTests
         b.Post(new Dictionary<string, string> { ["content1"] = "公告" + name }, "Button2");
         b.Get("VipUser/YX_ShopBasis.aspx?Action=6");
         b.Post(new Dictionary<string, string> { ["TextBox2"] = "分类" + name, ["TextBox3"] = "1" }, "Button5");
-        Sell(b, 1, cls, new Dictionary<string, string> { ["stitle"] = "链品" + name, ["content"] = "说明", ["dwNum"] = "2", ["dwPrice_bin"] = "9" });
+        // An apostrophe in the product name stays inside the picture's alt text.
+        Sell(b, 1, cls, new Dictionary<string, string> { ["stitle"] = "链品" + name + "'s", ["content"] = "说明", ["dwNum"] = "2", ["dwPrice_bin"] = "9" });
         b.Get("VipUser/selling_commodity.aspx");
-        b.Post(new Dictionary<string, string> { ["YX_CH"] = Sql.Scalar("select yx_id from yx_product where yx_productname=@p0", "链品" + name).ToString() }, "Button1");
-        foreach (var text in new[] { "链店" + name, "公告" + name, "分类" + name, "链品" + name })
+        b.Post(new Dictionary<string, string> { ["YX_CH"] = Sql.Scalar("select yx_id from yx_product where yx_productname=@p0", "链品" + name + "'s").ToString() }, "Button1");
+        foreach (var text in new[] { "链店" + name, "公告" + name, "分类" + name, "alt='链品" + name + "&#39;s'" })
             Assert.Contains(text, new Browser().Get("showShop.aspx?uin=" + name));
 
         admin.Get("admin/YX_SitModel/YX_SecondArea.aspx?searchtype=3&keyword=" + Uri.EscapeDataString("链店" + name));

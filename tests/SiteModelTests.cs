@@ -57,11 +57,14 @@ public class SiteModelTests
         b.Post(new() { ["et2"] = "blue" }, "Button1");
         Assert.Equal("blue", Sql.Scalar("select yx_template_dir from yx_template where yx_id=@p0", tid));
 
-        var selected = Convert.ToInt32(Sql.Scalar("select min(yx_id) from yx_template where yx_template_selectedflag=1"));
-        b.Get(Page + "YX_Tempalte.aspx?Flag=Admin");
-        b.Post(new() { ["YX_CH"] = selected.ToString(), ["DropDownList1"] = "2" }, "Button2");
-        Assert.Contains("选中状态的模板不能删除", b.Html);
-        Assert.Equal(1L, Sql.Scalar("select count(*) from yx_template where yx_id=@p0", selected));
+        // Ticked together with an unselected set, the selected set is still refused, and neither is deleted.
+        WithHomeTemplate("<p>首页</p>", selected =>
+        {
+            b.Get(Page + "YX_Tempalte.aspx?Flag=Admin");
+            b.Post(new() { ["YX_CH"] = tid + "," + selected, ["DropDownList1"] = "2" }, "Button2");
+            Assert.Contains("选中状态的模板不能删除", b.Html);
+            Assert.Equal(2L, Sql.Scalar("select count(*) from yx_template where yx_id in (@p0, @p1)", tid, selected));
+        });
 
         b.Get(Page + "YX_Tempalte.aspx?Flag=Admin");
         b.Post(new() { ["YX_CH"] = tid.ToString(), ["DropDownList1"] = "2" }, "Button2");
@@ -106,6 +109,11 @@ public class SiteModelTests
             Assert.Contains("操作成功", b.Html);
             var id = Convert.ToInt32(Sql.Scalar("select yx_id from yx_modcms where yx_templatetype=@p0 and yx_modcmsname='Hope_TestMod' and channeltype=0", tid));
             Assert.Contains("<div><u>模块内容</u></div>", new Browser().Get("Default.aspx"));
+
+            // Edit mode fills the form from the custom tag named by YX_FX.
+            var tag = Sql.Scalar("insert into yx_cms (yx_cms_name, yx_cms_sm, yx_cms_code, yx_templatetype) values ('Hope_EditMod', '编辑模块', 'x', @p0) returning yx_id", tid);
+            b.Get(Page + "YX_Module.aspx?YX_FS=EditCMS&YX_FX=" + tag);
+            Assert.Contains("value=\"Hope_EditMod\"", b.Html);
 
             b.Get(Page + "YX_Module.aspx");
             Assert.Contains("测试模块", b.Html);

@@ -470,14 +470,14 @@ public partial class showShop : System.Web.UI.Page
                 }
                 TStr.Append("<TD valign=top> <TABLE cellSpacing=1 width=\"45%\" border=0>\n<TBODY><TR>\n" + "<TD><a href='"+ProductUrl+"'><IMG ");
                 TStr.Append(" style=\"BORDER-RIGHT: #c0c0c0 1px solid; BORDER-TOP: #c0c0c0 1px solid; BORDER-LEFT: #c0c0c0 1px solid; BORDER-BOTTOM: #c0c0c0 1px solid\" ");
-                TStr.Append(" height=80 src=\"" + dr["YX_Spic"] + "\" width=80 alt='" + dr["YX_ProductName"] + "' border=1></a></TD></TR>\n");
+                TStr.Append(" height=80 src=\"" + HttpUtility.HtmlEncode(dr["YX_Spic"].ToString()) + "\" width=80 alt='" + HttpUtility.HtmlEncode(dr["YX_ProductName"].ToString()) + "' border=1></a></TD></TR>\n");
                 if (Convert.ToInt32(dr["yx_progmfs"])==0)
                 {
                     qflag="一口价";
                 }else{
                    qflag="拍卖价";
                 }
-                TStr.Append("<TR height=25px align=center> <TD><FONT color=#ff7916><a href='"+ProductUrl+"'>" + DrabeTra.DrabeTra_fc.newstr(dr["YX_ProductName"].ToString(), 100) + "</a><br><SPAN id=html_tem_price>价格：" + dr["yx_proprice"] + "</span></FONT><br>"+qflag+"</TD></TR></TBODY></TABLE> </TD>");
+                TStr.Append("<TR height=25px align=center> <TD><FONT color=#ff7916><a href='"+ProductUrl+"'>" + HttpUtility.HtmlEncode(DrabeTra.DrabeTra_fc.newstr(dr["YX_ProductName"].ToString(), 100)) + "</a><br><SPAN id=html_tem_price>价格：" + dr["yx_proprice"] + "</span></FONT><br>"+qflag+"</TD></TR></TBODY></TABLE> </TD>");
                 count = count + 1;
                 if (count % 9 == 0)
                     TStr.Append("</TR><TR>");

@@ -575,13 +575,13 @@ public partial class showbuyproduct : System.Web.UI.Page
             sel_user = exsql.YX_GetObj("select YX_User from YX_Userinfo where YX_Userid=" + Convert.ToInt32(dr["YX_maiuser"]) + "").ToString();
             if ((i + 1) % 2 == 0)
             {
-                str.Append("<tr class='shopvote2' height='25'><td width='15%' align=center>" + sel_user + ":</td><td>" + dr["YX_votecontent"].ToString() + "</td><td width='25%' class=fontvotedate>[" + dr["YX_votetiem"].ToString() + "]</td></tr>");
-                str.Append("<tr class='shopvote2' height='25'><td width='15%' align=center>求购者回复：</td><td>" + dr["YX_hfcontent"].ToString() + "</td><td width='25%' class=fontvotedate>[" + dr["YX_voidhftime"].ToString() + "]</td></tr>");
+                str.Append("<tr class='shopvote2' height='25'><td width='15%' align=center>" + sel_user + ":</td><td>" + HttpUtility.HtmlEncode(dr["YX_votecontent"].ToString()) + "</td><td width='25%' class=fontvotedate>[" + dr["YX_votetiem"].ToString() + "]</td></tr>");
+                str.Append("<tr class='shopvote2' height='25'><td width='15%' align=center>求购者回复：</td><td>" + HttpUtility.HtmlEncode(dr["YX_hfcontent"].ToString()) + "</td><td width='25%' class=fontvotedate>[" + dr["YX_voidhftime"].ToString() + "]</td></tr>");
             }
             else
             {
-                str.Append("<tr class='shopvote1' height='25'><td width='15%' align=center>" + sel_user + "</td><td>" + dr["YX_votecontent"].ToString() + "</td><td width='25%' class=fontvotedate>[" + dr["YX_votetiem"].ToString() + "]</td></tr>");
-                str.Append("<tr class='shopvote2' height='25'><td width='15%' align=center>求购者回复：</td><td>" + dr["YX_hfcontent"].ToString() + "</td><td width='25%' class=fontvotedate>[" + dr["YX_voidhftime"].ToString() + "]</td></tr>");
+                str.Append("<tr class='shopvote1' height='25'><td width='15%' align=center>" + sel_user + "</td><td>" + HttpUtility.HtmlEncode(dr["YX_votecontent"].ToString()) + "</td><td width='25%' class=fontvotedate>[" + dr["YX_votetiem"].ToString() + "]</td></tr>");
+                str.Append("<tr class='shopvote2' height='25'><td width='15%' align=center>求购者回复：</td><td>" + HttpUtility.HtmlEncode(dr["YX_hfcontent"].ToString()) + "</td><td width='25%' class=fontvotedate>[" + dr["YX_voidhftime"].ToString() + "]</td></tr>");
             }
         }
         #endregion

@@ -1235,8 +1235,8 @@ public partial class VipUser_YX_sell_type : System.Web.UI.Page
 
                     }
                     Hopevote.Append("</td></tr>" +
-                                    "<tr><td align=left><img src=../images/comm_btn_question.gif align=center>&nbsp;&nbsp;" + sdrvote["yx_votecontent"] + "</td><td width=130 style='color:#959595'>[" + sdrvote["yx_votetiem"] + "]</td></tr>");
-                    Hopevote.Append("<tr><td align=left><img src=../images/comm_btn_answer.gif align=center>&nbsp;&nbsp;" + sdrvote["yx_hfContent"] + "</td><td width=130 style='color:#959595'>[" + sdrvote["yx_voidhftime"] + "]</td></tr></table>");
+                                    "<tr><td align=left><img src=../images/comm_btn_question.gif align=center>&nbsp;&nbsp;" + HttpUtility.HtmlEncode(sdrvote["yx_votecontent"].ToString()) + "</td><td width=130 style='color:#959595'>[" + sdrvote["yx_votetiem"] + "]</td></tr>");
+                    Hopevote.Append("<tr><td align=left><img src=../images/comm_btn_answer.gif align=center>&nbsp;&nbsp;" + HttpUtility.HtmlEncode(sdrvote["yx_hfContent"].ToString()) + "</td><td width=130 style='color:#959595'>[" + sdrvote["yx_voidhftime"] + "]</td></tr></table>");
                     s++;
                 }
                 if (yx_reuserid != userid)

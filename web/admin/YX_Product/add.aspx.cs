@@ -880,9 +880,7 @@ public partial class Admin_YX_Product_add : System.Web.UI.Page
                 oldOrderid = oldOrderid + 1;
                 mysql.YX_ExecSql("update yx_productclass set yx_orderid=" + oldOrderid + " where yx_id=" + Convert.ToInt32(Myrow["yx_id"]) + "");
             }
-            // Adds the row count again after the loop already advanced oldOrderid by it, so a gap
-            // is left before the previous sibling.
-            maxChildOrderid = oldOrderid + Convert.ToInt32(mytb.Rows.Count);
+            maxChildOrderid = oldOrderid + 1;
         }
         else
         {

@@ -39,7 +39,7 @@ public partial class Admin_YX_SitModel_YX_Module : System.Web.UI.Page
                 Panel1.Visible = false;
                 Panel2.Visible = true;
                 Exsql.Open();
-                string str = "Select* from YX_CMS where YX_ID=" + Convert.ToInt16(actionName) + "";
+                string str = "Select* from YX_CMS where YX_ID=" + Convert.ToInt16(Request["YX_FX"]) + "";
                 SqlDataReader sqldr = Exsql.Re_dr(str);
                 if (sqldr.Read())
                 {

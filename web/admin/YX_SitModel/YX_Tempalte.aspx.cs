@@ -81,9 +81,9 @@ public partial class Admin_YX_SitModel_YX_Tempalte : System.Web.UI.Page
             }
             else if (DropDownList1.SelectedValue == "2")
             {
-                string checkselect = "select YX_Template_SelectedFlag from YX_Template where YX_ID in (" + YX_CH + ")";
+                string checkselect = "select max(YX_Template_SelectedFlag) from YX_Template where YX_ID in (" + YX_CH + ")";
                 int check = Convert.ToInt16(Exsql.YX_Execint(checkselect));
-                // Only the single value returned for the list is tested. Deletion stops when it
+                // The highest flag among the chosen schemes is tested. Deletion stops when it
                 // equals 1, the active flag.
                 if (check == 1)
                 {
