@@ -53,6 +53,28 @@ public class AdminAdTests
     }
 
     [Fact]
+    public void ASlideshowAdsScriptListsEachPictureWholeAndLoadsThePlayer()
+    {
+        var b = AdminLogin.As();
+        // Uploaded pictures end with "|"; typed ones need not.
+        foreach (var (name, pictures) in new[] { ("幻灯" + Tag, "YX_UpFile/Big/a.jpg|YX_UpFile/Big/b.jpg|"), ("幻灯二" + Tag, "YX_UpFile/Big/a.jpg|YX_UpFile/Big/b.jpg") })
+        {
+            b.Get("admin/Ad/YX_AdminAd.aspx?YX_FS=Slide");
+            b.Post(new Dictionary<string, string> { ["TextBox13"] = name, ["TextBox14"] = "http://example.com/", ["imgUrlx"] = pictures, ["TextBox15"] = "300", ["TextBox16"] = "200" }, "Button6");
+        }
+        b.Get("admin/Ad/YX_CreateJS.aspx");
+        foreach (var name in new[] { "幻灯" + Tag, "幻灯二" + Tag })
+        {
+            var js = Web("Include/Ad/" + name + ".JS");
+            var text = File.ReadAllText(js);
+            Assert.Contains("var pics = '../YX_UpFile/Big/a.jpg|../YX_UpFile/Big/b.jpg';", text);
+            Assert.Contains("<embed ID=\"focus_flash\" src=\"/include/playswf.swf\"", text);
+            Sql.Exec("delete from yx_ad where yx_adname=@p0", name);
+            File.Delete(js);
+        }
+    }
+
+    [Fact]
     public void ACoupletAdKeepsItsPicturesAndLinkWholeAndItsScriptShowsEachPicture()
     {
         var b = AdminLogin.As();

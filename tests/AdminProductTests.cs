@@ -94,6 +94,52 @@ public class AdminProductTests
     }
 
     [Fact]
+    public void ClassesWhoseIdsShareLeadingDigitsMoveOnlyWithTheirOwnSubtrees()
+    {
+        // Pages give a new class the id max+1, so the tree is set up with the ids wanted, each row linked
+        // as add.aspx links a new last root or last child; the moves go through the page.
+        int Row(int id, string name, int parent)
+        {
+            var prev = Convert.ToInt32(Sql.Scalar(parent == 0
+                ? "select coalesce(max(yx_id), 0) from yx_productclass where yx_depath=0 and yx_rootid=(select max(yx_rootid) from yx_productclass)"
+                : "select coalesce(max(yx_id), 0) from yx_productclass where yx_parentid=@p0 and yx_nextid=0", parent));
+            Sql.Exec("insert into yx_productclass (yx_id, yx_classname, yx_parentid, yx_parentpath, yx_depath, yx_rootid, yx_child, yx_previd, yx_nextid, yx_orderid) " + (parent == 0
+                ? "select @p0, @p1, 0, '0', 0, coalesce(max(yx_rootid), 0) + 1, 0, @p2, 0, 0 from yx_productclass"
+                : "select @p0, @p1, @p3, yx_parentpath || ',' || @p3, yx_depath + 1, yx_rootid, 0, @p2, 0, (select max(yx_orderid) + 1 from yx_productclass c where c.yx_rootid=p.yx_rootid) from yx_productclass p where yx_id=@p3"), id, name, prev, parent);
+            Sql.Exec("update yx_productclass set yx_nextid=@p0 where yx_id=@p1", id, prev);
+            Sql.Exec("update yx_productclass set yx_child=yx_child+1 where yx_id=@p0", parent);
+            return id;
+        }
+        var b = AdminLogin.As();
+        int p = Row(3001, "前根" + Tag, 0), s = Row(3002, "前根子" + Tag, p), sc = Row(30022, "子一之子" + Tag, s);
+        int t = Row(30020, "前根子二" + Tag, p), tc = Row(30021, "子二之子" + Tag, t);
+        int m = Row(30010, "后根" + Tag, 0), mc = Row(30011, "后根子" + Tag, m), mg = Row(30012, "后根孙" + Tag, mc);
+
+        // Moved up before s, t keeps its child right after it, and s's subtree follows.
+        b.Get("admin/YX_Product/add.aspx?action=uporder&yx_id=" + t);
+        var order = new[] { t, tc, s, sc }.Select(id => Convert.ToInt32(Col("yx_orderid", id))).ToArray();
+        Assert.Equal(order.OrderBy(o => o), order);
+
+        // s goes under t's child, which is no descendant of s, and takes only its own child along.
+        b.Get("admin/YX_Product/add.aspx?action=move&yx_id=" + s);
+        b.Post(new Dictionary<string, string> { ["classroot2"] = tc.ToString() }, "Button2");
+        Assert.Contains("移动成功", b.Html);
+        Assert.Equal("0," + p + "," + t, Col("yx_parentpath", tc));
+        Assert.Equal("0," + p + "," + t + "," + tc + "," + s, Col("yx_parentpath", sc));
+
+        // The root m moved up before p keeps its whole tree; p's tree takes m's old root number.
+        b.Get("admin/YX_Product/add.aspx?action=uporder&yx_id=" + m);
+        Assert.Equal(Col("yx_rootid", m), Col("yx_rootid", mg));
+        Assert.Equal(Col("yx_rootid", p), Col("yx_rootid", tc));
+
+        // m's id ends in 0: moved under p, its grandchild's path keeps every id whole.
+        b.Get("admin/YX_Product/add.aspx?action=move&yx_id=" + m);
+        b.Post(new Dictionary<string, string> { ["classroot2"] = p.ToString() }, "Button2");
+        Assert.Equal("0," + p + "," + m + "," + mc, Col("yx_parentpath", mg));
+        Sql.Exec("delete from yx_productclass where yx_id in (3001, 3002, 30010, 30011, 30012, 30020, 30021, 30022)");
+    }
+
+    [Fact]
     public void AdminEditsAClassAndMovesItDownAmongItsSiblings()
     {
         var b = AdminLogin.As();

@@ -92,6 +92,11 @@ public class AdminShopTests
         b.Get("admin/YX_Shop/YX_AdminClass.aspx"); // 20 a page, newest first: the renamed class is on page 2
         b.Post(new Dictionary<string, string> { ["iPage"] = "2" }, "iPage", eventTarget: true);
         Assert.Contains("改名分类" + Tag, b.Html);
+        // Sorted by member first (order=1), the page list keeps that sort: the highest member's class is on page 1 only.
+        Sql.Exec("update yx_shopclass set yx_userid=@p0 where yx_shopclassid=@p1", int.MaxValue, id);
+        Assert.Contains("改名分类" + Tag, b.Get("admin/YX_Shop/YX_AdminClass.aspx?order=1"));
+        b.Post(new Dictionary<string, string> { ["iPage"] = "2" }, "iPage", eventTarget: true);
+        Assert.DoesNotContain("改名分类" + Tag, b.Html);
         b.Post(new Dictionary<string, string> { ["YX_CH"] = id.ToString() }, "Button2");
         Assert.Equal(0L, Sql.Scalar("select count(*) from yx_shopclass where yx_shopclassid=@p0", id));
         Sql.Exec("delete from yx_shopclass where yx_shopname=@p0", "后加分类" + Tag);

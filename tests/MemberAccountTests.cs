@@ -151,6 +151,10 @@ public class MemberAccountTests
         Assert.EndsWith("FindPass2.aspx", b.Address.ToString());
         b.Post(new Dictionary<string, string> { ["pass1"] = "found123" });
         Assert.Contains("修改成功", b.Html);
+        // The form sent again after that changes nothing and says so.
+        b.Get("VipUser/FindPass2.aspx");
+        b.Post(new Dictionary<string, string> { ["pass1"] = "again123" });
+        Assert.Contains("修改密码时出错", b.Html);
         Assert.Equal(Hash("found123"), Sql.Scalar("select yx_userpasswd from yx_userinfo where yx_user=@p0", name));
     }
 

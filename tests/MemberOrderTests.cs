@@ -56,7 +56,7 @@ public class MemberOrderTests
 
     // A form whose action its script sets (the seller's shipping form) or whose hidden fields are written
     // without quotes (the rating forms): posted with the browser's cookies.
-    static string PostTo(Browser b, string url, Dictionary<string, string> fields)
+    internal static string PostTo(Browser b, string url, Dictionary<string, string> fields)
     {
         using var http = new HttpClient(new HttpClientHandler { CookieContainer = b.Cookies });
         return http.PostAsync(new Uri(b.Address, url), new FormUrlEncodedContent(fields)).Result.Content.ReadAsStringAsync().Result;

@@ -124,7 +124,7 @@ public class MemberShopTests
         var brand = Convert.ToInt32(Sql.Scalar("insert into yx_pinpai (yx_pinpainame, yx_classid) values (@p0, @p1) returning yx_id", "牌" + name, cls.ToString()));
         var b = LogIn(name);
         Assert.Contains("YX_sell_type.aspx?cSellType=2", b.Get("VipUser/YX_Sell.aspx"));
-        var form = Sell(b, 1, cls, new Dictionary<string, string> { ["stitle"] = "一口价" + name, ["content"] = "说明" + name, ["dwNum"] = "5", ["dwPrice_bin"] = "99.5", ["prosx"] = red.ToString(), ["propp"] = brand.ToString() }, picture: true);
+        var form = Sell(b, 1, cls, new Dictionary<string, string> { ["stitle"] = "一口价" + name, ["content"] = "说明" + name, ["dwNum"] = "5", ["dwPrice_bin"] = "99.5", ["prosx"] = red.ToString(), ["propp"] = brand.ToString(), ["cInvoiceType"] = "1" }, picture: true);
         Assert.Contains("蓝色", form);
         Assert.Contains("牌" + name, form);
         Assert.Contains("商品发布成功", b.Html);
@@ -145,8 +145,11 @@ public class MemberShopTests
         Assert.Contains("99.5", page);
         Assert.Contains("<B>颜色：</B>红色", page);
         Assert.Contains("牌" + name, page);
+        Assert.Contains("无保修 </LI> <LI><B>发　　票：</B> 有发票", page);
         Assert.Contains("拍卖" + name, new Browser().Get("ShowProduct.aspx?YX_MID=" + auctionId));
-        Assert.Contains("一口价" + name, File.ReadAllText(Path.Combine(SiteFixture.Root, "web", "shops", "ShowProduct_" + fixedId + ".html")));
+        var staticPage = File.ReadAllText(Path.Combine(SiteFixture.Root, "web", "shops", "ShowProduct_" + fixedId + ".html"));
+        Assert.Contains("一口价" + name, staticPage);
+        Assert.Matches("开始时间.*结束时间.*无保修.*有发票.*付款方式", staticPage);
     }
 
     // A product on sale as YX_sell_type stores one (fixed price, 14 days, seller pays the postage).

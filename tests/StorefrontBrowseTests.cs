@@ -132,8 +132,12 @@ public class StorefrontBrowseTests
         Product("玻璃杯" + Tag, 9, cls, seller);
         Sql.Exec("insert into yx_orderform (yx_proid, yx_proname, yx_reuserid, yx_sumprice, yx_sumcount, yx_orderdis) values (@p0, @p2, @p1, '39.8', 2, 0)", id, buyer, "马克杯" + Tag);
         Sql.Exec("update yx_userinfo set yx_nickname=@p0 where yx_userid=@p1", "小 p" + Tag, seller);
+        // The seller was rated twice as a seller (type 2), once well, and once well as a buyer (type 1).
+        Sql.Exec("insert into yx_sell (yx_userid, yx_proid, yx_selluserid, yx_sellcontent, yx_selltype, yx_pjtype, yx_selldate) values (@p0, @p1, @p2, '', 2, '好评', now()), (@p0, @p1, @p2, '', 2, '差评', now()), (@p0, @p1, @p2, '', 1, '好评', now())", buyer, id, seller);
         var b = new Browser();
         var html = b.Get("ShowProduct.aspx?YX_MID=" + id);
+        Assert.Contains("卖家好评率：<SPAN align=left><a href=\"creditrate.aspx?userid=" + seller + "\">50%</a>", html);
+        Assert.Contains("买家好评率：<SPAN align=left><a href=\"creditrate.aspx?userid=" + seller + "\">100%</a>", html);
         Assert.Contains("<A title=\"小 p" + Tag + "\" href=infouser.aspx?uin=p" + Tag + " target=_blank>小 p" + Tag + " </A>", html);
         Assert.Contains("<h1 id=\"proname\">马克杯" + Tag + "</h1>", html);
         Assert.Contains("<span class=\"font14\">19.9</span>", html);

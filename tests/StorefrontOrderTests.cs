@@ -187,7 +187,7 @@ public class StorefrontOrderTests
         Assert.Contains("payonline/chinabank/Send.aspx?v_amount=70", b.Html);
 
         var order = (string)Sql.Scalar("select yx_orderformid from yx_orderform where yx_orderuser=@p0", buyer);
-        Assert.Equal("南京路9号|2弄|70|网银在线", Sql.Scalar("select yx_rgoodsaddr || '|' || yx_sumprice || '|' || yx_paymenttype from yx_orderform where yx_orderformid=@p0", order));
+        Assert.Equal("南京路9号|2弄|70|网银在线|27", Sql.Scalar("select yx_rgoodsaddr || '|' || yx_sumprice || '|' || yx_paymenttype || '|' || yx_dgoodsprice from yx_orderform where yx_orderformid=@p0", order));
         Assert.Equal("3,2", Sql.Scalar("select string_agg(yx_orderpronum::text, ',' order by yx_proid) from yx_shoping where yx_orderid=@p0", order));
         Assert.Equal("2|7", Sql.Scalar("select string_agg(yx_kcnum::text, '|' order by yx_id) from yx_product where yx_id in (@p0, @p1)", first, second));
         Assert.Contains(order, b.Get("VipUser/Yx_VipOder.aspx"));
@@ -210,6 +210,8 @@ public class StorefrontOrderTests
         b.Post(new Dictionary<string, string>());
         Assert.Contains("OkOrderSave.aspx", b.Address.ToString());
         for (var i = 0; i < 10; i++) Assert.Contains("请选择商品", b.Get("OrderOk.aspx?flag=SaveOrder"));
+        // The checkout form sent again without a basket is refused too.
+        Assert.Contains("请选择商品", MemberOrderTests.PostTo(b, "OrderOk.aspx?flag=Add", new Dictionary<string, string> { ["shr"] = "韩梅", ["1_rid"] = "网银在线", ["2_rid"] = "2" }));
         Assert.Equal(1L, Sql.Scalar("select count(*) from yx_orderform where yx_orderuser=@p0", buyer));
     }
 }

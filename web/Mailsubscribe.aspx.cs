@@ -115,7 +115,7 @@ public partial class Mailsubscribe : System.Web.UI.Page
                     //标记2
                         if (Request["url"] != null && Request["url"] != "" && Request["name"]!=null && Request["name"]!="")
                         {
-                        Response.Write("document.write('&nbsp;&nbsp;标记名称：<a href=\'"+HttpUtility.JavaScriptStringEncode(HttpUtility.HtmlEncode(Request["url"].ToString()))+"\'>"+HttpUtility.JavaScriptStringEncode(HttpUtility.HtmlEncode(Request["name"].ToString()))+"</a>)");
+                        Response.Write("document.write('&nbsp;&nbsp;标记名称：<a href=\\'"+HttpUtility.JavaScriptStringEncode(HttpUtility.HtmlEncode(Request["url"].ToString()))+"\\'>"+HttpUtility.JavaScriptStringEncode(HttpUtility.HtmlEncode(Request["name"].ToString()))+"</a>')");
                         }
                     urlstr = "shops/ShowProduct_"+Request["proid"]+".html";
                 }

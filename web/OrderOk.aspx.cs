@@ -49,6 +49,10 @@ public partial class OrderOk : System.Web.UI.Page
                 DrabeTra.DrabeTra_fc.Show_Msg("请选择货运方式！");
                 Response.End();
             }
+            if (Session["myCartTable"] == null)
+            {
+                DrabeTra.DrabeTra_fc.Show_Msg("请选择商品", "Default.aspx");
+            }
             d1 = Request["shr"];
             d2 = Request["Post"];
             d3 = Request["Email"];
@@ -61,7 +65,7 @@ public partial class OrderOk : System.Web.UI.Page
             d13 = Request.Form["2_rid"];
             d11 = Convert.ToDouble(Convert.ToDouble(d7) + ps2(Convert.ToInt16(d13), weight((DataTable)Session["myCartTable"]))).ToString();//总费用
             d10 = weight((DataTable)Session["myCartTable"]).ToString();
-            string[] tempArr = { d1, d2, d3, d4, d5, d6, d7, d8, d9, d10, d13, d11 };
+            string[] tempArr = { d1, d2, d3, d4, d5, d6, d7, d8, d9, ps2(Convert.ToInt16(d13), weight((DataTable)Session["myCartTable"])).ToString(), d13, d11 };
             Session["TempArr"] = tempArr;
             #region _Hope通用替换_
 

@@ -44,6 +44,7 @@ public partial class Productlist : System.Web.UI.Page
         {
             Context = Sqldr[0].ToString() + "-";
         }
+        Sqldr.Close();
         Strhtml = Exc_CMS.GetAllTag("Productlist_1");
         //-----------自定义仿模型调用标签替换开始--------
         Strhtml = articleCMS.GetUserTag(Strhtml);

@@ -485,7 +485,7 @@ public partial class ShowProduct : System.Web.UI.Page, System.Web.SessionState.I
                     strxx = strxx + "<LI><B>保　　修：</B> 无保修 </LI>";
                 }
 
-                if (YX_Probx == 1)
+                if (YX_Prohp == 1)
                 {
                     strxx = strxx + " <LI><B>发　　票：</B> 有发票 </LI>";
                 }
@@ -616,18 +616,18 @@ public partial class ShowProduct : System.Web.UI.Page, System.Web.SessionState.I
             }
 
             //评分结果计算
-            int st = js(1, "", 360, 30);
+            int st = js(2, "", 360, 30);
 
-            int st2 = js(0, "", 360, 30);
+            int st2 = js(1, "", 360, 30);
 
             if (st != 0)
             {
-                st = js(1, "", 360, 30) / st;
+                st = js(2, "好评", 360, 30) * 100 / st;
             }
 
             if (st2 != 0)
             {
-                st2 = js(0, "", 360, 30) / st2;
+                st2 = js(1, "好评", 360, 30) * 100 / st2;
             }
 
 

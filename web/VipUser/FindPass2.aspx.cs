@@ -49,9 +49,9 @@ public partial class VipUser_FindPass2 : System.Web.UI.Page
         string sql = "UPDATE YX_UserInfo SET YX_UserPassWd=@YX_UserPassWd WHERE YX_User=@YX_User";
         SqlCommand ccom = new SqlCommand(sql, Exsql.con);
         ccom.Parameters.AddWithValue("@YX_UserPassWd", pawd);
-        ccom.Parameters.AddWithValue("@YX_User", Session["tempuser"].ToString());
         try
         {
+            ccom.Parameters.AddWithValue("@YX_User", Session["tempuser"].ToString());
             ccom.ExecuteNonQuery();
             DrabeTra_fc.Show_Msg("修改成功，返回登录","../Yx_VipLogin.aspx");
         }

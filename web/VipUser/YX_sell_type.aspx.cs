@@ -1046,20 +1046,20 @@ public partial class VipUser_YX_sell_type : System.Web.UI.Page
 
                 if (YX_Probx == 1)
                 {
-                    strxx = "<LI><B>保\u3000\u3000修：</B> 有保修 </LI>";
+                    strxx += "<LI><B>保\u3000\u3000修：</B> 有保修 </LI>";
                 }
                 else
                 {
-                    strxx = "<LI><B>保\u3000\u3000修：</B> 无保修 </LI>";
+                    strxx += "<LI><B>保\u3000\u3000修：</B> 无保修 </LI>";
                 }
 
                 if (YX_Prohp == 1)
                 {
-                    strxx = " <LI><B>发\u3000\u3000票：</B> 有发票 </LI>";
+                    strxx += " <LI><B>发\u3000\u3000票：</B> 有发票 </LI>";
                 }
                 else
                 {
-                    strxx = " <LI><B>发\u3000\u3000票：</B> 无发票 </LI>";
+                    strxx += " <LI><B>发\u3000\u3000票：</B> 无发票 </LI>";
                 }
                 yx_zffs = "<table width='100%' style='border: 1px dashed #DDCF8F;background-color: #FFFFed;'><tr><td><img src=../images/nozfb.gif></td><td>该商品不支持支付宝，请注意交易风险！</td></table>";
                 if (YX_cSendType == 1)
@@ -1298,7 +1298,7 @@ public partial class VipUser_YX_sell_type : System.Web.UI.Page
             }
 
 
-            sql = "update YX_Product set YX_ViewNum=YX_ViewNum+1 where YX_ID=" + Convert.ToInt16(id);
+            sql = "update YX_Product set YX_ViewNum=YX_ViewNum+1 where YX_ID=" + Convert.ToInt32(id);
             Exc_sql.YX_ExecSql(sql);
 
 

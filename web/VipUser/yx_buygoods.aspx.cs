@@ -803,7 +803,7 @@ public class VipUser_yx_buygoods : System.Web.UI.Page
                 proskin = defaultskin();
             }
 
-            string sqlup = "update YX_BuyProduct set YX_ViewNum=YX_ViewNum+1 where YX_ID=" + Convert.ToInt16(id) + "";
+            string sqlup = "update YX_BuyProduct set YX_ViewNum=YX_ViewNum+1 where YX_ID=" + Convert.ToInt32(id) + "";
             Exc_sql.YX_ExecSql(sqlup);
 
             strcontent = Cms.GetAllTag("ShowBuyProduct");//获取Moban里面的内容

@@ -54,7 +54,7 @@ public partial class Admin_Ad_YX_CreateJS : System.Web.UI.Page
         str_dt = "";
         if (adtype == 3)
         {
-            string[] temp = picurl.Split('|');
+            string[] temp = picurl.TrimEnd('|').Split('|');
             string pic_url = "";
             for (int i = 0; i < temp.Length; i++)
             {
@@ -65,14 +65,14 @@ public partial class Admin_Ad_YX_CreateJS : System.Web.UI.Page
             str_dt += "var focus_height=" + height + "; \n";
             str_dt += "var text_height=0; \n";
             str_dt += "var swf_height = focus_height+text_height; \n";
-            str_dt += "var pics = '" + pic_url.Substring(0, pic_url.Length - 5) + "';\n";
+            str_dt += "var pics = '" + pic_url.Substring(0, pic_url.Length - 1) + "';\n";
             str_dt += "var links = '" + adurl + "'; \n";
             str_dt += "var texts = '" + exp + "'; \n";
             str_dt += "document.write('<object ID=\"focus_flas\" classid=\"clsid:d27cdb6e-ae6d-11cf-96b8-444553540000\" codebase=\"http://fpdownload.macromedia.com/pub/shockwave/cabs/flash/swflash.cab#version=6,0,0,0\" width=\"'+ focus_width +'\" height=\"'+ swf_height +'\">'); \n";
             str_dt += "document.write('<param name=\"allowScriptAccess\" value=\"sameDomain\"><param name=\"movie\" value=\"/include/playswf.swf\"><param name=\"quality\" value=\"high\"><param name=\"bgcolor\" value=\"#FFFFFF\">'); \n";
             str_dt += "document.write('<param name=\"menu\" value=\"false\"><param name=wmode value=\"opaque\">'); \n";
             str_dt += "document.write('<param name=\"FlashVars\" value=\"pics='+pics+'&links='+links+'&texts='+texts+'&borderwidth='+focus_width+'&borderheight='+focus_height+'&textheight='+text_height+'\">'); \n";
-            str_dt += "document.write('<embed ID=\"focus_flash\" src=/include/playswf.swf\" wmode=\"opaque\" FlashVars=\"pics='+pics+'&links='+links+'&texts='+texts+'&borderwidth='+focus_width+'&borderheight='+focus_height+'&textheight='+text_height+'\" menu=\"false\" bgcolor=\"#C5C5C5\" quality=\"high\" width=\"'+ focus_width +'\" height=\"'+ swf_height +'\" allowScriptAccess=\"sameDomain\" type=\"application/x-shockwave-flash\" pluginspage=\"http://www.macromedia.com/go/getflashplayer\" />');\n\t\tdocument.write('</object>'); \n";
+            str_dt += "document.write('<embed ID=\"focus_flash\" src=\"/include/playswf.swf\" wmode=\"opaque\" FlashVars=\"pics='+pics+'&links='+links+'&texts='+texts+'&borderwidth='+focus_width+'&borderheight='+focus_height+'&textheight='+text_height+'\" menu=\"false\" bgcolor=\"#C5C5C5\" quality=\"high\" width=\"'+ focus_width +'\" height=\"'+ swf_height +'\" allowScriptAccess=\"sameDomain\" type=\"application/x-shockwave-flash\" pluginspage=\"http://www.macromedia.com/go/getflashplayer\" />');\n\t\tdocument.write('</object>'); \n";
             str_dt += "//-->";
         }
         //动画块====================================================================================================

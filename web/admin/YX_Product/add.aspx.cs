@@ -491,7 +491,7 @@ public partial class Admin_YX_Product_add : System.Web.UI.Page
             {
                 // A target whose ParentPath starts with "oldpath,classid" is a descendant; moving
                 // a node under its own subtree would create a cycle.
-                myDr = mysql.Re_dr("select yx_id From yx_productclass where yx_ParentPath like '" + old_ParentPath + "," + classid + "%' and yx_id=" + newclassid + "");
+                myDr = mysql.Re_dr("select yx_id From yx_productclass where yx_ParentPath+',' like '" + old_ParentPath + "," + classid + ",%' and yx_id=" + newclassid + "");
                 //如果检索到结果说明需要转换到的栏目是需要转换父栏目的下级栏目,不能进行,提示消息,退出
                 if (myDr.Read())
                 {
@@ -551,7 +551,7 @@ public partial class Admin_YX_Product_add : System.Web.UI.Page
                 if (Cr_Child > 0) //如果此栏目存在下级栏目
                 {
                     old_ParentPath = old_ParentPath + ",";
-                    SqlStr = "select * From yx_productclass where yx_ParentPath like '%" + old_ParentPath + classid + "%'";     //移动该栏目,则该栏目的下级栏目都要移动.
+                    SqlStr = "select * From yx_productclass where yx_ParentPath+',' like '" + old_ParentPath + classid + ",%'";     //移动该栏目,则该栏目的下级栏目都要移动.
                     SqlDataAdapter mdr_a = new SqlDataAdapter(SqlStr, mysql.con);
                     DataSet myds_a = new DataSet();
                     mdr_a.Fill(myds_a, "tabn1");
@@ -561,8 +561,8 @@ public partial class Admin_YX_Product_add : System.Web.UI.Page
                     {
                         Myrow_a = mytb_a.Rows[i];
                         // Stripping "oldpath," re-roots descendant paths under the moved node.
-                        // E.g. old path "0,3" and a child path "0,3,9" becomes "9".
-                        ParentPath = Myrow_a["yx_ParentPath"].ToString().Replace(old_ParentPath, "");
+                        // E.g. old path "0,3" and a child path "0,3,9" becomes "0,9".
+                        ParentPath = "0," + Myrow_a["yx_ParentPath"].ToString().Replace(old_ParentPath, "");
                         // Depth is reduced by the moved node's old depth so its children start
                         // again from 1 under a node now at depth 0.
                         mysql.Executesql("update yx_productclass set yx_depath=yx_depath-" + depth + ",yx_rootid=" + temprootid + ",yx_ParentPath='" + ParentPath + "' where yx_id=" + Convert.ToInt32(Myrow_a["yx_id"]) + "");
@@ -574,9 +574,10 @@ public partial class Admin_YX_Product_add : System.Web.UI.Page
             else if (Old_ParentID > 0 && newclassid > 0)
             {
                 old_ParentPath = old_ParentPath + ",";
-                // Counts the descendants of the moved node: rows whose ParentPath contains
-                // "oldpath,classid". This count sizes the gap opened in the target tree.
-                int tmp_n = mysql.YX_Execint("select count(*) From yx_productclass where yx_ParentPath like '%" + old_ParentPath + classid + "%'");
+                // Counts the descendants of the moved node: rows whose ParentPath is
+                // "oldpath,classid" or starts with "oldpath,classid,". This count sizes the gap
+                // opened in the target tree.
+                int tmp_n = mysql.YX_Execint("select count(*) From yx_productclass where yx_ParentPath+',' like '" + old_ParentPath + classid + ",%'");
                 myDr = mysql.Re_dr("select * From yx_productclass where yx_id=" + newclassid + "");
                 int cChild = 0, cClassID = 0, orderID = 0, RootIDs = 0, depath = 0;
                 string tparentpath = "";
@@ -620,7 +621,7 @@ public partial class Admin_YX_Product_add : System.Web.UI.Page
 
                 mysql.YX_ExecSql("update yx_productclass set yx_depath=" + depath + "+1,yx_OrderID=" + orderid + "+1,yx_rootid=" + RootIDs + ",yx_ParentID=" + newclassid + ",yx_ParentPath='" + tparentpath + "," + cClassID + "',yx_PrevID=" + PrevID + ",yx_NextID=0 where yx_id=" + classid + "");
                 //对栏目进行移动
-                SqlStr = "select * From yx_productclass where yx_ParentPath like '%" + old_ParentPath + classid + "%' order by yx_OrderID";
+                SqlStr = "select * From yx_productclass where yx_ParentPath+',' like '" + old_ParentPath + classid + ",%' order by yx_OrderID";
                 SqlDataAdapter mdr_a = new SqlDataAdapter(SqlStr, mysql.con);
                 DataSet myds_a = new DataSet();
                 mdr_a.Fill(myds_a, "tabn1");
@@ -708,8 +709,7 @@ public partial class Admin_YX_Product_add : System.Web.UI.Page
                     }
                     else
                     {
-                        // Replace removes every "0," in the path, not only the leading one.
-                        ParentPath = tparentpath + "," + cClassID + "," + Myrow_a["yx_parentpath"].ToString().Replace("0,", "");
+                        ParentPath = tparentpath + "," + cClassID + "," + Myrow_a["yx_parentpath"].ToString().Substring(2);
                         mysql.YX_ExecSql("update yx_productclass set yx_depath=yx_depath+" + depath + "+1,yx_OrderID=" + orderid + "+" + n_u + ",yx_rootid=" + RootIDs + ",yx_ParentPath='" + ParentPath + "' where yx_id=" + Myrow_a["yx_ID"] + "");
                     }
 
@@ -851,7 +851,7 @@ public partial class Admin_YX_Product_add : System.Web.UI.Page
             mysql.YX_ExecSql(SqlStr);
             // After the first root's rows take the other rootid, the previous root's subtree is
             // matched by path "0,prev" to give it this node's old rootid.
-            SqlStr = "update yx_productclass set yx_rootid=" + rootid + " where yx_rootid=" + ttrootid + " and yx_parentpath like '0," + prevClassId + "%'";   //更新受影响的栏目rootid
+            SqlStr = "update yx_productclass set yx_rootid=" + rootid + " where yx_rootid=" + ttrootid + " and yx_parentpath+',' like '0," + prevClassId + ",%'";   //更新受影响的栏目rootid
             mysql.YX_ExecSql(SqlStr);
             DrabeTra.DrabeTra_CMS.Show_Msg("修改成功!", "add.aspx");
             Response.End();
@@ -866,9 +866,7 @@ public partial class Admin_YX_Product_add : System.Web.UI.Page
         if (child > 0)  //如果有孩子栏目
         {
             newParentPath = parentpath + "," + classid;
-            // The prefix match without a trailing comma also catches ids that start with the same
-            // digits, limited only by rootid.
-            SqlStr = "select * from yx_productclass where yx_parentpath like '" + newParentPath + "%' and yx_rootid=" + rootid + " order by yx_orderid  ";    //取出要上移栏目的子栏目
+            SqlStr = "select * from yx_productclass where yx_parentpath+',' like '" + newParentPath + ",%' and yx_rootid=" + rootid + " order by yx_orderid  ";    //取出要上移栏目的子栏目
             SqlDataAdapter mymdr = new SqlDataAdapter(SqlStr, mysql.con);
             DataSet myds_a = new DataSet();
             mymdr.Fill(myds_a, "sontab");
@@ -892,7 +890,7 @@ public partial class Admin_YX_Product_add : System.Web.UI.Page
         if (preChild > 0)   //如果上级栏目存在子栏目
         {
             preparentpath = preparentpath + "," + prevClassId;
-            SqlStr = "select * from yx_productclass where yx_parentpath like '" + preparentpath + "%' and yx_rootid=" + ttrootid + " order by yx_orderid  ";
+            SqlStr = "select * from yx_productclass where yx_parentpath+',' like '" + preparentpath + ",%' and yx_rootid=" + ttrootid + " order by yx_orderid  ";
             SqlDataAdapter myadr = new SqlDataAdapter(SqlStr, mysql.con);
             DataSet myds_sd = new DataSet();
             myadr.Fill(myds_sd, "sontab");

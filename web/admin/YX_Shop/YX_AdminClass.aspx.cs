@@ -150,7 +150,7 @@ public partial class Admin_YX_Shop_YX_AdminClass : System.Web.UI.Page
     protected void sic(object sender, System.EventArgs e)
     {
         string sql = "";
-        sql = "select * from YX_shopclass order by YX_Shopclassid desc";
+        sql = "select * from YX_shopclass order by " + (Request.QueryString["order"] == "1" ? "YX_userid desc," : "") + "YX_Shopclassid desc";
         SolsaLio_DB CHP_DB = new SolsaLio_DB();
         DataSet ds = CHP_DB.Db_ds(sql, "YX_ShopTemplate");
         PagedDataSource pgds = new PagedDataSource();
