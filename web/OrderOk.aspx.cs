@@ -63,9 +63,10 @@ public partial class OrderOk : System.Web.UI.Page
             d8 = Request.Form["1_rid"];//付款方式
             d9 = ps(Convert.ToInt16(Request.Form["2_rid"]), weight((DataTable)Session["myCartTable"]));//运送费用
             d13 = Request.Form["2_rid"];
-            d11 = Convert.ToDouble(Convert.ToDouble(d7) + ps2(Convert.ToInt16(d13), weight((DataTable)Session["myCartTable"]))).ToString();//总费用
+            double freight = ps2(Convert.ToInt16(d13), weight((DataTable)Session["myCartTable"]));//运费
+            d11 = Convert.ToDouble(Convert.ToDouble(d7) + freight).ToString();//总费用
             d10 = weight((DataTable)Session["myCartTable"]).ToString();
-            string[] tempArr = { d1, d2, d3, d4, d5, d6, d7, d8, d9, ps2(Convert.ToInt16(d13), weight((DataTable)Session["myCartTable"])).ToString(), d13, d11 };
+            string[] tempArr = { d1, d2, d3, d4, d5, d6, d7, d8, d9, freight.ToString(), d13, d11 };
             Session["TempArr"] = tempArr;
             #region _Hope通用替换_
 
