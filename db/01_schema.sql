@@ -868,7 +868,8 @@ CREATE PROCEDURE Pro_UpdateShopbase_pic
 @YX_ShopClass int,
 @YX_ShopProject varchar(60),
 @YX_ShopContent varchar(3000),
-@YX_SHOPUserID int
+@YX_SHOPUserID int,
+@YX_SHOPPinPai int
 AS
 BEGIN
 SET NOCOUNT ON
@@ -877,9 +878,9 @@ DECLARE @user varchar(50)
 SET @n = (select count(*) from YX_Shop where YX_ShopUserID = @YX_SHOPUserID)
 SET @user = (select YX_User from YX_UserInfo where YX_UserID = @YX_SHOPUserID)
 IF @n > 0
-update YX_Shop set YX_ShopName = @YX_ShopName, YX_ShopLogo = @YX_Shoppic, YX_ShopClass = @YX_ShopClass, YX_ShopProject = @YX_ShopProject, YX_ShopContent = @YX_ShopContent where YX_ShopUserID = @YX_SHOPUserID
+update YX_Shop set YX_ShopName = @YX_ShopName, YX_ShopLogo = @YX_Shoppic, YX_ShopClass = @YX_ShopClass, YX_ShopProject = @YX_ShopProject, YX_ShopContent = @YX_ShopContent, YX_ShopPinPai = @YX_SHOPPinPai where YX_ShopUserID = @YX_SHOPUserID
 ELSE
-insert into YX_Shop (YX_ShopUserID, YX_ShopUser, YX_ShopName, YX_ShopLogo, YX_ShopClass, YX_ShopProject, YX_ShopContent) values (@YX_SHOPUserID, @user, @YX_ShopName, @YX_Shoppic, @YX_ShopClass, @YX_ShopProject, @YX_ShopContent)
+insert into YX_Shop (YX_ShopUserID, YX_ShopUser, YX_ShopName, YX_ShopLogo, YX_ShopClass, YX_ShopProject, YX_ShopContent, YX_ShopPinPai) values (@YX_SHOPUserID, @user, @YX_ShopName, @YX_Shoppic, @YX_ShopClass, @YX_ShopProject, @YX_ShopContent, @YX_SHOPPinPai)
 update YX_UserInfo set YX_UserRank = 2 where YX_UserID = @YX_SHOPUserID
 END
 GO

@@ -71,6 +71,14 @@ public class AdminProductTests
         Assert.Equal(Col("yx_rootid", to), Col("yx_rootid", moved));
         Assert.Equal(0, Convert.ToInt32(Col("yx_child", from)));
         Assert.Equal(1, Convert.ToInt32(Col("yx_child", to)));
+        // Back to the top level ("一级分类"), with its child one level up under it.
+        var kid = AddClass(b, "被移子" + Tag, moved);
+        b.Get("admin/YX_Product/add.aspx?action=move&yx_id=" + moved);
+        b.Post(new Dictionary<string, string> { ["classroot2"] = "0" }, "Button2");
+        Assert.Contains("移动成功", b.Html);
+        Assert.Equal("0|0|0", Sql.Scalar("select yx_parentid || '|' || yx_parentpath || '|' || yx_depath from yx_productclass where yx_id=@p0", moved));
+        Assert.Equal("0," + moved + "|1|" + Col("yx_rootid", moved), Sql.Scalar("select yx_parentpath || '|' || yx_depath || '|' || yx_rootid from yx_productclass where yx_id=@p0", kid));
+        Assert.Equal(0, Convert.ToInt32(Col("yx_child", to)));
     }
 
     [Fact]

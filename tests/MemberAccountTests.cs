@@ -119,6 +119,10 @@ public class MemberAccountTests
         Assert.Equal("010", form["dq"]);
         Assert.Equal("12345678", form["viptel"]);
         Assert.Equal("zs@msn.example", form["vipmsn"]);
+        // A QQ that is not a number is not saved, and the page says so.
+        b.Post(new Dictionary<string, string> { ["vipsex"] = "1", ["vipqq"] = "无" });
+        Assert.Contains("修改用户信息时出错", b.Html);
+        Assert.DoesNotContain("操作成功", b.Html);
     }
 
     [Fact]

@@ -52,15 +52,16 @@ public class MemberShopTests
         var name = Unique("shop");
         var id = Seller(name);
         var cls = Class(Unique("类"));
+        var brand = Convert.ToInt32(Sql.Scalar("insert into yx_pinpai (yx_pinpainame, yx_classid) values (@p0, @p1) returning yx_id", "牌" + name, cls.ToString()));
         var b = LogIn(name);
         b.Get("VipUser/YX_ShopBasis.aspx?Action=1");
-        b.Post(new Dictionary<string, string> { ["TextBox1"] = "小店" + name, ["DropDownList1"] = cls.ToString(), ["Xiangmu"] = "数码配件", ["content"] = "本店介绍" + name },
+        b.Post(new Dictionary<string, string> { ["TextBox1"] = "小店" + name, ["DropDownList1"] = cls.ToString(), ["DropDownList3"] = brand.ToString(), ["Xiangmu"] = "数码配件", ["content"] = "本店介绍" + name },
             "Button1", files: new Dictionary<string, (string, byte[])> { ["file"] = ("logo.gif", Gif) });
         Assert.Contains("操作成功", b.Html);
         var logo = (string)Sql.Scalar("select yx_shoplogo from yx_shop where yx_shopuserid=@p0", id);
         Assert.StartsWith("YX_UpFile/User_Logo/", logo);
         Assert.True(File.Exists(Path.Combine(SiteFixture.Root, "web", logo)));
-        Assert.Equal("小店" + name + "|" + cls + "|数码配件|本店介绍" + name + "|2", Sql.Scalar("select s.yx_shopname || '|' || s.yx_shopclass || '|' || s.yx_shopproject || '|' || s.yx_shopcontent || '|' || u.yx_userrank from yx_shop s join yx_userinfo u on u.yx_userid=s.yx_shopuserid where s.yx_shopuserid=@p0", id));
+        Assert.Equal("小店" + name + "|" + cls + "|" + brand + "|数码配件|本店介绍" + name + "|2", Sql.Scalar("select s.yx_shopname || '|' || s.yx_shopclass || '|' || s.yx_shoppinpai || '|' || s.yx_shopproject || '|' || s.yx_shopcontent || '|' || u.yx_userrank from yx_shop s join yx_userinfo u on u.yx_userid=s.yx_shopuserid where s.yx_shopuserid=@p0", id));
 
         b.Get("VipUser/YX_ShopBasis.aspx?Action=2");
         b.Post(new Dictionary<string, string> { ["content1"] = "公告" + name }, "Button2");
@@ -237,6 +238,14 @@ public class MemberShopTests
         var id = Seller(name);
         var cls = Class(Unique("类"));
         var b = LogIn(name);
+        // A subclass is offered its own attributes, not its root's.
+        var sub = Convert.ToInt32(Sql.Scalar("insert into yx_productclass (yx_id, yx_classname, yx_parentid, yx_parentpath, yx_depath, yx_rootid) select max(yx_id) + 1, @p0, @p1, '0,' || @p1, 1, @p1 from yx_productclass returning yx_id", Unique("子类"), cls));
+        foreach (var (c, attr) in new[] { (cls, "根色"), (sub, "子色") })
+            Sql.Exec("with a as (insert into yx_prosx (yx_parentid, yx_classid, yx_name) values (0, @p0, @p1) returning yx_id) insert into yx_prosx (yx_parentid, yx_classid, yx_name) select yx_id, 0, '值' from a", c, attr);
+        b.Get("VipUser/yx_buygoods.aspx");
+        var form = b.Post(new Dictionary<string, string> { ["classroot"] = cls.ToString(), ["DropDownList2"] = sub.ToString() }, "nextID");
+        Assert.Contains("子色", form);
+        Assert.DoesNotContain("根色", form);
         b.Get("VipUser/yx_buygoods.aspx");
         b.Post(new Dictionary<string, string> { ["classroot"] = cls.ToString() }, "nextID");
         b.Post(new Dictionary<string, string> { ["stitle"] = "求购" + name, ["content"] = "要新的", ["dwNum"] = "4", ["dwPrice_bin"] = "30" }, "Button1");

@@ -216,6 +216,10 @@ public class ShopPagesTests
         Assert.Contains("新旧程度：二手", html);
         Assert.Contains("买家：求购者" + o.buyerUser, html);
         Assert.Equal(1, Convert.ToInt32(Sql.Scalar("select yx_viewnum from yx_buyproduct where yx_id=@p0", o.id)));
+        // An id past 32767.
+        Sql.Exec("update yx_buyproduct set yx_id=@p0 where yx_id=@p1", o.id + 40000, o.id);
+        Assert.Contains("<h2>[求购]" + o.name + "</h2>", new Browser().Get("showbuyproduct.aspx?YX_MID=" + (o.id + 40000)));
+        Assert.Equal(2, Convert.ToInt32(Sql.Scalar("select yx_viewnum from yx_buyproduct where yx_id=@p0", o.id + 40000)));
     }
 
     [Fact]

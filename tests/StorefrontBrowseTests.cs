@@ -169,7 +169,8 @@ public class StorefrontBrowseTests
     public void AMemberAddsTheProductToFavourites()
     {
         var seller = Member("f" + Tag);
-        var id = Product("收藏品" + Tag, 5, 0, seller);
+        // An id past 32767.
+        var id = Convert.ToInt32(Sql.Scalar("update yx_product set yx_id=yx_id+40000 where yx_id=@p0 returning yx_id", Product("收藏品" + Tag, 5, 0, seller)));
         var html = new Browser().Get("ShowProduct.aspx?YX_MID=" + id + "&Proname=收藏品" + Tag + "&Flag=1");
         Assert.Contains("你还没有登陆", html);
         var b = LoggedIn(Member("g" + Tag), "g" + Tag);

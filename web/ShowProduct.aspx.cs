@@ -113,8 +113,8 @@ public partial class ShowProduct : System.Web.UI.Page, System.Web.SessionState.I
                     cmd.Parameters.Add(new SqlParameter("@YX_CollName", SqlDbType.VarChar, 50));
                     cmd.Parameters["@YX_CollName"].Value = Name;
 
-                    cmd.Parameters.Add(new SqlParameter("@YX_CollID", SqlDbType.SmallInt));
-                    cmd.Parameters["@YX_CollID"].Value = Convert.ToInt16(id);
+                    cmd.Parameters.Add(new SqlParameter("@YX_CollID", SqlDbType.Int));
+                    cmd.Parameters["@YX_CollID"].Value = Convert.ToInt32(id);
 
                     cmd.Parameters.Add(new SqlParameter("@YX_CollTime", SqlDbType.DateTime));
                     cmd.Parameters["@YX_CollTime"].Value = DateTime.Now;
@@ -196,7 +196,7 @@ public partial class ShowProduct : System.Web.UI.Page, System.Web.SessionState.I
             cook.Value += "," + id;
             Cooki.Expires = DateTime.Now.Add(TimeSpan.FromMinutes(10));
 
-            int intid = Convert.ToInt16(Request["YX_MID"]);
+            int intid = Convert.ToInt32(Request["YX_MID"]);
 
             DrabeTra.SolsaLio_Product solsaLio_Product = new DrabeTra.SolsaLio_Product();
 
@@ -825,7 +825,7 @@ public partial class ShowProduct : System.Web.UI.Page, System.Web.SessionState.I
 
             //开始对点击数进行修改~~
 
-            string ssql = "update YX_Product set YX_ViewNum=YX_ViewNum+1 where YX_ID=" + Convert.ToInt16(id) + "";
+            string ssql = "update YX_Product set YX_ViewNum=YX_ViewNum+1 where YX_ID=" + Convert.ToInt32(id) + "";
 
             exsql.YX_ExecSql(ssql);
 

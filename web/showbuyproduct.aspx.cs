@@ -97,8 +97,8 @@ public partial class showbuyproduct : System.Web.UI.Page
                 fccmd.Parameters["@YX_CollUser"].Value = username.ToString();
                 fccmd.Parameters.Add(new SqlParameter("@YX_CollName", SqlDbType.VarChar, 50));
                 fccmd.Parameters["@YX_CollName"].Value = newsid;
-                fccmd.Parameters.Add(new SqlParameter("@YX_CollID", SqlDbType.SmallInt));
-                fccmd.Parameters["@YX_CollID"].Value = Convert.ToInt16(id);
+                fccmd.Parameters.Add(new SqlParameter("@YX_CollID", SqlDbType.Int));
+                fccmd.Parameters["@YX_CollID"].Value = Convert.ToInt32(id);
                 fccmd.Parameters.Add(new SqlParameter("@YX_CollTime", SqlDbType.DateTime));
                 fccmd.Parameters["@YX_CollTime"].Value = System.DateTime.Now;
                 fccmd.ExecuteNonQuery();
@@ -153,7 +153,7 @@ public partial class showbuyproduct : System.Web.UI.Page
             Response.Cookies["showpro"].Value += "," + id;
             Cooki.Expires = DateTime.Now.Add(TimeSpan.FromMinutes(10));
             #region 商品信息及相关信息绑定
-            int YX_MyID = Convert.ToInt16(Request["YX_MID"]);
+            int YX_MyID = Convert.ToInt32(Request["YX_MID"]);
             SolsaLio_Product product = new SolsaLio_Product();
 
             product.SelectBuyPro(YX_MyID);
@@ -417,7 +417,7 @@ public partial class showbuyproduct : System.Web.UI.Page
 
 
 
-            string update = "update YX_buyProduct set YX_ViewNum=YX_ViewNum+1 where YX_ID=" + Convert.ToInt16(id) + "";
+            string update = "update YX_buyProduct set YX_ViewNum=YX_ViewNum+1 where YX_ID=" + Convert.ToInt32(id) + "";
             exsql.YX_ExecSql(update);
             #region 生成脚本输出到页面
             string Html = "";

@@ -249,12 +249,14 @@ public partial class VipUser_YX_ShopBasis : System.Web.UI.Page
                 cmd.Parameters.Add(new SqlParameter("@YX_ShopProject", SqlDbType.VarChar, 60));
                 cmd.Parameters.Add(new SqlParameter("@YX_ShopContent", SqlDbType.VarChar, 3000));
                 cmd.Parameters.Add(new SqlParameter("@YX_SHOPUserID", SqlDbType.Int));
+                cmd.Parameters.Add(new SqlParameter("@YX_SHOPPinPai", SqlDbType.Int));
                 cmd.Parameters[0].Value = shopname;
                 cmd.Parameters[1].Value = path;
                 cmd.Parameters[2].Value = Convert.ToInt32(shopclassname);
                 cmd.Parameters[3].Value = shopproject;
                 cmd.Parameters[4].Value = shopcontent;
                 cmd.Parameters[5].Value = userid;
+                cmd.Parameters[6].Value = Convert.ToInt32(shoppinpai);
                 cmd.ExecuteNonQuery();
                 DrabeTra_fc.Show_Msg("操作成功","YX_ShopBasis.aspx?Action=1");
 

@@ -318,7 +318,7 @@ public partial class VipUser_YX_sell_type : System.Web.UI.Page
         string sql = "";
         if (Request["classroot"] != null)
         {
-            classid = Convert.ToInt32(Request["classroot"]);
+            classid = Convert.ToInt32(yx_classid.Value);
         }
 
         Exc_sql.Open();

@@ -188,6 +188,8 @@ public partial class VipUser_Yx_VipInfo :   System.Web.UI.Page
         catch(Exception ee)
         {
           Response.Write("修改用户信息时出错！<br>"+ee.Message);
+          Exsql.Close();
+          return;
         }
         Exsql.Close();
 

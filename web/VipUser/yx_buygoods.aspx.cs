@@ -308,7 +308,7 @@ public class VipUser_yx_buygoods : System.Web.UI.Page
         int classid = 0;
         string sxid = "";
         string sql = "";
-        if (Request["classroot"] != null) { classid = Convert.ToInt32(Request["classroot"]); }
+        if (Request["classroot"] != null) { classid = Convert.ToInt32(yx_classid.Value); }
         Exc_sql.Open();
         sql = "select yx_paientcsid from YX_ProductClass where yx_id=" + classid + "";//这步先把属性自定义id查出
         SqlDataReader dr = Exc_sql.Re_dr(sql);

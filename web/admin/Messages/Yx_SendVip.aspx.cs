@@ -185,6 +185,7 @@ public partial class Admin_Messages_Yx_SendVip : System.Web.UI.Page
         // Runs one INSERT per member currently in the list, all on the single connection opened
         // above. A failing insert writes its error and the loop carries on, so rows already
         // inserted remain.
+        bool failed = false;
         foreach (ListItem i in username.Items)
         {
             string sql = "INSERT INTO Yx_Messages(Yx_UserName,Yx_SendID,Yx_Title,Yx_Content,Yx_Hf) VALUES(@userName,@sendId,@title,@content,'1')";
@@ -201,11 +202,13 @@ public partial class Admin_Messages_Yx_SendVip : System.Web.UI.Page
             catch (Exception ex)
             {
                 Response.Write("添加群发在线消息时出错！<br>" + ex.Message);
+                failed = true;
             }
         }
         Exsql.Close();
-        // The success alert is written once, after the whole loop, whatever individual inserts
-        // did.
+        // The success alert is written once, after the whole loop, and only when every insert
+        // went through.
+        if (failed) return;
         Response.Write("<script>alert('发送成功！');location.href='Yx_SendVip.aspx';</script>");
         Response.End();
     }

@@ -431,7 +431,7 @@ public partial class Admin_YX_Product_add : System.Web.UI.Page
         YX_sql mysql = new YX_sql();
         int classid = Convert.ToInt32(Request["HiddenField1"]);
         int newclassid = Convert.ToInt32(Request["classroot2"]);
-        if (newclassid == 0)
+        if (newclassid == 0 && mysql.YX_Execint("select yx_parentid from yx_productclass where yx_id=" + classid + "") == 0)
         {
             DrabeTra.DrabeTra_fc.Show_Msg("不能把一级分类移动到一级分类");
         }
@@ -972,6 +972,7 @@ public partial class Admin_YX_Product_add : System.Web.UI.Page
         {
             str.Append("<option value=" + myDr[0] + ">" + myDr[1] + "</option>");
         }
+        myDr.Close();
         str.Append("</select>");
         return str.ToString();
     }
