@@ -29,6 +29,10 @@ public class MemberShopTests
     internal static int Class(string name) =>
         Convert.ToInt32(Sql.Scalar("insert into yx_productclass (yx_id, yx_classname, yx_parentid, yx_parentpath, yx_depath, yx_rootid) select coalesce(max(yx_id), 0) + 1, @p0, 0, '0', 0, coalesce(max(yx_id), 0) + 1 from yx_productclass returning yx_id", name));
 
+    // A class one level below parent.
+    static int SubClass(string name, int parent) =>
+        Convert.ToInt32(Sql.Scalar("insert into yx_productclass (yx_id, yx_classname, yx_parentid, yx_parentpath, yx_depath, yx_rootid) select max(yx_id) + 1, @p0, @p1, '0,' || @p1, 1, @p1 from yx_productclass returning yx_id", name, parent));
+
     internal static Browser LogIn(string name)
     {
         var b = new Browser();
@@ -196,7 +200,7 @@ public class MemberShopTests
         var name = Unique("rec");
         var id = Seller(name);
         var top = Class(Unique("类"));
-        var sub = Convert.ToInt32(Sql.Scalar("insert into yx_productclass (yx_id, yx_classname, yx_parentid, yx_parentpath, yx_depath, yx_rootid) select max(yx_id) + 1, @p0, @p1, '0,' || @p1, 1, @p1 from yx_productclass returning yx_id", Unique("子类"), top));
+        var sub = SubClass(Unique("子类"), top);
         var product = Product(id, "推荐品" + name);
         Sql.Exec("update yx_product set yx_class=@p0 where yx_id=@p1", sub, product);
         var b = LogIn(name);
@@ -239,7 +243,7 @@ public class MemberShopTests
         var cls = Class(Unique("类"));
         var b = LogIn(name);
         // A subclass is offered its own attributes, not its root's.
-        var sub = Convert.ToInt32(Sql.Scalar("insert into yx_productclass (yx_id, yx_classname, yx_parentid, yx_parentpath, yx_depath, yx_rootid) select max(yx_id) + 1, @p0, @p1, '0,' || @p1, 1, @p1 from yx_productclass returning yx_id", Unique("子类"), cls));
+        var sub = SubClass(Unique("子类"), cls);
         foreach (var (c, attr) in new[] { (cls, "根色"), (sub, "子色") })
             Sql.Exec("with a as (insert into yx_prosx (yx_parentid, yx_classid, yx_name) values (0, @p0, @p1) returning yx_id) insert into yx_prosx (yx_parentid, yx_classid, yx_name) select yx_id, 0, '值' from a", c, attr);
         b.Get("VipUser/yx_buygoods.aspx");
@@ -382,7 +386,7 @@ public class MemberShopTests
     {
         var root = Class(Unique("根"));
         var child = Unique("子");
-        Sql.Exec("insert into yx_productclass (yx_id, yx_classname, yx_parentid, yx_parentpath, yx_depath, yx_rootid) select coalesce(max(yx_id), 0) + 1, @p0, @p1, '0,' || @p1, 1, @p1 from yx_productclass", child, root);
+        SubClass(child, root);
         var xml = new Browser().Get("VipUser/RetPinpai.aspx?state=" + root);
         Assert.Contains("<PinPai>", xml);
         Assert.Contains(child, xml);
